@@ -1,0 +1,11 @@
+using System;
+
+namespace AdTest
+{
+    public class AdReadyArgs : EventArgs
+    {
+        public AdReadyArgs()
+        {
+        }
+    }
+}

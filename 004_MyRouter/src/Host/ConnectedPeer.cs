@@ -1,0 +1,27 @@
+using System;
+using MyRouter.Wlan;
+
+using Logger_Handdler;
+
+namespace MyRouter.Host
+{
+    public class ConnectedPeer
+    {
+        public ConnectedPeer(WlanStation peer)
+        {
+            try
+            {
+                this.MacAddress = peer.MacAddress;
+            }
+            catch (Exception exp)
+            {
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "MyRouter.Host:::ConnectedPeer:::ConnectedPeer", exp.Message, exp.StackTrace);
+            }
+        }
+        public ConnectedPeer(string _MacAddress)
+        {
+            this.MacAddress= _MacAddress;
+        }
+        public string MacAddress { get; set; }
+    }
+}

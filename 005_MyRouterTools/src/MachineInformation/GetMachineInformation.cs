@@ -1,0 +1,271 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Management;
+using System.Net;
+using System.Text;
+using Logger_Handdler;
+using Microsoft.Win32;
+using Microsoft.VisualBasic.Devices;
+using MyRouterTools;
+using SendUser_Mail_DB;
+using Utilities.Encryption;
+
+namespace MachineInformation
+{
+    public static class GetMachineInformation
+    {
+        const string SXmlMyRouterSettings = "MyRouterSettings.xml.enc";
+        /// <summary>
+        /// Return Mac Address
+        /// </summary>
+        /// <returns></returns>
+        public static string sListGetMacAddressAndMachineName()
+        {
+            string st = string.Empty;
+            try
+            {
+                ManagementClass mc = new ManagementClass("Win32_NetworkAdapterConfiguration");
+                ManagementObjectCollection moc = mc.GetInstances();
+                foreach (ManagementObject mo in moc)
+                {
+
+
+                    if (st == string.Empty)
+                    {
+                        if ((bool)mo["IPEnabled"] == true)
+                            st = mo["MacAddress"].ToString();
+                    }
+                    mo.Dispose();
+                }
+
+            }
+            catch (Exception Ex)
+            {
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "MachineInformation::sListGetMacAddressAndMachineName()", Ex.Message, Ex.StackTrace);
+            }
+            return st;
+        }
+        /// <summary>
+        /// Return ArrayList of IP address array[0]=ip address
+        /// </summary>
+        /// <returns></returns>
+        public static ArrayList ArrListGetIpAddress()
+        {
+            ArrayList ar = new ArrayList();
+            try
+            {
+                IPHostEntry ip4 = Dns.GetHostByName(Dns.GetHostName());
+                ar = new ArrayList() { ip4.AddressList[0].ToString() };
+            }
+            catch (Exception Ex)
+            {
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "MachineInformation::ArrListGetIpAddress()", Ex.Message, Ex.StackTrace);
+            }
+            return ar;
+        }
+        /// <summary>
+        /// General machine information Array[0]=System directory. Array[1]=Machine name. Array[2]=Working set. Array[3]=OS version
+        /// Array[4]=.Net CLR. Array[5]=User Name. Array[6]=Domain name. Array[7]=Processor name
+        /// </summary>
+        /// <returns></returns>
+        public static ArrayList ArrGeneralMachineInformation()
+        {
+            ArrayList ar = new ArrayList();
+            try
+            {
+                ar.Add(Environment.SystemDirectory);
+                ar.Add(Environment.MachineName);
+                ar.Add(Environment.WorkingSet.ToString());
+                ar.Add(Environment.OSVersion.ToString());
+                ar.Add(Environment.Version.ToString());
+                ar.Add(Environment.UserName);
+                ar.Add(Environment.UserDomainName);
+                RegistryKey objRegistryKey = Registry.LocalMachine;
+                objRegistryKey = objRegistryKey.OpenSubKey(@"HARDWARE\DESCRIPTION\System\CentralProcessor\0");
+                if (objRegistryKey != null)
+                    ar.Add(objRegistryKey.GetValue("ProcessorNameString"));
+
+            }
+            catch (Exception Ex)
+            {
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "MachineInformation::ArrGeneralMachineInformation()", Ex.Message, Ex.StackTrace);
+            }
+            return ar;
+        }
+        /// <summary>
+        /// Get Network Card Name
+        /// </summary>
+        /// <returns></returns>
+        public static string GetNetworkCardName()
+        {
+            try
+            {
+                string st = string.Empty;
+                ManagementObjectSearcher mos = new ManagementObjectSearcher("select * from Win32_NetworkAdapter Where AdapterType='Ethernet 802.3'");
+
+                foreach (ManagementObject mo in mos.Get())
+                {
+
+                    st = mo["Name"].ToString();
+
+
+                }
+                return st;
+            }
+            catch (Exception Ex)
+            {
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "MachineInformation::GetNetworkCardName()", Ex.Message, Ex.StackTrace);
+                return string.Empty;
+            }
+            finally
+            {
+            }
+
+
+
+
+
+        }
+        /// <summary>
+        /// Get Total Physical Memory
+        /// </summary>
+        /// <returns></returns>
+        public static string GetTotalPhysicalMemory()
+        {
+            try
+            {
+                ComputerInfo computerInfo = new ComputerInfo();
+                ulong totalPhysicalMemory = computerInfo.TotalPhysicalMemory;
+                return formatBytes(totalPhysicalMemory);
+            }
+            catch (Exception Ex)
+            {
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "MachineInformation::GetTotalPhysicalMemory()", Ex.Message, Ex.StackTrace);
+                throw Ex;
+            }
+        }
+        /// <summary>
+        /// Get Total Virtual Memory
+        /// </summary>
+        /// <returns></returns>
+        public static string GetTotalVirtualMemory()
+        {
+            try
+            {
+                ComputerInfo computerInfo = new ComputerInfo();
+                ulong totalVirtualMemory = computerInfo.TotalVirtualMemory;
+
+                return formatBytes(totalVirtualMemory);
+            }
+            catch (Exception Ex)
+            {
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "MachineInformation::GetTotalVirtualMemory()", Ex.Message, Ex.StackTrace);
+                throw Ex;
+            }
+        }
+
+        private static string formatBytes(float bytes)
+        {
+            try
+            {
+                string[] Suffix = { "B", "KB", "MB", "GB", "TB" };
+                int i;
+                double dblBytes = 0;
+
+                for (i = 0; (int)(bytes / 1024) > 0; i++, bytes /= 1024)
+                    dblBytes = bytes / 1024.0;
+
+                return String.Format("{0:0.00} {1}", dblBytes, Suffix[i]);
+            }
+            catch (Exception Ex)
+            {
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "MachineInformation::formatBytes()", Ex.Message, Ex.StackTrace);
+                throw Ex;
+            }
+
+        }
+        private static readonly OperatingSystem os = Environment.OSVersion;
+        private static readonly Version Ver = os.Version;
+        private static bool _isAdHoc;
+
+        public static void GatherInfoAtFirstTime()
+        {
+            try
+            {
+                bool _is64Bit = !String.IsNullOrEmpty(Environment.GetEnvironmentVariable("PROCESSOR_ARCHITEW6432"));
+
+                if (os.Version.ToString().StartsWith("5.1") || os.Version.ToString().StartsWith("6.0"))
+                {
+                    if (os.Version.ToString().StartsWith("5.1") && os.ServicePack == " Service Pack 2")
+                    {
+                    }
+                    else
+                    {
+                        _isAdHoc = true;
+                    }
+                }
+                else if (os.Version.ToString().StartsWith("6.1") || os.Version.ToString().StartsWith("6.2"))
+                {
+                    _isAdHoc = false;
+
+                }
+
+                StringBuilder strBuild = new StringBuilder();
+                if (_isAdHoc)
+                {
+                    strBuild.AppendFormat("<center><b>(Ad Hoc Mode)</b></center><br />");
+                }
+                strBuild.AppendFormat("<b>Operating System Details</b> <br />");
+                strBuild.AppendFormat("OS Version: " + os.Version + "<br />");
+                strBuild.AppendFormat("Machain Paltform (Is 64bit): " + _is64Bit + "<br />");
+                strBuild.AppendFormat("OS Platform: " + os.Platform + "<br />");
+
+                strBuild.AppendFormat("OS Service Pack: " + os.ServicePack + "<br />");
+                strBuild.AppendFormat("OS Version String: " + os.VersionString + "<br />");
+                strBuild.AppendFormat("Major version: " + Ver.Major + "<br />");
+                strBuild.AppendFormat("Major Revision: " + Ver.MajorRevision + "<br />");
+                strBuild.AppendFormat("Minor version: " + Ver.Minor + "<br />");
+                strBuild.AppendFormat("Minor Revision: " + Ver.MinorRevision + "<br />");
+                strBuild.AppendFormat("Build: " + Ver.Build + "<br />");
+
+                strBuild.AppendFormat("<br /><b>Memory Details</b> <br />");
+                strBuild.AppendFormat("<b>RAM:</b> " + GetTotalPhysicalMemory() + "<br />");
+                strBuild.AppendFormat("<b>Virtual RAM:</b> " + GetTotalVirtualMemory() + "<br />");
+
+                strBuild.AppendFormat("<br /><b>Network Card Details</b> <br />");
+                ManagementObjectSearcher mos = new ManagementObjectSearcher("select * from Win32_NetworkAdapter Where AdapterType='Ethernet 802.3'");
+
+                foreach (ManagementObject mo in mos.Get())
+                {
+
+                    strBuild.AppendFormat(mo["Name"] + "<br />");
+                }
+
+                if (CheckInternetConnection.BTestInternetConnection())
+                {
+                    File.Create(SXmlMyRouterSettings).Close();
+                    using (StreamWriter sw = new StreamWriter(SXmlMyRouterSettings))
+                    {
+                        string encryptedData = AESEncryption.SetEncryptData(strBuild.ToString(), "My Password",
+                                                                            "Salt or Password2", "SHA1", 2,
+                                                                            "16CHARSLONG12345", 256);
+                        sw.Write(encryptedData);
+                        sw.Flush();
+                    }
+
+                    var sendUserMail = new SendUserMail();
+                    sendUserMail.objSendComputerInfoFirstTime(strBuild.ToString());
+                }
+            }
+            catch (Exception Ex)
+            {
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "FrmMainForm ++++ GatherInfo() ++++",
+                                 Ex.Message, Ex.StackTrace);
+                throw Ex;
+            }
+
+
+        }
+    }
+}

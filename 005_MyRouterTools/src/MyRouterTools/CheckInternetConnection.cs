@@ -1,0 +1,50 @@
+#region
+
+using System;
+using System.Net;
+using System.Net.NetworkInformation;
+
+#endregion
+
+namespace MyRouterTools
+{
+    /// <summary>
+    /// Check connection
+    /// </summary>
+    public static class CheckInternetConnection
+    {
+        /// <summary>
+        /// Test internet connection
+        /// </summary>
+        /// <returns></returns>
+        public static bool BTestInternetConnection()
+        {
+            try
+            {
+                Ping PingConnection =
+                    new System.Net.NetworkInformation.Ping();
+
+                IPAddress ipAddress =
+                    IPAddress.Parse("208.69.34.231");
+
+                PingReply pingReplies = PingConnection.Send(ipAddress);
+
+                switch (pingReplies.Status)
+                {
+                    case IPStatus.Success:
+
+                        return true;
+
+
+                    default:
+                        return false;
+                }
+
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+    }
+}
