@@ -65,7 +65,7 @@ namespace DBConnecter
             catch (Exception ex)
             {
                 ///Write Log file if there is an error
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(),
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(),
                                                         "DBConnecter -+++++(Constructor)+++++",
                                                         ex.Message,
                                                         ex.StackTrace);
@@ -100,7 +100,7 @@ namespace DBConnecter
             catch (Exception ex)
             {
                 ///Write Log file if there is an error
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(),
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(),
                                                         "DBConnecter -+++++(CheckDBExists)+++++",
                                                         ex.Message,
                                                         ex.StackTrace);
@@ -176,7 +176,7 @@ namespace DBConnecter
             catch (Exception ex)
             {
                 ///Write Log file if there is an error
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(),
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(),
                                                         "DBConnecter -+++++(CreateNewDatabase)+++++",
                                                         ex.Message,
                                                         ex.StackTrace);
@@ -214,7 +214,7 @@ namespace DBConnecter
             catch (Exception ex)
             {
                 ///Write Log file if there is an error
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(),
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(),
                                                         "DBConnecter -+++++(InsertNewHistory)+++++",
                                                         ex.Message,
                                                         ex.StackTrace);
@@ -260,7 +260,7 @@ namespace DBConnecter
             catch (Exception ex)
             {
                 ///Write Log file if there is an error
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(),
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(),
                                                         "DBConnecter -+++++(GetAllRecordes)+++++",
                                                         ex.Message,
                                                         ex.StackTrace);
@@ -300,7 +300,7 @@ namespace DBConnecter
             catch (Exception ex)
             {
                 ///Write Log file if there is an error
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(),
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(),
                                                         "DBConnecter -+++++(DeleteHistoryData)+++++",
                                                         ex.Message,
                                                         ex.StackTrace);
@@ -347,7 +347,7 @@ namespace DBConnecter
             catch (Exception ex)
             {
                 ///Write Log file if there is an error
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(),
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(),
                                                         "DBConnecter -+++++(InsertNewSetting)+++++",
                                                         ex.Message,
                                                         ex.StackTrace);
@@ -387,7 +387,7 @@ namespace DBConnecter
             catch (Exception ex)
             {
                 ///Write Log file if there is an error
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(),
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(),
                                                         "DBConnecter -+++++(UpdateCustomUserLang)+++++",
                                                         ex.Message,
                                                         ex.StackTrace);
@@ -432,7 +432,7 @@ namespace DBConnecter
             catch (Exception ex)
             {
                 ///Write Log file if there is an error
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(),
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(),
                                                         "DBConnecter -+++++(UpdateUserInfo)+++++",
                                                         ex.Message,
                                                         ex.StackTrace);
@@ -497,7 +497,7 @@ namespace DBConnecter
             catch (Exception ex)
             {
                 ///Write Log file if there is an error
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(),
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(),
                                                         "DBConnecter -+++++(CheckUserRegisterFullNameAndEmail)+++++",
                                                         ex.Message,
                                                         ex.StackTrace);

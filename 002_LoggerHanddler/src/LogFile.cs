@@ -99,7 +99,7 @@ namespace Logger_Handdler
 
         /// <summary>
         /// Returns true only when the decrypted settings have a License root whose
-        /// EnableLoggingFile text is exactly "true".
+        /// EnableLoggingFile text is "true" in any case.
         /// </summary>
         static bool ReadXMLSettingFile()
         {
@@ -114,7 +114,7 @@ namespace Logger_Handdler
                 {
                     using (StreamReader reader = new StreamReader(path))
                     {
-                        fileContent = AESEncryption.SetDecryptData(reader.ReadToEnd(), "<PASSWORD>", "<SALT>", "SHA1", 2, "IV_PLACEHOLDER16", 256);
+                        fileContent = AESEncryption.SetDecryptData(reader.ReadToEnd(), "PASSPHRASE_PLACEHOLDER", "SALT_PLACEHOLDER", "SHA1", 2, "IV_PLACEHOLDER16", 256);
                         xmlDoc.LoadXml(fileContent);
 
                         XmlNodeList xnList = xmlDoc.SelectNodes("/License");
@@ -122,7 +122,7 @@ namespace Logger_Handdler
                         {
                             // Throws if the EnableLoggingFile element is missing. The exception is
                             // rethrown to the caller, so WriteLog fails too.
-                            if (xn["EnableLoggingFile"].InnerText == "true")
+                            if (xn["EnableLoggingFile"].InnerText.ToLower() == "true")
                                 value = true;
                             else
                                 value = false;

@@ -181,7 +181,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "AdHocMainForm ++++ FormLoad() ++++", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AdHocMainForm ++++ FormLoad() ++++", ex.Message, ex.StackTrace);
             }
         }
         private void BtnConnectClick(object sender, EventArgs e)
@@ -262,7 +262,7 @@ namespace MyRouter
                 if (ev.Message == "Element not found")
                     return;
                 MessageBox.Show(ev.Message);
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "AdHocMainForm:::BtnCheckUpdateMyRouterMouseMove", ev.Message, ev.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AdHocMainForm:::BtnCheckUpdateMyRouterMouseMove", ev.Message, ev.StackTrace);
             }
         }
 
@@ -321,7 +321,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "AdHocMainForm:::ValidateFields()", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AdHocMainForm:::ValidateFields()", ex.Message, ex.StackTrace);
                 return false;
             }
         }
@@ -352,7 +352,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "AdHocMainForm ++++ WlanIfaceWlanConnectionNotification() ++++", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AdHocMainForm ++++ WlanIfaceWlanConnectionNotification() ++++", ex.Message, ex.StackTrace);
             }
         }
 
@@ -365,7 +365,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "AdHocMainForm ++++ AdHocMainForm_FormClosing() ++++", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AdHocMainForm ++++ AdHocMainForm_FormClosing() ++++", ex.Message, ex.StackTrace);
             }
         }
         private void BtnDisconnectClick(object sender, EventArgs e)
@@ -378,7 +378,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "AdHocMainForm ++++ BtnDisconnectClick() ++++", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AdHocMainForm ++++ BtnDisconnectClick() ++++", ex.Message, ex.StackTrace);
             }
         }
         private void BtnSettingsMyRouterClick(object sender, EventArgs e)
@@ -390,7 +390,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "AdHocMainForm:::BtnSettingsMyRouterClick", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AdHocMainForm:::BtnSettingsMyRouterClick", ex.Message, ex.StackTrace);
             }
         }
 
@@ -403,7 +403,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "AdHocMainForm:::BtnCheckUpdateMyRouterClick()", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AdHocMainForm:::BtnCheckUpdateMyRouterClick()", ex.Message, ex.StackTrace);
             }
         }
 
@@ -416,7 +416,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "AdHocMainForm:::BtnSendFeedbackMyRouterClick()", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AdHocMainForm:::BtnSendFeedbackMyRouterClick()", ex.Message, ex.StackTrace);
             }
         }
 
@@ -429,7 +429,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "AdHocMainForm ++++ BtnFacebookInvitationClick() ++++", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AdHocMainForm ++++ BtnFacebookInvitationClick() ++++", ex.Message, ex.StackTrace);
             }
         }
 
@@ -449,7 +449,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "AdHocMainForm ++++ panel1_MouseDown() ++++", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AdHocMainForm ++++ panel1_MouseDown() ++++", ex.Message, ex.StackTrace);
             }
         }
 
@@ -463,7 +463,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "AdHocMainForm ++++ BtnSettingsMyRouterMouseMove() ++++", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AdHocMainForm ++++ BtnSettingsMyRouterMouseMove() ++++", ex.Message, ex.StackTrace);
             }
         }
         private void BtnSettingsMyRouterMouseLeave(object sender, EventArgs e)
@@ -474,7 +474,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "AdHocMainForm ++++ BtnSettingsMyRouterMouseLeave() ++++", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AdHocMainForm ++++ BtnSettingsMyRouterMouseLeave() ++++", ex.Message, ex.StackTrace);
             }
         }
 
@@ -486,7 +486,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "AdHocMainForm ++++ BtnCheckUpdateMyRouterMouseLeave() ++++", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AdHocMainForm ++++ BtnCheckUpdateMyRouterMouseLeave() ++++", ex.Message, ex.StackTrace);
             }
         }
 
@@ -498,7 +498,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "AdHocMainForm ++++ BtnCheckUpdateMyRouterMouseMove() ++++", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AdHocMainForm ++++ BtnCheckUpdateMyRouterMouseMove() ++++", ex.Message, ex.StackTrace);
             }
         }
 
@@ -510,7 +510,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "AdHocMainForm ++++ BtnSendFeedbackMyRouterMouseLeave() ++++", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AdHocMainForm ++++ BtnSendFeedbackMyRouterMouseLeave() ++++", ex.Message, ex.StackTrace);
             }
         }
 
@@ -522,7 +522,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "AdHocMainForm ++++ BtnSendFeedbackMyRouterMouseMove() ++++", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AdHocMainForm ++++ BtnSendFeedbackMyRouterMouseMove() ++++", ex.Message, ex.StackTrace);
             }
         }
 
@@ -534,7 +534,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "AdHocMainForm ++++ BtnFacebookInvitationMouseLeave() ++++", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AdHocMainForm ++++ BtnFacebookInvitationMouseLeave() ++++", ex.Message, ex.StackTrace);
             }
         }
 
@@ -546,7 +546,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "AdHocMainForm ++++ BtnFacebookInvitationMouseMove() ++++", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AdHocMainForm ++++ BtnFacebookInvitationMouseMove() ++++", ex.Message, ex.StackTrace);
             }
         }
 
@@ -562,7 +562,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "AdHocMainForm:::MyRouterToolStripMenuItemClick()", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AdHocMainForm:::MyRouterToolStripMenuItemClick()", ex.Message, ex.StackTrace);
             }
         }
 
@@ -575,7 +575,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "AdHocMainForm:::SendFeedbackToolStripMenuItemClick()", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AdHocMainForm:::SendFeedbackToolStripMenuItemClick()", ex.Message, ex.StackTrace);
             }
         }
 
@@ -588,7 +588,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "AdHocMainForm:::AboutUsToolStripMenuItemClick()", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AdHocMainForm:::AboutUsToolStripMenuItemClick()", ex.Message, ex.StackTrace);
             }
         }
 
@@ -608,7 +608,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "AdHocMainForm ++++ DisconnectMyRouterToolStripMenuItemClick() ++++", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AdHocMainForm ++++ DisconnectMyRouterToolStripMenuItemClick() ++++", ex.Message, ex.StackTrace);
             }
         }
 
@@ -631,7 +631,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "AdHocMainForm ++++ encryptionSettings_SelectionChangeCommitted() ++++", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AdHocMainForm ++++ encryptionSettings_SelectionChangeCommitted() ++++", ex.Message, ex.StackTrace);
             }
         }
 
@@ -643,7 +643,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "AdHocMainForm ++++ fileTransferBtn_MouseLeave() ++++", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AdHocMainForm ++++ fileTransferBtn_MouseLeave() ++++", ex.Message, ex.StackTrace);
             }
         }
 
@@ -655,7 +655,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "AdHocMainForm ++++ fileTransferBtn_MouseMove() ++++", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AdHocMainForm ++++ fileTransferBtn_MouseMove() ++++", ex.Message, ex.StackTrace);
             }
         }
 
@@ -675,7 +675,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "AdHocMainForm ++++ BtnCloseMyRouterClick() ++++", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AdHocMainForm ++++ BtnCloseMyRouterClick() ++++", ex.Message, ex.StackTrace);
             }
         }
 
@@ -690,7 +690,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "AdHocMainForm ++++ BtnMinmizeMyRouterClick() ++++", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AdHocMainForm ++++ BtnMinmizeMyRouterClick() ++++", ex.Message, ex.StackTrace);
             }
         }
 
@@ -704,7 +704,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "AdHocMainForm:::BtnInformationMyRouterClick", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AdHocMainForm:::BtnInformationMyRouterClick", ex.Message, ex.StackTrace);
             }
         }
 
@@ -719,7 +719,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "AdHocMainForm:::fileTransferBtn_Click", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AdHocMainForm:::fileTransferBtn_Click", ex.Message, ex.StackTrace);
             }
         }
 
@@ -746,7 +746,7 @@ namespace MyRouter
                 if (ex.Message == "Element not found")
                     return;
                 EnableOptions();
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "AdHocMainForm:::fileTransferBtn_Click", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AdHocMainForm:::fileTransferBtn_Click", ex.Message, ex.StackTrace);
             }
         }
 
@@ -802,7 +802,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "AdHocMainForm:::VCheckUpdateVersion", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AdHocMainForm:::VCheckUpdateVersion", ex.Message, ex.StackTrace);
             }
         }
 
@@ -819,7 +819,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "AdHocMainForm ++++ ChangeLang() ++++", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AdHocMainForm ++++ ChangeLang() ++++", ex.Message, ex.StackTrace);
             }
         }
 
@@ -843,7 +843,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "AdHocMainForm:::NotifyIconMyRouterMouseDoubleClick", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AdHocMainForm:::NotifyIconMyRouterMouseDoubleClick", ex.Message, ex.StackTrace);
             }
         }
 
@@ -936,7 +936,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "AdHocMainForm:::Receiver", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AdHocMainForm:::Receiver", ex.Message, ex.StackTrace);
             }
         }
 
@@ -956,7 +956,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "AdHocMainForm:::SendMessage", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AdHocMainForm:::SendMessage", ex.Message, ex.StackTrace);
             }
         }
 
@@ -1023,7 +1023,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "AdHocMainForm:::ProcessCmdKey", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AdHocMainForm:::ProcessCmdKey", ex.Message, ex.StackTrace);
                 return false;
             }
         }
@@ -1074,7 +1074,7 @@ namespace MyRouter
             catch (Exception ev)
             {
                 MessageBox.Show(ev.Message);
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "AdHocMainForm:::HandleIncomingFile", ev.Message, ev.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AdHocMainForm:::HandleIncomingFile", ev.Message, ev.StackTrace);
             }
         }
 

@@ -365,7 +365,7 @@ namespace MyRouter
       }
       catch (Exception ex)
       {
-        LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "FrmMyRouterSendFeedback:::FrmMyRouterSendFeedback_Load()", ex.Message, ex.StackTrace);
+        LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "FrmMyRouterSendFeedback:::FrmMyRouterSendFeedback_Load()", ex.Message, ex.StackTrace);
       }
     }
 
@@ -398,7 +398,7 @@ namespace MyRouter
       }
       catch (Exception ex)
       {
-        LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "FrmMyRouterSendFeedback:::BtnCloseClick()", ex.Message, ex.StackTrace);
+        LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "FrmMyRouterSendFeedback:::BtnCloseClick()", ex.Message, ex.StackTrace);
       }
 
     }
@@ -452,7 +452,7 @@ namespace MyRouter
       }
       catch (Exception ex)
       {
-        LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "FrmMyRouterSendFeedback:::BtnSendFeedbackClick()", ex.Message, ex.StackTrace);
+        LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "FrmMyRouterSendFeedback:::BtnSendFeedbackClick()", ex.Message, ex.StackTrace);
       }
     }
 
@@ -473,7 +473,7 @@ namespace MyRouter
       }
       catch (Exception ex)
       {
-        LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "FrmMyRouterSendFeedback:::BtnSendFeedbackMouseLeave()", ex.Message, ex.StackTrace);
+        LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "FrmMyRouterSendFeedback:::BtnSendFeedbackMouseLeave()", ex.Message, ex.StackTrace);
       }
     }
 
@@ -494,7 +494,7 @@ namespace MyRouter
       }
       catch (Exception ex)
       {
-        LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "FrmMyRouterSendFeedback:::BtnSendFeedbackMouseMove()", ex.Message, ex.StackTrace);
+        LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "FrmMyRouterSendFeedback:::BtnSendFeedbackMouseMove()", ex.Message, ex.StackTrace);
       }
     }
 
@@ -515,7 +515,7 @@ namespace MyRouter
       }
       catch (Exception ex)
       {
-        LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "FrmMyRouterSendFeedback:::BtnCloseMouseLeave()", ex.Message, ex.StackTrace);
+        LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "FrmMyRouterSendFeedback:::BtnCloseMouseLeave()", ex.Message, ex.StackTrace);
       }
     }
 
@@ -536,7 +536,7 @@ namespace MyRouter
       }
       catch (Exception ex)
       {
-        LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "FrmMyRouterSendFeedback:::BtnCloseMouseMove()", ex.Message, ex.StackTrace);
+        LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "FrmMyRouterSendFeedback:::BtnCloseMouseMove()", ex.Message, ex.StackTrace);
       }
     }
 
@@ -593,7 +593,7 @@ namespace MyRouter
       }
       catch (Exception ex)
       {
-        LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "FrmMyRouterSendFeedback:::linkLabel1_LinkClicked()", ex.Message,
+        LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "FrmMyRouterSendFeedback:::linkLabel1_LinkClicked()", ex.Message,
                                        ex.StackTrace);
       }
 
@@ -665,7 +665,7 @@ namespace MyRouter
           this.pImageBoxSendEmailLoader.Invoke(new SendUserEmail(this.SendUserEmailLoader), false);
           this.lbLoader.Invoke(new ToSendMachineInformationToSupport(this.GatherInfoLoader), false);
         }
-        LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "FrmMyRouterSendFeedback ++++ SendUserFeedback() ++++", ex.Message, ex.StackTrace);
+        LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "FrmMyRouterSendFeedback ++++ SendUserFeedback() ++++", ex.Message, ex.StackTrace);
       }
     }
 
@@ -709,7 +709,7 @@ namespace MyRouter
       }
       catch (Exception ex)
       {
-        LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "FrmMyRouterSendFeedback ++++ SendGatherInfo() ++++", ex.Message, ex.StackTrace);
+        LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "FrmMyRouterSendFeedback ++++ SendGatherInfo() ++++", ex.Message, ex.StackTrace);
       }
     }
 
@@ -727,7 +727,7 @@ namespace MyRouter
       }
       catch (Exception ex)
       {
-        LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "FrmMyRouterSendFeedback ++++ SendUserEmailLoader() ++++", ex.Message, ex.StackTrace);
+        LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "FrmMyRouterSendFeedback ++++ SendUserEmailLoader() ++++", ex.Message, ex.StackTrace);
       }
     }
 
@@ -747,7 +747,7 @@ namespace MyRouter
       }
       catch (Exception ex)
       {
-        LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "FrmMyRouterSendFeedback ++++ SendUserEmailLoader() ++++", ex.Message, ex.StackTrace);
+        LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "FrmMyRouterSendFeedback ++++ SendUserEmailLoader() ++++", ex.Message, ex.StackTrace);
       }
     }
 
@@ -774,7 +774,7 @@ namespace MyRouter
       }
       catch (Exception ex)
       {
-        LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "FrmMyRouterSendFeedback:::isEmail()", ex.Message, ex.StackTrace);
+        LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "FrmMyRouterSendFeedback:::isEmail()", ex.Message, ex.StackTrace);
         return false;
       }
     }
@@ -855,7 +855,7 @@ namespace MyRouter
       }
       catch (Exception ex)
       {
-        LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "FrmMyRouterSendFeedback ++++ GatherInfo() ++++", ex.Message, ex.StackTrace);
+        LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "FrmMyRouterSendFeedback ++++ GatherInfo() ++++", ex.Message, ex.StackTrace);
         throw ex;
       }
     }
@@ -883,7 +883,7 @@ namespace MyRouter
       }
       catch (Exception ex)
       {
-        LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "FrmMyRouterSendFeedback:::ChangeLang()", ex.Message, ex.StackTrace);
+        LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "FrmMyRouterSendFeedback:::ChangeLang()", ex.Message, ex.StackTrace);
       }
     }
     #endregion

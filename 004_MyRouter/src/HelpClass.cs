@@ -47,7 +47,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(), "HelpClass:::IndexOfAny", ex.Message, ex.StackTrace);
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(), "HelpClass:::IndexOfAny", ex.Message, ex.StackTrace);
                 // Any exception, such as a null input or param, gives null rather than a list.
                 return null;
             }
@@ -74,7 +74,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(), "HelpClass:::ToArray", ex.Message, ex.StackTrace);
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(), "HelpClass:::ToArray", ex.Message, ex.StackTrace);
                 return null;
             }
         }
@@ -100,7 +100,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(), "HelpClass:::Without", ex.Message, ex.StackTrace);
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(), "HelpClass:::Without", ex.Message, ex.StackTrace);
                 return null;
             }
         }
@@ -124,7 +124,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(), "HelpClass:::Without_2", ex.Message, ex.StackTrace);
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(), "HelpClass:::Without_2", ex.Message, ex.StackTrace);
                 return null;
             }
         }
@@ -148,7 +148,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(), "HelpClass:::Without_3", ex.Message, ex.StackTrace);
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(), "HelpClass:::Without_3", ex.Message, ex.StackTrace);
                 return null;
             }
         }
@@ -168,7 +168,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(), "HelpClass:::CompareMatches", ex.Message, ex.StackTrace);
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(), "HelpClass:::CompareMatches", ex.Message, ex.StackTrace);
                 return 0;
             }
         }
@@ -190,7 +190,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(), "HelpClass:::GetDirectorySize", ex.Message, ex.StackTrace);
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(), "HelpClass:::GetDirectorySize", ex.Message, ex.StackTrace);
                 return 0;
             }
         }
@@ -217,7 +217,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(), "HelpClass:::formatBytes", ex.Message, ex.StackTrace);
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(), "HelpClass:::formatBytes", ex.Message, ex.StackTrace);
                 return string.Empty;
             }
         }

@@ -329,7 +329,7 @@ namespace MyRouter
             catch (Exception exceptionLoadApp)
             {
                 _mTimer.Stop();
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(),
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(),
                     "MainForm:::Form Load", exceptionLoadApp.Message, exceptionLoadApp.StackTrace);
             }
         }
@@ -350,7 +350,7 @@ namespace MyRouter
             catch (Exception exception)
             {
                 _mTimer.Stop();
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "MainForm:::toolStripButtonStartDescussion_Click", exception.Message, exception.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "MainForm:::toolStripButtonStartDescussion_Click", exception.Message, exception.StackTrace);
             }
         }
 
@@ -371,7 +371,7 @@ namespace MyRouter
             catch (Exception exception)
             {
                 _mTimer.Stop();
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "MainForm:::toolStripButtonStartDescussion_Click", exception.Message, exception.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "MainForm:::toolStripButtonStartDescussion_Click", exception.Message, exception.StackTrace);
             }
         }
 
@@ -388,7 +388,7 @@ namespace MyRouter
             catch (Exception exception)
             {
                 _mTimer.Stop();
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "MainForm:::toolStripButtonFeedback_Click", exception.Message, exception.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "MainForm:::toolStripButtonFeedback_Click", exception.Message, exception.StackTrace);
             }
         }
 
@@ -405,7 +405,7 @@ namespace MyRouter
             catch (Exception exception)
             {
                 _mTimer.Stop();
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "MainForm:::toolStripButtonReportBug_Click", exception.Message, exception.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "MainForm:::toolStripButtonReportBug_Click", exception.Message, exception.StackTrace);
             }
         }
 
@@ -422,7 +422,7 @@ namespace MyRouter
             catch (Exception exception)
             {
                 _mTimer.Stop();
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "MainForm:::toolStripButtonAbout_Click", exception.Message, exception.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "MainForm:::toolStripButtonAbout_Click", exception.Message, exception.StackTrace);
             }
         }
 
@@ -442,7 +442,7 @@ namespace MyRouter
             catch (Exception exception)
             {
                 _mTimer.Stop();
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "MainForm:::toolStripButtonCheckUpdate_Click", exception.Message, exception.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "MainForm:::toolStripButtonCheckUpdate_Click", exception.Message, exception.StackTrace);
             }
         }
 
@@ -481,7 +481,7 @@ namespace MyRouter
             catch (Exception exceptionRegisterMyRouter)
             {
                 _mTimer.Stop();
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), 
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), 
                     "MainForm ++++ btnRegisterNewUser_Click() ++++", exceptionRegisterMyRouter.Message, exceptionRegisterMyRouter.StackTrace);
             }
         }
@@ -498,7 +498,7 @@ namespace MyRouter
             catch (Exception exception)
             {
                 _mTimer.Stop();
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(),
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(),
                     "MainForm ++++ linkLabelEmailAddress_LinkClicked() ++++", exception.Message, exception.StackTrace);
             }
         }
@@ -516,7 +516,7 @@ namespace MyRouter
             catch (Exception exception)
             {
                 _mTimer.Stop();
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(),
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(),
                     "MainForm ++++ pictureBoxFacebook_Click() ++++", exception.Message, exception.StackTrace);
             }
         }
@@ -534,7 +534,7 @@ namespace MyRouter
             catch (Exception exception)
             {
                 _mTimer.Stop();
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "MainForm ++++ pictureBoxTwitter_Click() ++++", exception.Message, exception.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "MainForm ++++ pictureBoxTwitter_Click() ++++", exception.Message, exception.StackTrace);
             }
         }
 
@@ -559,7 +559,7 @@ namespace MyRouter
             catch (Exception exception)
             {
                 _mTimer.Stop();
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "MainForm ++++ toolStripButtonExitApplication_Click() ++++", exception.Message, exception.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "MainForm ++++ toolStripButtonExitApplication_Click() ++++", exception.Message, exception.StackTrace);
             }
         }
 
@@ -619,7 +619,7 @@ namespace MyRouter
             catch (Exception exceptionSaveSetting)
             {
                 _mTimer.Stop();
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(),
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(),
                     "MainForm ++++ btnSaveSetting_Click() ++++", exceptionSaveSetting.Message, exceptionSaveSetting.StackTrace);
             }
         }
@@ -633,7 +633,7 @@ namespace MyRouter
             catch (Exception exception)
             {
                 _mTimer.Stop();
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "MainForm:::addPortForwardingToolStripMenuItem_Click", exception.Message, exception.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "MainForm:::addPortForwardingToolStripMenuItem_Click", exception.Message, exception.StackTrace);
             }
         }
 
@@ -646,7 +646,7 @@ namespace MyRouter
             catch (Exception exception)
             {
                 _mTimer.Stop();
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "MainForm:::viewEditRemovePortsToolStripMenuItem_Click", exception.Message, exception.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "MainForm:::viewEditRemovePortsToolStripMenuItem_Click", exception.Message, exception.StackTrace);
             }
         }
 
@@ -715,7 +715,7 @@ namespace MyRouter
             catch (Exception exception)
             {
                 _mTimer.Stop();
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(),
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(),
                     "MainForm:::btnConnect_Click", exception.Message, exception.StackTrace);
             }
         }
@@ -736,7 +736,7 @@ namespace MyRouter
             catch (Exception exception)
             {
                 _mTimer.Stop();
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(),
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(),
                     "MainForm:::MainForm_Resize", exception.Message, exception.StackTrace);
             }
         }
@@ -754,7 +754,7 @@ namespace MyRouter
             catch (Exception exception)
             {
                 _mTimer.Stop();
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(),
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(),
                     "MainForm:::txtWiFiName_TextChanged", exception.Message, exception.StackTrace);
             }
         }
@@ -769,7 +769,7 @@ namespace MyRouter
             catch (Exception exception)
             {
                 _mTimer.Stop();
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(),
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(),
                     "MainForm:::textBox2_TextChanged", exception.Message, exception.StackTrace);
             }
         }
@@ -786,7 +786,7 @@ namespace MyRouter
             catch (Exception exception)
             {
                 _mTimer.Stop();
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), 
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), 
                     "MainForm:::comboBox1_SelectedIndexChanged", exception.Message, exception.StackTrace);
             }
         }
@@ -802,7 +802,7 @@ namespace MyRouter
             catch (Exception exception)
             {
                 _mTimer.Stop();
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(),
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(),
                     "MainForm:::comboBox1_SelectedIndexChanged", exception.Message, exception.StackTrace);
             }
         }
@@ -908,7 +908,7 @@ namespace MyRouter
                 _mTimer.Stop();
                 notifyIconMyRouter.ShowBalloonTip(10, "Error!", "Oops... Something unexpected has happened. Please try again", ToolTipIcon.Error);
                 notifyIconMyRouter.Icon = Resources.errorNotify;
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "MainForm:::btnDisconeect_Click", exception.Message, exception.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "MainForm:::btnDisconeect_Click", exception.Message, exception.StackTrace);
             }
         }
 
@@ -924,7 +924,7 @@ namespace MyRouter
                 _mTimer.Stop();
                 notifyIconMyRouter.ShowBalloonTip(10, "Error!", "Oops... Something unexpected has happened. Please try again", ToolTipIcon.Error);
                 notifyIconMyRouter.Icon = Resources.errorNotify;
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "MainForm:::myRouterToolStripMenuItem_Click()", exception.Message, exception.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "MainForm:::myRouterToolStripMenuItem_Click()", exception.Message, exception.StackTrace);
             }
         }
 
@@ -943,7 +943,7 @@ namespace MyRouter
                 _mTimer.Stop();
                 notifyIconMyRouter.ShowBalloonTip(10, "Error!", "Oops... Something unexpected has happened. Please try again", ToolTipIcon.Error);
                 notifyIconMyRouter.Icon = Resources.errorNotify;
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), 
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), 
                     "MainForm:::sendFeedbackToolStripMenuItem_Click()", exception.Message, exception.StackTrace);
             }
         
@@ -968,7 +968,7 @@ namespace MyRouter
 
                 notifyIconMyRouter.ShowBalloonTip(10, "Error!", "Oops... Something unexpected has happened. Please try again", ToolTipIcon.Error);
                 notifyIconMyRouter.Icon = Resources.errorNotify;
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "MainForm:::checkUpdateToolStripMenuItem_Click()", exception.Message, exception.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "MainForm:::checkUpdateToolStripMenuItem_Click()", exception.Message, exception.StackTrace);
             }
         }
 
@@ -984,7 +984,7 @@ namespace MyRouter
                 _mTimer.Stop();
                 notifyIconMyRouter.ShowBalloonTip(10, "Error!", "Oops... Something unexpected has happened. Please try again", ToolTipIcon.Error);
                 notifyIconMyRouter.Icon = Resources.errorNotify;
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "MainForm:::checkUpdateToolStripMenuItem_Click()", exception.Message, exception.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "MainForm:::checkUpdateToolStripMenuItem_Click()", exception.Message, exception.StackTrace);
             }
         }
 
@@ -1007,7 +1007,7 @@ namespace MyRouter
                 _mTimer.Stop();
                 notifyIconMyRouter.ShowBalloonTip(10, "Error!", "Oops... Something unexpected has happened. Please try again", ToolTipIcon.Error);
                 notifyIconMyRouter.Icon = Resources.errorNotify;
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), 
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), 
                     "MainForm ++++ disconnectMyRouterToolStripMenuItem_Click() ++++", exception.Message, exception.StackTrace);
             }
         
@@ -1033,7 +1033,7 @@ namespace MyRouter
                 _mTimer.Stop();
                 notifyIconMyRouter.ShowBalloonTip(10, "Error!", "Oops... Something unexpected has happened. Please try again", ToolTipIcon.Error);
                 notifyIconMyRouter.Icon = Resources.errorNotify;
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "MainForm ++++ ShowHidePassword_LinkClicked() ++++", exception.Message, exception.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "MainForm ++++ ShowHidePassword_LinkClicked() ++++", exception.Message, exception.StackTrace);
             }
 
         }
@@ -1063,7 +1063,7 @@ namespace MyRouter
                 _mTimer.Stop();
                 notifyIconMyRouter.ShowBalloonTip(10, "Error!", "Oops... Something unexpected has happened. Please try again", ToolTipIcon.Error);
                 notifyIconMyRouter.Icon = Resources.errorNotify;
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "MainForm ++++ sendLogFileByEmailToolStripMenuItem_Click() ++++", exception.Message, exception.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "MainForm ++++ sendLogFileByEmailToolStripMenuItem_Click() ++++", exception.Message, exception.StackTrace);
             }
         }
 
@@ -1079,7 +1079,7 @@ namespace MyRouter
 
                 notifyIconMyRouter.ShowBalloonTip(10, "Error!", "Oops... Something unexpected has happened. Please try again", ToolTipIcon.Error);
                 notifyIconMyRouter.Icon = Resources.errorNotify;
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "MainForm:::btnRefrech_Click()", exception.Message, exception.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "MainForm:::btnRefrech_Click()", exception.Message, exception.StackTrace);
             }
         }
 
@@ -1100,7 +1100,7 @@ namespace MyRouter
                 _mTimer.Stop();
                 notifyIconMyRouter.ShowBalloonTip(10, "Error!", "Oops... Something unexpected has happened. Please try again", ToolTipIcon.Error);
                 notifyIconMyRouter.Icon = Resources.errorNotify;
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "MainForm:::coneectionHistoryToolStripMenuItem_Click", exception.Message, exception.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "MainForm:::coneectionHistoryToolStripMenuItem_Click", exception.Message, exception.StackTrace);
             }
         }
 
@@ -1126,7 +1126,7 @@ namespace MyRouter
                 _mTimer.Stop();
                 notifyIconMyRouter.ShowBalloonTip(10, "Error!", "Oops... Something unexpected has happened. Please try again", ToolTipIcon.Error);
                 notifyIconMyRouter.Icon = Resources.errorNotify;
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "MainForm:::notifyIconMyRouter_MouseDoubleClick", exception.Message, exception.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "MainForm:::notifyIconMyRouter_MouseDoubleClick", exception.Message, exception.StackTrace);
             }
         }
 
@@ -1145,7 +1145,7 @@ namespace MyRouter
             }
             catch (Exception exception)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(),
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(),
                     "MainForm:::Manager_StationJoin", exception.Message, exception.StackTrace);
             }
         }
@@ -1159,7 +1159,7 @@ namespace MyRouter
             }
             catch (Exception exception)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(),
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(),
                     "MainForm:::Manager_StationLeave", exception.Message, exception.StackTrace);
             }
         }
@@ -1188,7 +1188,7 @@ namespace MyRouter
             }
             catch (Exception exception)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(),
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(),
                     "MainForm:::AnimateIcon()", exception.Message, exception.StackTrace);
             }
         }
@@ -1269,7 +1269,7 @@ namespace MyRouter
                 _mTimer.Stop();
                 notifyIconMyRouter.ShowBalloonTip(10, "Error!", "Oops... Something unexpected has happened. Please try again", ToolTipIcon.Error);
                 notifyIconMyRouter.Icon = Resources.errorNotify;
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(),
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(),
                     "MainForm:::CalcBandwidthSpeed()", exception.Message, exception.StackTrace);
             }
         }
@@ -1339,7 +1339,7 @@ namespace MyRouter
                 _mTimer.Stop();
                 notifyIconMyRouter.ShowBalloonTip(10, "Error!", "Oops... Something unexpected has happened. Please try again", ToolTipIcon.Error);
                 notifyIconMyRouter.Icon = Resources.errorNotify;
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "MainForm ++++ SendUserEmailLoader() ++++", exception.Message, exception.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "MainForm ++++ SendUserEmailLoader() ++++", exception.Message, exception.StackTrace);
             }
         }
 
@@ -1375,7 +1375,7 @@ namespace MyRouter
                 notifyIconMyRouter.ShowBalloonTip(10, "Error!", "Oops... Something unexpected has happened. Please try again", ToolTipIcon.Error);
                 notifyIconMyRouter.Icon = Resources.errorNotify;
                 pImageBoxSendEmailLoader.Invoke(new SendUserEmail(SendUserEmailLoader), false);
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "MainForm ++++ SendUserAndAdministratorEmail() ++++", exceptionSendUserAndAdministratorEmail.Message, exceptionSendUserAndAdministratorEmail.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "MainForm ++++ SendUserAndAdministratorEmail() ++++", exceptionSendUserAndAdministratorEmail.Message, exceptionSendUserAndAdministratorEmail.StackTrace);
             }
         }
 
@@ -1425,7 +1425,7 @@ namespace MyRouter
                 _mTimer.Stop();
                 notifyIconMyRouter.ShowBalloonTip(10, "Error!", "Oops... Something unexpected has happened. Please try again", ToolTipIcon.Error);
                 notifyIconMyRouter.Icon = Resources.errorNotify;
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "MainForm:::CreateToolTip()", exception.Message, exception.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "MainForm:::CreateToolTip()", exception.Message, exception.StackTrace);
             }
         }
 
@@ -1476,7 +1476,7 @@ namespace MyRouter
                 _mTimer.Stop();
                 notifyIconMyRouter.ShowBalloonTip(10, "Error!", "Oops... Something unexpected has happened. Please try again", ToolTipIcon.Error);
                 notifyIconMyRouter.Icon = Resources.errorNotify;
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "MainForm:::ValidateFields()", exception.Message, exception.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "MainForm:::ValidateFields()", exception.Message, exception.StackTrace);
                 return false;
             }
         }
@@ -1513,7 +1513,7 @@ namespace MyRouter
                 _mTimer.Stop();
                 notifyIconMyRouter.ShowBalloonTip(10, "Error!", "Oops... Something unexpected has happened. Please try again", ToolTipIcon.Error);
                 notifyIconMyRouter.Icon = Resources.errorNotify;
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(),
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(),
                     "MainForm:::SharableConnections()", exception.Message, exception.StackTrace);
             }
         }
@@ -1539,7 +1539,7 @@ namespace MyRouter
                 _mTimer.Stop();
                 notifyIconMyRouter.ShowBalloonTip(10, "Error!", "Oops... Something unexpected has happened. Please try again", ToolTipIcon.Error);
                 notifyIconMyRouter.Icon = Resources.errorNotify;
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(),
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(),
                     "MainForm:::WndProc()", exception.Message, exception.StackTrace);
             }
         }
@@ -1568,7 +1568,7 @@ namespace MyRouter
                 _mTimer.Stop();
                 notifyIconMyRouter.ShowBalloonTip(10, "Error!", "Oops... Something unexpected has happened. Please try again", ToolTipIcon.Error);
                 notifyIconMyRouter.Icon = Resources.errorNotify;
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(),
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(),
                     "MainForm:::ShowMe()", exception.Message, exception.StackTrace);
             }
         }
@@ -1585,7 +1585,7 @@ namespace MyRouter
                 _mTimer.Stop();
                 notifyIconMyRouter.ShowBalloonTip(10, "Error!", "Oops... Something unexpected has happened. Please try again", ToolTipIcon.Error);
                 notifyIconMyRouter.Icon = Resources.errorNotify;
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "MainForm:::vSendLogFileByEmail()", exception.Message, exception.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "MainForm:::vSendLogFileByEmail()", exception.Message, exception.StackTrace);
             }
         }
 
@@ -1616,7 +1616,7 @@ namespace MyRouter
                 _mTimer.Stop();
                 notifyIconMyRouter.ShowBalloonTip(10, "Error!", "Oops... Something unexpected has happened. Please try again", ToolTipIcon.Error);
                 notifyIconMyRouter.Icon = Resources.errorNotify;
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(),
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(),
                     "MainForm:::vPutDefaultMyRouterSetting()", exception.Message, exception.StackTrace);
             }
         }
@@ -1635,7 +1635,7 @@ namespace MyRouter
                 _mTimer.Stop();
                 notifyIconMyRouter.ShowBalloonTip(10, "Error!", "Oops... Something unexpected has happened. Please try again", ToolTipIcon.Error);
                 notifyIconMyRouter.Icon = Resources.errorNotify;
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(),
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(),
                     "MainForm:::isEmail()", exception.Message, exception.StackTrace);
                 return false;
             }
@@ -1670,7 +1670,7 @@ namespace MyRouter
             }
             catch (Exception exception)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(),
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(),
                     "MainForm:::CheckDotNetFrameworkVersion()", exception.Message, exception.StackTrace);
                 return false;
             }

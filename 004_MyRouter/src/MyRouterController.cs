@@ -56,7 +56,7 @@ namespace MyRouter
             catch (System.Exception ex)
             {
 
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(), "SettingsClass:::CreateXMLFileSettings", ex.Message, ex.StackTrace);
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(), "SettingsClass:::CreateXMLFileSettings", ex.Message, ex.StackTrace);
             }
         }
 
@@ -153,7 +153,7 @@ namespace MyRouter
             }
             catch (System.Exception ex)
             {
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(), "SettingsClass:::GetXMLFileSettings", ex.Message, ex.StackTrace);
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(), "SettingsClass:::GetXMLFileSettings", ex.Message, ex.StackTrace);
             }
         }
 
@@ -215,7 +215,7 @@ namespace MyRouter
             }
             catch (System.Exception ex)
             {
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(), "SettingsClass:::UpdateXMLFile", ex.Message, ex.StackTrace);
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(), "SettingsClass:::UpdateXMLFile", ex.Message, ex.StackTrace);
                 return 0;
             }
         }

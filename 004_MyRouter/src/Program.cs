@@ -62,7 +62,7 @@ namespace MyRouter
             }
             catch (Exception exp)
             {
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(), "program.cs:::Main", exp.Message, exp.StackTrace);
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(), "program.cs:::Main", exp.Message, exp.StackTrace);
                 return;
             }
         }
@@ -76,7 +76,7 @@ namespace MyRouter
             }
             catch (Exception exp)
             {
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(), "program.cs:::checkAndSendLogError", exp.Message, exp.StackTrace);
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(), "program.cs:::checkAndSendLogError", exp.Message, exp.StackTrace);
                 return;
             }
         }
@@ -99,7 +99,7 @@ namespace MyRouter
             }
             catch (Exception exp)
             {
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(), "program.cs:::LoadMyRouterSettings", exp.Message, exp.StackTrace);
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(), "program.cs:::LoadMyRouterSettings", exp.Message, exp.StackTrace);
                 return;
             }
         }
@@ -126,7 +126,7 @@ namespace MyRouter
             }
             catch (Exception exp)
             {
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(), "program.cs:::checkMyRouterLicense", exp.Message, exp.StackTrace);
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(), "program.cs:::checkMyRouterLicense", exp.Message, exp.StackTrace);
                 return;
             }
         }
@@ -168,7 +168,7 @@ namespace MyRouter
             }
             catch (Exception exp)
             {
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(), "program.cs:::MyLicense_LockFeatures", exp.Message, exp.StackTrace);
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(), "program.cs:::MyLicense_LockFeatures", exp.Message, exp.StackTrace);
                 return;
             }
         }
@@ -190,7 +190,7 @@ namespace MyRouter
             }
             catch (Exception exp)
             {
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(), "program.cs:::ForceClose", exp.Message, exp.StackTrace);
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(), "program.cs:::ForceClose", exp.Message, exp.StackTrace);
                 return;
             }
         }

@@ -26,7 +26,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(), "TProgress:::EncodeTo64", ex.Message, ex.StackTrace);
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(), "TProgress:::EncodeTo64", ex.Message, ex.StackTrace);
                 return string.Empty;
             }
         }
@@ -43,7 +43,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(), "TProgress:::DecodeFrom64", ex.Message, ex.StackTrace);
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(), "TProgress:::DecodeFrom64", ex.Message, ex.StackTrace);
                 return string.Empty;
             }
         }
@@ -95,7 +95,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(), "public TProgress(bool receiver, Socket clientS, string savePath):::TProgress", ex.Message, ex.StackTrace);
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(), "public TProgress(bool receiver, Socket clientS, string savePath):::TProgress", ex.Message, ex.StackTrace);
             }
         }
 
@@ -117,7 +117,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(), "public TProgress(bool sender, TcpClient clientS, string sendToIP, string sendFileName):::TProgress", ex.Message, ex.StackTrace);
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(), "public TProgress(bool sender, TcpClient clientS, string sendToIP, string sendFileName):::TProgress", ex.Message, ex.StackTrace);
             }
         }
         #endregion
@@ -229,7 +229,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(), "button1_Click:::TProgress", ex.Message, ex.StackTrace);
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(), "button1_Click:::TProgress", ex.Message, ex.StackTrace);
             }
         }
 
@@ -250,7 +250,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(), "TProgress_Load:::TProgress", ex.Message, ex.StackTrace);
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(), "TProgress_Load:::TProgress", ex.Message, ex.StackTrace);
             }
         }
 
@@ -349,7 +349,7 @@ namespace MyRouter
                 // The error is shown from the worker thread and then logged. The dialog stays
                 // open.
                 MessageBox.Show(ex.Message + Environment.NewLine + Environment.NewLine + ex.StackTrace, "Unexpected error!", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(), "HandleIncomingFile:::TProgress", ex.Message, ex.StackTrace);
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(), "HandleIncomingFile:::TProgress", ex.Message, ex.StackTrace);
             }
         }
 
@@ -451,7 +451,7 @@ namespace MyRouter
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message + Environment.NewLine + Environment.NewLine + ex.StackTrace);
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(), "HandleOutgoingFile:::TProgress", ex.Message, ex.StackTrace);
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(), "HandleOutgoingFile:::TProgress", ex.Message, ex.StackTrace);
             }
         }
         #endregion

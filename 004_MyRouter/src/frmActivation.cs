@@ -53,7 +53,7 @@ namespace MyRouter
             }
             catch (Exception exception)
             {
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(),
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(),
                     "frmActivation:::frmActivation_Load",
                     exception.Message, exception.StackTrace);
             }
@@ -68,7 +68,7 @@ namespace MyRouter
             }
             catch (Exception exception)
             {
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(),
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(),
                     "frmActivation ++++ BtnCloseMouseLeave() ++++",
                     exception.Message, exception.StackTrace);
             }
@@ -82,7 +82,7 @@ namespace MyRouter
             }
             catch (Exception exception)
             {
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(),
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(),
                     "frmActivation ++++ BtnCloseMouseMove() ++++",
                     exception.Message, exception.StackTrace);
             }
@@ -106,7 +106,7 @@ namespace MyRouter
             }
             catch (Exception exception)
             {
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(),
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(),
                     "frmActivation:::BtnCloseClick",
                     exception.Message, exception.StackTrace);
             }
@@ -120,7 +120,7 @@ namespace MyRouter
             }
             catch (Exception exception)
             {
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(),
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(),
                     "frmActivation ++++ BtnUpdateMouseMove() ++++",
                     exception.Message, exception.StackTrace);
             }
@@ -134,7 +134,7 @@ namespace MyRouter
             }
             catch (Exception exception)
             {
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(),
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(),
                     "frmActivation ++++ BtnUpdateMouseLeave() ++++",
                     exception.Message, exception.StackTrace);
             }
@@ -154,7 +154,7 @@ namespace MyRouter
             }
             catch (Exception exception)
             {
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(),
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(),
                     "frmActivation ++++ lbClear_LinkClicked() ++++",
                     exception.Message, exception.StackTrace);
                 // Unlike the other handlers, this one rethrows after logging, so the exception
@@ -173,7 +173,7 @@ namespace MyRouter
             }
             catch (Exception exception)
             {
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(),
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(),
                     "frmActivation ++++ lblinkActivateHelp_LinkClicked() ++++",
                     exception.Message, exception.StackTrace);
             }
@@ -211,7 +211,7 @@ namespace MyRouter
             }
             catch (Exception exception)
             {
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(),
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(),
                     "frmActivation ++++ txtProductCode_TextChanged() ++++",
                     exception.Message, exception.StackTrace);
             }
@@ -239,7 +239,7 @@ namespace MyRouter
             }
             catch (Exception exception)
             {
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(),
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(),
                     "frmActivation ++++ MyLicense_activateError() ++++",
                     exception.Message, exception.StackTrace);
             }
@@ -262,7 +262,7 @@ namespace MyRouter
             }
             catch (Exception exception)
             {
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(),
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(),
                     "frmActivation ++++ MyLicense_activateSuccess() ++++",
                     exception.Message, exception.StackTrace);
             }
@@ -278,7 +278,7 @@ namespace MyRouter
             }
             catch (Exception exception)
             {
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(),
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(),
                     "frmActivation:::lnkBuyNow_LinkClicked", exception.Message, exception.StackTrace);
             }
         }
@@ -311,7 +311,7 @@ namespace MyRouter
                         lbUpdateText.Text = MainResource.ServerErrorPleaseTryAgainLater;
                     }));
                 }
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(),
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(),
                     "frmActivation ++++ VCheckUpdateVersion() ++++",
                     exception.Message, exception.StackTrace);
             }
@@ -341,7 +341,7 @@ namespace MyRouter
             }
             catch (Exception exception)
             {
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(),
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(),
                     "frmActivation ++++ VLoaderResponseServer() ++++",
                     exception.Message, exception.StackTrace);
                 // The exception is rethrown to btnActivateNow_Click. Its catch logs it again and
@@ -369,7 +369,7 @@ namespace MyRouter
             }
             catch (Exception exception)
             {
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(),
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(),
                     "frmActivation ++++ ConnectToServerToCheckProductKey() ++++",
                     exception.Message, exception.StackTrace);
                 return 0;
@@ -405,7 +405,7 @@ namespace MyRouter
             }
             catch (Exception exception)
             {
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(),
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(),
                     "frmActivation ++++ lnkActivateNow_LinkClicked() ++++",
                     exception.Message, exception.StackTrace);
             }
@@ -430,7 +430,7 @@ namespace MyRouter
             }
             catch (Exception exception)
             {
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.ToString(),
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(),
                     "frmActivation:::lnkActivateTrial_LinkClicked",
                     exception.Message, exception.StackTrace);
             }

@@ -68,7 +68,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "frmCheckUpdate:::frmCheckUpdate_Load", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "frmCheckUpdate:::frmCheckUpdate_Load", ex.Message, ex.StackTrace);
             }        
         }
 
@@ -99,7 +99,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "frmCheckUpdate:::btnUpdate_Click", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "frmCheckUpdate:::btnUpdate_Click", ex.Message, ex.StackTrace);
             }
         }
 
@@ -111,7 +111,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "frmCheckUpdate:::btnClose_Click", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "frmCheckUpdate:::btnClose_Click", ex.Message, ex.StackTrace);
             }
         }
 
@@ -208,7 +208,7 @@ namespace MyRouter
 
                     });
                 }
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "frmCheckUpdate ++++ vCheckUpdateVersion() ++++", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "frmCheckUpdate ++++ vCheckUpdateVersion() ++++", ex.Message, ex.StackTrace);
             }
         }
 
@@ -234,7 +234,7 @@ namespace MyRouter
             catch (Exception ex)
             {
 
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "frmCheckUpdate ++++ vLoaderResponseServer() ++++", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "frmCheckUpdate ++++ vLoaderResponseServer() ++++", ex.Message, ex.StackTrace);
                 // Rethrown so the failure reaches the caller of Invoke on the worker thread, whose
                 // catch shows the server error.
                 throw ex;

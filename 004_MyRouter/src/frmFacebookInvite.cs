@@ -75,7 +75,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {               
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "FrmFacebookInvite:::BtnSendInvitationMouseLeave", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "FrmFacebookInvite:::BtnSendInvitationMouseLeave", ex.Message, ex.StackTrace);
             }
         }
 
@@ -92,7 +92,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "FrmFacebookInvite:::BtnSendInvitationMouseMove", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "FrmFacebookInvite:::BtnSendInvitationMouseMove", ex.Message, ex.StackTrace);
             }
         }
 
@@ -109,7 +109,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "FrmFacebookInvite:::BtnCloseMouseLeave", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "FrmFacebookInvite:::BtnCloseMouseLeave", ex.Message, ex.StackTrace);
             }
         }
 
@@ -126,7 +126,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "FrmFacebookInvite:::BtnCloseMouseMove", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "FrmFacebookInvite:::BtnCloseMouseMove", ex.Message, ex.StackTrace);
             }
         }
 
@@ -146,7 +146,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "FrmFacebookInvite:::BtnCloseClick", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "FrmFacebookInvite:::BtnCloseClick", ex.Message, ex.StackTrace);
             }
         }
 
@@ -168,7 +168,7 @@ namespace MyRouter
                 // This catches only a failure to start the thread. Errors during posting are
                 // logged inside vSendUserInvitations.
                 lbErrorMessage.Text = _objResourceManager.GetString("_AnErrorOccurredWhenSendFacebook", _cultureInfo);
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "FrmFacebookInvite:::btnSendInvitation_Click", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "FrmFacebookInvite:::btnSendInvitation_Click", ex.Message, ex.StackTrace);
             }
         }
 
@@ -247,7 +247,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "FrmFacebookInvite:::FrmCustomMessageBoxLoad", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "FrmFacebookInvite:::FrmCustomMessageBoxLoad", ex.Message, ex.StackTrace);
             }
         }
 
@@ -264,7 +264,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "FrmFacebookInvite:::DisabledLoaderControls", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "FrmFacebookInvite:::DisabledLoaderControls", ex.Message, ex.StackTrace);
             }
 
         }
@@ -284,7 +284,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "FrmFacebookInvite:::WebBrowser1Navigated", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "FrmFacebookInvite:::WebBrowser1Navigated", ex.Message, ex.StackTrace);
             }
         }
 
@@ -309,7 +309,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "FrmFacebookInvite:::webBrowser1_DocumentCompleted", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "FrmFacebookInvite:::webBrowser1_DocumentCompleted", ex.Message, ex.StackTrace);
             }
         }
 
@@ -332,7 +332,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "FrmFacebookInvite:::lstViewFacebookFreinds_ItemCheck", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "FrmFacebookInvite:::lstViewFacebookFreinds_ItemCheck", ex.Message, ex.StackTrace);
             }
         }
 
@@ -361,7 +361,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "FrmFacebookInvite:::cboxSelectAllUser_CheckedChanged", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "FrmFacebookInvite:::cboxSelectAllUser_CheckedChanged", ex.Message, ex.StackTrace);
             }
         }
 
@@ -373,7 +373,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(),
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(),
                     "MainForm ++++ SendUserEmailLoader() ++++", ex.Message, ex.StackTrace);
             }
         }
@@ -395,7 +395,7 @@ namespace MyRouter
             {
                 // Even after a failure, the loader is hidden through Invoke on its own control.
                 imgSendLoader.Invoke(new loader(Loader), false);
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "frmFacebookInvitation ++++ SendUserAndAdministratorEmail() ++++", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "frmFacebookInvitation ++++ SendUserAndAdministratorEmail() ++++", ex.Message, ex.StackTrace);
             }
         }
 
@@ -427,7 +427,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "frmFacebookInvite:::getListViewItems", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "frmFacebookInvite:::getListViewItems", ex.Message, ex.StackTrace);
                 return null;
             }
         }
@@ -496,7 +496,7 @@ namespace MyRouter
                 if (!_bCloseForms)
                     imgGetFreindsList.Invoke(new GetFrindsList(VLoaderResponseServer), new object[] { false });
 
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "FrmFacebookInvite:::vSendUserInvitations", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "FrmFacebookInvite:::vSendUserInvitations", ex.Message, ex.StackTrace);
             }
             finally
             {
@@ -516,7 +516,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "frmFacebookInvite ++++ VLoaderResponseServer() ++++", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "frmFacebookInvite ++++ VLoaderResponseServer() ++++", ex.Message, ex.StackTrace);
                 // The exception is rethrown so that a worker calling this through Invoke receives
                 // it on its own thread.
                 throw;
@@ -531,7 +531,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "frmFacebookInvite ++++ VLoaderResponseServer() ++++", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "frmFacebookInvite ++++ VLoaderResponseServer() ++++", ex.Message, ex.StackTrace);
                 throw;
             }
         }
@@ -548,7 +548,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "frmFacebookInvite ++++ VLoaderGetFrindsList() ++++", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "frmFacebookInvite ++++ VLoaderGetFrindsList() ++++", ex.Message, ex.StackTrace);
                 throw;
             }
         }
@@ -568,7 +568,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "FrmFacebookInvite:::GeUserFacebookFreinds", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "FrmFacebookInvite:::GeUserFacebookFreinds", ex.Message, ex.StackTrace);
             }
             finally
             {
@@ -602,7 +602,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "frmFacebookInvite:::ResizeImage", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "frmFacebookInvite:::ResizeImage", ex.Message, ex.StackTrace);
                 return null;
             }
         }
@@ -729,7 +729,7 @@ namespace MyRouter
                 if (!_bCloseForms)
                     imgGetFreindsList.Invoke(new GetFrindsList(VLoaderResponseServer), new object[] { false });
 
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "FrmFacebookInvite:::vGetUserFacebookFrinds() ", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "FrmFacebookInvite:::vGetUserFacebookFrinds() ", ex.Message, ex.StackTrace);
             }
             finally
             {
@@ -754,7 +754,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "FrmFacebookInvite:::ChangeLang", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "FrmFacebookInvite:::ChangeLang", ex.Message, ex.StackTrace);
             }
         }
 

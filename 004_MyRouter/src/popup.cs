@@ -36,7 +36,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "popup:::btnClose_Click", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "popup:::btnClose_Click", ex.Message, ex.StackTrace);
             }
         }
         private void btnUpdate_Click(object sender, EventArgs e)
@@ -53,7 +53,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "popup ++++ btnUpdate_Click() ++++", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "popup ++++ btnUpdate_Click() ++++", ex.Message, ex.StackTrace);
             }
         }
         private void lnkButton_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
@@ -68,7 +68,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "popup ++++ lnkButton_LinkClicked() ++++", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "popup ++++ lnkButton_LinkClicked() ++++", ex.Message, ex.StackTrace);
             }
         }
 
@@ -136,7 +136,7 @@ namespace MyRouter
                         lbUpdateText.Text = @"Server error please try again later";
                     });
                 }
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "FrmAboutUs ++++ VCheckUpdateVersion() ++++", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "FrmAboutUs ++++ VCheckUpdateVersion() ++++", ex.Message, ex.StackTrace);
             }
         }
         private delegate void CheckUpdateVersion(bool isVisible);
@@ -148,7 +148,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "FrmAboutUs ++++ VLoaderResponseServer() ++++", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "FrmAboutUs ++++ VLoaderResponseServer() ++++", ex.Message, ex.StackTrace);
                 // This is rethrown so the Invoke caller sees it; in VCheckUpdateVersion that leads
                 // to the server error text.
                 throw;
@@ -169,7 +169,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "popup:::OnLoad", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "popup:::OnLoad", ex.Message, ex.StackTrace);
             }
         }
 
@@ -197,7 +197,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "popup:::timer_Tick", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "popup:::timer_Tick", ex.Message, ex.StackTrace);
             }
         }
 
@@ -219,7 +219,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "popup:::timeOut_Tick", ex.Message, ex.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "popup:::timeOut_Tick", ex.Message, ex.StackTrace);
             }
         }
     }

@@ -15,7 +15,7 @@ namespace MyRouter.Host
             }
             catch (Exception exp)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.ToString(), "MyRouter.Host:::ConnectedPeer:::ConnectedPeer", exp.Message, exp.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "MyRouter.Host:::ConnectedPeer:::ConnectedPeer", exp.Message, exp.StackTrace);
             }
         }
         public ConnectedPeer(string _MacAddress)

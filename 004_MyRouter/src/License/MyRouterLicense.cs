@@ -23,7 +23,7 @@ namespace MyRouter.License
             }
             catch (Exception ex)
             {
-                string ticket = Logger_Handdler.ErrorCode.WriteLoggerFile.ToString();
+                string ticket = Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString();
                 Logger_Handdler.LogFile.WriteLog(ticket, "License:::OnActivateSuccess", ex.Message, ex.StackTrace);
             }
         }
@@ -38,7 +38,7 @@ namespace MyRouter.License
             }
             catch (Exception ex)
             {
-                string ticket = Logger_Handdler.ErrorCode.WriteLoggerFile.ToString();
+                string ticket = Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString();
                 Logger_Handdler.LogFile.WriteLog(ticket, "License:::OnActivateError", ex.Message, ex.StackTrace);
             }
         }
@@ -54,7 +54,7 @@ namespace MyRouter.License
             }
             catch (Exception ex)
             {
-                string ticket = Logger_Handdler.ErrorCode.WriteLoggerFile.ToString();
+                string ticket = Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString();
                 Logger_Handdler.LogFile.WriteLog(ticket, "License:::OnLockFeatures", ex.Message, ex.StackTrace);
             }
         }
@@ -69,7 +69,7 @@ namespace MyRouter.License
             }
             catch (Exception ex)
             {
-                string ticket = Logger_Handdler.ErrorCode.WriteLoggerFile.ToString();
+                string ticket = Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString();
                 Logger_Handdler.LogFile.WriteLog(ticket, "License:::OnUnlockFeatures", ex.Message, ex.StackTrace);
             }
         }
@@ -203,7 +203,7 @@ namespace MyRouter.License
             }
             catch (Exception ex)
             {
-                string ticket = Logger_Handdler.ErrorCode.WriteLoggerFile.ToString();
+                string ticket = Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString();
                 Logger_Handdler.LogFile.WriteLog(ticket, "License:::Activate", ex.Message, ex.StackTrace);
                 LicenseArgs e = new LicenseArgs("Exception: " + ex.Message);
                 OnActivateError(this, e);
@@ -248,7 +248,7 @@ namespace MyRouter.License
             }
             catch (Exception ex)
             {
-                string ticket = Logger_Handdler.ErrorCode.WriteLoggerFile.ToString();
+                string ticket = Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString();
                 Logger_Handdler.LogFile.WriteLog(ticket, "License:::SaveLicenseXml", ex.Message, ex.StackTrace);
             }
         }
@@ -274,7 +274,7 @@ namespace MyRouter.License
             }
             catch (Exception ex)
             {
-                string ticket = Logger_Handdler.ErrorCode.WriteLoggerFile.ToString();
+                string ticket = Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString();
                 Logger_Handdler.LogFile.WriteLog(ticket, "License:::ValidateLicenseXml", ex.Message, ex.StackTrace);
                 return false;
             }
@@ -443,7 +443,7 @@ namespace MyRouter.License
             }
             catch (Exception ex)
             {
-                string ticket = Logger_Handdler.ErrorCode.WriteLoggerFile.ToString();
+                string ticket = Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString();
                 Logger_Handdler.LogFile.WriteLog(ticket, "License:::VerifyLicense", ex.Message, ex.StackTrace);
             }
         }
@@ -458,7 +458,7 @@ namespace MyRouter.License
             }
             catch (Exception ex)
             {
-                string ticket = Logger_Handdler.ErrorCode.WriteLoggerFile.ToString();
+                string ticket = Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString();
                 Logger_Handdler.LogFile.WriteLog(ticket, "License:::Encrypt", ex.Message, ex.StackTrace);
                 return string.Empty;
             }
@@ -472,7 +472,7 @@ namespace MyRouter.License
             }
             catch (Exception ex)
             {
-                string ticket = Logger_Handdler.ErrorCode.WriteLoggerFile.ToString();
+                string ticket = Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString();
                 Logger_Handdler.LogFile.WriteLog(ticket, "License:::Decrypt", ex.Message, ex.StackTrace);
                 return string.Empty;
             }
@@ -508,7 +508,7 @@ namespace MyRouter.License
             }
             catch (Exception ex)
             {
-                string ticket = Logger_Handdler.ErrorCode.WriteLoggerFile.ToString();
+                string ticket = Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString();
                 Logger_Handdler.LogFile.WriteLog(ticket, "License:::DecryptRJ256", ex.Message, ex.StackTrace);
                 return string.Empty;
             }
@@ -546,7 +546,7 @@ namespace MyRouter.License
             }
             catch (Exception ex)
             {
-                string ticket = Logger_Handdler.ErrorCode.WriteLoggerFile.ToString();
+                string ticket = Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString();
                 Logger_Handdler.LogFile.WriteLog(ticket, "License:::EncryptRJ256", ex.Message, ex.StackTrace);
                 return string.Empty;
             }
@@ -571,7 +571,7 @@ namespace MyRouter.License
             }
             catch (Exception ex)
             {
-                string ticket = Logger_Handdler.ErrorCode.WriteLoggerFile.ToString();
+                string ticket = Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString();
                 Logger_Handdler.LogFile.WriteLog(ticket, "License:::SignXml", ex.Message, ex.StackTrace);
             }
         }

@@ -247,7 +247,7 @@ namespace MachineInformation
                     File.Create(SXmlMyRouterSettings).Close();
                     using (StreamWriter sw = new StreamWriter(SXmlMyRouterSettings))
                     {
-                        string encryptedData = AESEncryption.SetEncryptData(strBuild.ToString(), "My Password",
+                        string encryptedData = Utilities.Encryption.AESEncryption.SetEncryptData(strBuild.ToString(), "My Password",
                                                                             "Salt or Password2", "SHA1", 2,
                                                                             "16CHARSLONG12345", 256);
                         sw.Write(encryptedData);
