@@ -141,9 +141,10 @@ namespace Logger_Handdler
         }
 
         /// <summary>
-        /// Mails the whole log file and reports the result as a WriteLoggerFile value.
+        /// Mails the whole log file, with the program's version and the user's name and address
+        /// when given, and reports the result as a WriteLoggerFile value.
         /// </summary>
-        public static int BSendErrorToEmail()
+        public static int BSendErrorToEmail(string sVersion = "", string sUserFullName = "", string sUserEmailAddress = "")
         {
             string path = LogPath;
 
@@ -161,7 +162,7 @@ namespace Logger_Handdler
                     SmtpClient smtpServer = new SmtpClient("smtp.gmail.com", Convert.ToInt32("587"));
                     smtpServer.EnableSsl = true;
                     smtpServer.Credentials = new NetworkCredential("errorreports@mail.example", "<SMTP_PASSWORD>");
-                    smtpServer.Send("errorreports@mail.example", "errorreports@mail.example", "Error Bug ---", sReader);
+                    smtpServer.Send("errorreports@mail.example", "errorreports@mail.example", "Error Bug --- " + sVersion + " " + sUserFullName + " " + sUserEmailAddress, sReader);
                     return (int)ErrorCode.WriteLoggerFile.Info;
                 }
             }

@@ -21,6 +21,8 @@ namespace MyRouter
   using MyRouter.Properties;
 
   using MyRouterTools;
+  using MachineInformation;
+  using SendUser_Mail_DB;
 
   public class FrmMyRouterSendFeedback : Form
   {

@@ -18,17 +18,15 @@ using System.Xml;
 using MyRouter.Host;
 using MyRouter.Properties;
 using MyRouter.Resource;
-using MyRouter.SendUser_Mail_DB;
+using SendUser_Mail_DB;
 using MyRouter.Wlan;
 
 using MyRouterTools;
-using MyRouterTools.NetworkHandler;
 
 using Logger_Handdler;
 
 using Microsoft.Win32;
 
-using MyRouter.Utilities.Encryption;
 using MyRouter.Library.MyRouterHelper;
 
 namespace MyRouter
@@ -355,14 +353,14 @@ namespace MyRouter
         }
 
         /// <summary>
-        /// Like the other link handlers, it opens the page only when HasActiveConnection returns
+        /// Like the other link handlers, it opens the page only when BTestInternetConnection returns
         /// true; otherwise it just shows a message.
         /// </summary>
         private void ToolStripButtonStartDescussionClick(object sender, EventArgs e)
         {
             try
             {
-                if (SafeNativeMethods.HasActiveConnection())
+                if (CheckInternetConnection.BTestInternetConnection())
                     Process.Start("http://www.hotspot-app.example/tutorials.php");
                 else
                     MessageBox.Show("The Internet connection has been lost.", "Unable to connect to the Internet",
@@ -379,8 +377,8 @@ namespace MyRouter
         {
             try
             {
-                if (SafeNativeMethods.HasActiveConnection())
-                    new Forms.FrmSendFeedback().ShowDialog();
+                if (CheckInternetConnection.BTestInternetConnection())
+                    new FrmMyRouterSendFeedback().ShowDialog();
                 else
                     MessageBox.Show("The Internet connection has been lost.", "Unable to connect to the Internet",
                                     MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -396,7 +394,7 @@ namespace MyRouter
         {
             try
             {
-                if (SafeNativeMethods.HasActiveConnection())
+                if (CheckInternetConnection.BTestInternetConnection())
                     Process.Start("http://bugs.hotspot-app.example/workitem/list/basic");
                 else
                     MessageBox.Show("The Internet connection has been lost.", "Unable to connect to the Internet",
@@ -413,7 +411,7 @@ namespace MyRouter
         {
             try
             {
-                if (SafeNativeMethods.HasActiveConnection())
+                if (CheckInternetConnection.BTestInternetConnection())
                     Process.Start("http://www.hotspot-app.example/contactus.php");
                 else
                     MessageBox.Show("The Internet connection has been lost.", "Unable to connect to the Internet",
@@ -430,9 +428,9 @@ namespace MyRouter
         {
             try
             {
-                if (SafeNativeMethods.HasActiveConnection())
+                if (CheckInternetConnection.BTestInternetConnection())
                 {
-                    Forms.FrmCheckUpdate frmCheckUpdate = new Forms.FrmCheckUpdate();
+                    frmCheckUpdate frmCheckUpdate = new frmCheckUpdate();
                     frmCheckUpdate.ShowDialog();
                 }
                 else
@@ -454,7 +452,7 @@ namespace MyRouter
         {
             try
             {
-                if (SafeNativeMethods.HasActiveConnection())
+                if (CheckInternetConnection.BTestInternetConnection())
                 {
                     if (string.IsNullOrEmpty(txtFullName.Text) || string.IsNullOrEmpty(txtEmailAddress.Text))
                     {
@@ -507,7 +505,7 @@ namespace MyRouter
         {
             try
             {
-                if (SafeNativeMethods.HasActiveConnection())
+                if (CheckInternetConnection.BTestInternetConnection())
                     Process.Start("http://www.facebook.com/pages/HotspotApp/000000000000000");
                 else
                     MessageBox.Show("The Internet connection has been lost.", "Unable to connect to the Internet",
@@ -525,7 +523,7 @@ namespace MyRouter
         {
             try
             {
-                if (SafeNativeMethods.HasActiveConnection())
+                if (CheckInternetConnection.BTestInternetConnection())
                     Process.Start("https://twitter.com/#!/HotspotApp");
                 else
                     MessageBox.Show("The Internet connection has been lost.", "Unable to connect to the Internet",
@@ -932,8 +930,8 @@ namespace MyRouter
         {
             try
             {
-                if (SafeNativeMethods.HasActiveConnection())
-                    new Forms.FrmSendFeedback().ShowDialog();
+                if (CheckInternetConnection.BTestInternetConnection())
+                    new FrmMyRouterSendFeedback().ShowDialog();
                 else
                     MessageBox.Show("The Internet connection has been lost.", "Unable to connect to the Internet",
                                     MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -953,9 +951,9 @@ namespace MyRouter
         {
             try
             {
-                if (SafeNativeMethods.HasActiveConnection())
+                if (CheckInternetConnection.BTestInternetConnection())
                 {
-                    Forms.FrmCheckUpdate frmCheckUpdate = new Forms.FrmCheckUpdate();
+                    frmCheckUpdate frmCheckUpdate = new frmCheckUpdate();
                     frmCheckUpdate.ShowDialog();
                 }
                 else
@@ -1042,7 +1040,7 @@ namespace MyRouter
         {
             try
             {
-                if (SafeNativeMethods.HasActiveConnection())
+                if (CheckInternetConnection.BTestInternetConnection())
                 {
                     // Log sending runs on its own thread. The status label is shown until that
                     // thread finishes.
@@ -1087,7 +1085,7 @@ namespace MyRouter
         {
             try
             {
-                if (SafeNativeMethods.HasActiveConnection())
+                if (CheckInternetConnection.BTestInternetConnection())
                 {
                     new frmConnectionHistory().ShowDialog();
                 }
@@ -1206,7 +1204,7 @@ namespace MyRouter
 
                 MethodInvoker action = () =>
                 {
-                    if (SafeNativeMethods.HasActiveConnection())
+                    if (CheckInternetConnection.BTestInternetConnection())
                     {
                         // With a 1000 ms tick the delta is bytes per second. For example,
                         // BytesSent going from 1,500,000 to 1,520,480 between ticks gives 20,480.
@@ -1236,8 +1234,8 @@ namespace MyRouter
                                 toolStripStatusLabelConnectionStatus.Image = Resources.img_Disconnect;
                                 toolStripStatusLabelConnectionStatus.Text = @"You are not connected to the internet";
 
-                                lbUploadData.Text = MyRouterTools.MyRouterTools.FormatBytes(_bytesSentSpeed);
-                                lbDownloadData.Text = MyRouterTools.MyRouterTools.FormatBytes(_bytesReceivedSpeed);
+                                lbUploadData.Text = HelpClass.formatBytes(_bytesSentSpeed);
+                                lbDownloadData.Text = HelpClass.formatBytes(_bytesReceivedSpeed);
                             }
 
                             toolStripStatusLabelConnectionStatus.Image = Resources.img_Connect;
@@ -1282,7 +1280,7 @@ namespace MyRouter
         {
             try
             {
-                if (SafeNativeMethods.HasActiveConnection())
+                if (CheckInternetConnection.BTestInternetConnection())
                 {
                     UpdateChekerManagerRss getUpdateChekerManagerRss = new UpdateChekerManagerRss();
                     // The list is expected to hold at least three entries: version, download
@@ -1519,7 +1517,7 @@ namespace MyRouter
         }
 
         /// <summary>
-        /// A message equal to NativeMethods.WmShowme brings the window forward. Every message,
+        /// A message equal to NativeMethods.WM_SHOWME brings the window forward. Every message,
         /// including that one, still goes to base.WndProc, which must stay so normal processing
         /// continues.
         /// </summary>
@@ -1527,7 +1525,7 @@ namespace MyRouter
         {
             try
             {
-                if (m.Msg == NativeMethods.WmShowme)
+                if (m.Msg == NativeMethods.WM_SHOWME)
                 {
                     ShowMe();
                 }
@@ -1660,7 +1658,7 @@ namespace MyRouter
                     DialogResult result = MessageBox.Show(@"You have .NET Framework version " + dotNetVersion + @"and MyRouter shuold work in .NET Framework version 4 do you want to install it?", @"MyRouter WiFi",
                                         MessageBoxButtons.YesNo, MessageBoxIcon.Information);
 
-                    if (result == DialogResult.Yes && SafeNativeMethods.HasActiveConnection())
+                    if (result == DialogResult.Yes && CheckInternetConnection.BTestInternetConnection())
                         Process.Start("http://www.microsoft.com/download/en/details.aspx?id=17851");
          
                     return false;

@@ -50,7 +50,7 @@ namespace MyRouter
                     }
                     else if ((os.Version.ToString().StartsWith("6.1") || os.Version.ToString().StartsWith("6.2")))
                     {
-                        Application.Run(new FrmMainForm());
+                        Application.Run(new MainForm());
                     }
                     m.ReleaseMutex();
                 }

@@ -7,7 +7,6 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using MyRouter.Controls;
-using MyRouter.Describe_Header;
 using MyRouter.License;
 using MyRouter.Properties;
 using MyRouter.Resource;

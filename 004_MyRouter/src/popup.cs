@@ -63,7 +63,7 @@ namespace MyRouter
                 // The flag is set before closing, and every click creates a new main form.
                 Library.Properties.ShowPopup =true;
                 Close();
-                FrmMainForm frmMainForm = new FrmMainForm();
+                MainForm frmMainForm = new MainForm();
                 frmMainForm.Show();
             }
             catch (Exception ex)

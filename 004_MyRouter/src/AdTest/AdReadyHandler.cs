@@ -1,0 +1,4 @@
+namespace AdTest
+{
+    public delegate void AdReadyHandler(object sender, AdReadyArgs e);
+}
