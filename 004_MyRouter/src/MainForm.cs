@@ -238,8 +238,8 @@ namespace MyRouter
                     {
                         XmlDocument xmlDocument = new XmlDocument();
                         //decrypt text in file
-                        string strDecrptedLoadXMLFile = AESEncryption.SetDecryptData(streamReader.ReadToEnd(), "ENCRYPTION_PASSPHRASE", "ENCRYPTION_SALT",
-                                                                                      "SHA1", 2, "ENCRYPTION_IV_16", 256);
+                        string strDecrptedLoadXMLFile = AESEncryption.SetDecryptData(streamReader.ReadToEnd(), "PASSPHRASE_PLACEHOLDER", "SALT_PLACEHOLDER",
+                                                                                      "SHA1", 2, "IV_PLACEHOLDER16", 256);
                         xmlDocument.LoadXml(strDecrptedLoadXMLFile);
                         // The path selects only the root element, so the loop runs at most once.
                         // If the root has another name, nothing is read and the checkboxes keep
@@ -279,8 +279,8 @@ namespace MyRouter
                              + "</License>";
 
                         //encrypt text in MyRouterApp.xml.enc file
-                        string strEncrptedXmlFileContent = AESEncryption.SetEncryptData(strXmlFileContent, "ENCRYPTION_PASSPHRASE", "ENCRYPTION_SALT", "SHA1",
-                                                                                        2, "ENCRYPTION_IV_16", 256);
+                        string strEncrptedXmlFileContent = AESEncryption.SetEncryptData(strXmlFileContent, "PASSPHRASE_PLACEHOLDER", "SALT_PLACEHOLDER", "SHA1",
+                                                                                        2, "IV_PLACEHOLDER16", 256);
 
                         streamWriter.Write(strEncrptedXmlFileContent);
                     }
@@ -595,8 +595,8 @@ namespace MyRouter
                     using (StreamWriter streamWriter = new StreamWriter(SXmlFileNameSetting))
                     {
                        //encrypt text in MyRouterApp.xml.enc file
-                        string strEncrptedXmlFileContent = AESEncryption.SetEncryptData(strXmlFileContent, "ENCRYPTION_PASSPHRASE", "ENCRYPTION_SALT", "SHA1",
-                                                                                        2, "ENCRYPTION_IV_16", 256);
+                        string strEncrptedXmlFileContent = AESEncryption.SetEncryptData(strXmlFileContent, "PASSPHRASE_PLACEHOLDER", "SALT_PLACEHOLDER", "SHA1",
+                                                                                        2, "IV_PLACEHOLDER16", 256);
                         streamWriter.Write(strEncrptedXmlFileContent);
                         streamWriter.Flush();
                     }

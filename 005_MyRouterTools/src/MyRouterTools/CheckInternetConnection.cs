@@ -1,6 +1,7 @@
 #region
 
 using System;
+using System.Configuration;
 using System.Net;
 using System.Net.NetworkInformation;
 
@@ -24,8 +25,9 @@ namespace MyRouterTools
                 Ping PingConnection =
                     new System.Net.NetworkInformation.Ping();
 
+                // The address comes from the program's config where it names one.
                 IPAddress ipAddress =
-                    IPAddress.Parse("208.69.34.231");
+                    IPAddress.Parse(ConfigurationManager.AppSettings["InternetCheckAddress"] ?? "208.69.34.231");
 
                 PingReply pingReplies = PingConnection.Send(ipAddress);
 
