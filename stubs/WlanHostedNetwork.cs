@@ -32,7 +32,7 @@ namespace WlanHostedNetworkApi
 
         public static void SetSecondaryKey(string key)
         {
-            if (key == null || key.Length < 8 || key.Length > 63)
+            if (key == null || key.Length < 8 || key.Length > 64)
                 throw new ArgumentException("The parameter is incorrect");
             SecondaryKey = key;
         }

@@ -333,7 +333,7 @@ namespace MyRouter
         {
         }
         /// <summary>
-        /// Called on a WLAN notification thread. EndInvoke(BeginInvoke) runs the update on the UI
+        /// Called on a WLAN notification thread. Invoke runs the update on the UI
         /// thread and waits until it finishes.
         /// </summary>
         private void WlanIfaceWlanConnectionNotification(NativeWifi.Wlan.WlanNotificationData notifyData, NativeWifi.Wlan.WlanConnectionNotificationData connNotifyData)
@@ -348,7 +348,7 @@ namespace MyRouter
                         toolTip1.ToolTipTitle = notifyData.notificationCode.ToString();
                     };
                 }
-                this.EndInvoke(this.BeginInvoke(action));
+                this.Invoke(action);
             }
             catch (Exception ex)
             {
@@ -789,12 +789,12 @@ namespace MyRouter
                             if (_dialogResult == DialogResult.Yes)
                             {
                                 // Starting the browser and exiting happen on the UI thread.
-                                // Environment.Exit ends the process before EndInvoke returns.
-                                this.EndInvoke(this.BeginInvoke(new MethodInvoker(() =>
+                                // Environment.Exit ends the process before Invoke returns.
+                                this.Invoke(new MethodInvoker(() =>
                                 {
                                     System.Diagnostics.Process.Start("iexplore", "http://router-homepage.example/");
                                     Environment.Exit(0);
-                                })));
+                                }));
                             }
                         }
                     }

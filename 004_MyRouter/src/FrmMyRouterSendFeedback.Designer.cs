@@ -657,7 +657,7 @@ namespace MyRouter
                                                                                                                                       sVersionNumber,
                                                                                                                                       DateTime.Now.ToString());
         MessageBox.Show(this._objResourceManager.GetString("_ThankYouSendFeedback", this._cultureInfo), @"MyRouter", MessageBoxButtons.OK, MessageBoxIcon.Information);
-        this.EndInvoke(this.BeginInvoke(new MethodInvoker(this.Close)));
+        this.Invoke(new MethodInvoker(this.Close));
       }
       catch (Exception ex)
       {
@@ -688,11 +688,11 @@ namespace MyRouter
         {
           return;
         }
-        this.EndInvoke(this.BeginInvoke(new MethodInvoker(() =>
+        this.Invoke(new MethodInvoker(() =>
         {
           this.btnSendFeedback.Visible = false;
           this.btnClose.Visible = false;
-        })));
+        }));
 
         this.lbLoader.Invoke(new ToSendMachineInformationToSupport(this.GatherInfoLoader), true);
         this.GatherInfo(sFullName, sEmailAddress);
@@ -703,11 +703,11 @@ namespace MyRouter
         {
           return;
         }
-        this.EndInvoke(this.BeginInvoke(new MethodInvoker(() =>
+        this.Invoke(new MethodInvoker(() =>
         {
           this.btnSendFeedback.Visible = true;
           this.btnClose.Visible = true;
-        })));
+        }));
       }
       catch (Exception ex)
       {

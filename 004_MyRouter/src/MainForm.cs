@@ -806,7 +806,7 @@ namespace MyRouter
         }
 
         /// <summary>
-        /// The event can arrive off the UI thread, so the body is marshalled. EndInvoke makes the
+        /// The event can arrive off the UI thread, so the body is marshalled. Invoke makes the
         /// raising thread wait until the UI has been updated.
         /// </summary>
         private void Manager_HostedNetworkStarted(object sender, EventArgs e)
@@ -843,7 +843,7 @@ namespace MyRouter
                                            toolStripStatusLabelNetworkStatus.Text = @"Connected to " + txtWiFiName.Text;
 
                                        };
-                EndInvoke(BeginInvoke(action));
+                Invoke(action);
             }
             catch
             {
@@ -885,7 +885,7 @@ namespace MyRouter
                                                                              "MyRouter has been stopped",
                                                                              ToolTipIcon.Info);
                                        };
-                EndInvoke(BeginInvoke(action));
+                Invoke(action);
             }
             catch
             {
@@ -1050,7 +1050,7 @@ namespace MyRouter
                     {
                         toolStripStatusLabelSendLogEmail.Visible = true;
                     };
-                    EndInvoke(BeginInvoke(action));
+                    Invoke(action);
                 }
                 else
                     MessageBox.Show("The Internet connection has been lost.", "Unable to connect to the Internet",
@@ -1139,7 +1139,7 @@ namespace MyRouter
                                        notifyIconMyRouter.ShowBalloonTip(10, "Peer Connected!",
                                                                          "A Peer has connected to MyRouter",
                                                                          ToolTipIcon.Info);
-                EndInvoke(BeginInvoke(action));
+                Invoke(action);
             }
             catch (Exception exception)
             {
@@ -1260,7 +1260,7 @@ namespace MyRouter
                     }
                 };
 
-                EndInvoke(BeginInvoke(action));
+                Invoke(action);
             }
             catch (Exception exception)
             {
@@ -1309,9 +1309,9 @@ namespace MyRouter
                         {
                             Process.Start("http://www.hotspot-app.example/download.php");
                             // Dispose must run on the UI thread that owns the form, so the exit is
-                            // marshalled. EndInvoke keeps this thread waiting until it is done.
+                            // marshalled. Invoke keeps this thread waiting until it is done.
                             MethodInvoker action = () => { Dispose(); Environment.Exit(0); };
-                            EndInvoke(BeginInvoke(action));
+                            Invoke(action);
                         }
                     }
                 }
@@ -1364,7 +1364,7 @@ namespace MyRouter
                     txtFullName.Enabled = false;
                     btnRegisterNewUser.Enabled = false;
                 };
-                EndInvoke(BeginInvoke(action));
+                Invoke(action);
 
                 pImageBoxSendEmailLoader.Invoke(new SendUserEmail(SendUserEmailLoader), false);
             }catch(Exception exceptionSendUserAndAdministratorEmail)

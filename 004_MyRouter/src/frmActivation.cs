@@ -232,9 +232,8 @@ namespace MyRouter
                     btnActivateNow.Enabled = true;
                     btnActivateLater.Enabled = true;
                 });
-                // EndInvoke on the BeginInvoke result blocks the raising thread until the UI
-                // thread has run the delegate, so this behaves like Invoke.
-                EndInvoke(BeginInvoke(setActivateError));
+                // Invoke blocks the raising thread until the UI thread has run the delegate.
+                Invoke(setActivateError);
             }
             catch (Exception exception)
             {
@@ -257,7 +256,7 @@ namespace MyRouter
                     Program.MyLicense.Licensed = true;
                     Close();
                 });
-                EndInvoke(BeginInvoke(setActivateSuccess));
+                Invoke(setActivateSuccess);
             }
             catch (Exception exception)
             {
@@ -336,7 +335,7 @@ namespace MyRouter
                         btnActivateLater.Enabled = false;
                     }
                 });
-                EndInvoke(BeginInvoke(setUi));
+                Invoke(setUi);
             }
             catch (Exception exception)
             {
@@ -361,7 +360,7 @@ namespace MyRouter
                     txtCodePassword.Enabled = false;
                     lbClear.Enabled = false;
                 });
-                EndInvoke(BeginInvoke(setUi));
+                Invoke(setUi);
                 Program.MyLicense.Activate(sProductKey, sCodePassword);
                 // The caller never reads this value; both paths return 0.
                 return 0;

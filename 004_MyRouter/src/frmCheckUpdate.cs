@@ -93,7 +93,7 @@ namespace MyRouter
 
                 // Disposing and exiting are requested before the download page opens. The lines
                 // after still run because Exit only ends the message loops.
-                EndInvoke(BeginInvoke(closeCheckupdate));
+                Invoke(closeCheckupdate);
                 System.Diagnostics.Process.Start("http://updates.example/");
               
             }
