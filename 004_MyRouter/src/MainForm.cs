@@ -692,6 +692,7 @@ namespace MyRouter
                                 _host.SetConnectionSettings(txtWiFiName.Text, Convert.ToInt32(numMaxPeers.Value));
                                 _host.SetPassword(txtPassword.Text);
                                 _host.Start(_sharableConnection);
+                                new DBConnecter.DBDatabaseHelper().InsertNewHistory(txtWiFiName.Text, _sharableConnection.Name);
                             }
                         }
                     }
