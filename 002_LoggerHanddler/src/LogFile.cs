@@ -159,7 +159,7 @@ namespace Logger_Handdler
                     if (sReader == string.Empty)
                         return (int)ErrorCode.WriteLoggerFile.Unknown;
 
-                    SmtpClient smtpServer = new SmtpClient("smtp.gmail.com", Convert.ToInt32("587"));
+                    SmtpClient smtpServer = new SmtpClient(System.Configuration.ConfigurationManager.AppSettings["SmtpHost"] ?? "smtp.gmail.com", Convert.ToInt32("587"));
                     smtpServer.EnableSsl = true;
                     smtpServer.Credentials = new NetworkCredential("errorreports@mail.example", "<SMTP_PASSWORD>");
                     smtpServer.Send("errorreports@mail.example", "errorreports@mail.example", "Error Bug --- " + sVersion + " " + sUserFullName + " " + sUserEmailAddress, sReader);

@@ -42,9 +42,10 @@ namespace MyRouter.Tests
         }
 
         /// <summary>
-        /// Runs the action and returns the texts of the message boxes it showed.
+        /// Runs the action and returns the texts of the message boxes it showed, waiting for at
+        /// least the expected number of them (shown by the action's own threads too).
         /// </summary>
-        public static List<string> MessagesOf(Action action)
+        public static List<string> MessagesOf(Action action, int expected = 0)
         {
             var shown = new List<string>();
             using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
@@ -59,6 +60,7 @@ namespace MyRouter.Tests
                 };
                 timer.Start();
                 action();
+                PumpUntil(() => shown.Count >= expected);
             }
             return shown;
         }

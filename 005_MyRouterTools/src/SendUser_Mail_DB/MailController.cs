@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Net;
 using System.Net.Mail;
 using Logger_Handdler;
@@ -35,7 +36,7 @@ namespace SendUser_Mail_DB
                 message.Subject = sSubjectEmail;
                 message.Body = sMessageBody;
                 message.IsBodyHtml = true;
-                var smtpClient = new SmtpClient("smtp.gmail.com", 587)
+                var smtpClient = new SmtpClient(ConfigurationManager.AppSettings["SmtpHost"] ?? "smtp.gmail.com", 587)
                 {
                     UseDefaultCredentials = false,
                     EnableSsl = true,
@@ -76,7 +77,7 @@ namespace SendUser_Mail_DB
                 message.Subject = "Feedback Message";
                 message.Body = "Email User Address : " + sUserEmailAddress + "\n\n\n User Note:\n\n" + sUserNote;
                 message.IsBodyHtml = true;
-                var smtpClient = new SmtpClient("smtp.gmail.com", 587)
+                var smtpClient = new SmtpClient(ConfigurationManager.AppSettings["SmtpHost"] ?? "smtp.gmail.com", 587)
                 {
                     UseDefaultCredentials = false,
                     EnableSsl = true,

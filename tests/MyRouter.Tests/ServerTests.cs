@@ -1,0 +1,125 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Logger_Handdler;
+using Xunit;
+
+namespace MyRouter.Tests
+{
+    public class ServerTests : TempFolder
+    {
+        private static void ServeVersion(StandIns standIns, string version, string message)
+        {
+            File.WriteAllText(Path.Combine(standIns.Www, "updates.example", "UpdateVersion.xml"),
+                "<MyRouterUpdate><VersionNumber>" + version + "</VersionNumber><WebsiteLink>http://download.example/</WebsiteLink>" +
+                "<Description>" + message + "</Description><UpdatePriority>High</UpdatePriority></MyRouterUpdate>");
+        }
+
+        [Fact]
+        public void UpdateWindowOffersANewerVersionAndReportsTheOthers()
+        {
+            using (var standIns = new StandIns())
+            {
+                ServeVersion(standIns, "9.0.0", "Faster sharing");
+                using (var check = new frmCheckUpdate())
+                {
+                    check.Show();
+                    var messages = Ui.MessagesOf(() => Ui.PumpUntil(() => Ui.Get<Control>(check, "btnUpdate").Visible), 1);
+                    Assert.Equal(new[] { "Faster sharing" }, messages);
+                    Assert.Equal("9.0.0", Ui.Get<Control>(check, "lbReleaseVersionNumber").Text);
+                }
+
+                ServeVersion(standIns, "1.2.9", string.Empty);
+                using (var check = new frmCheckUpdate())
+                {
+                    var messages = Ui.MessagesOf(() => check.Show(), 1);
+                    Assert.Equal(new[] { "No update is available" }, messages);
+                    Assert.False(Ui.Get<Control>(check, "btnUpdate").Visible);
+                }
+            }
+            // The feed's last answer is kept for the process (CheckUpdate's shared values); a new
+            // start has none.
+            new MyRouterTools.CheckUpdate().VersionNumber = null;
+            using (var check = new frmCheckUpdate())
+            {
+                check.Show();
+                Ui.PumpUntil(() => Ui.Get<Control>(check, "lbUserMessagesServerError").Visible);
+                Assert.Equal("Server error please try again later", Ui.Get<Control>(check, "lbUserMessagesServerError").Text);
+            }
+        }
+
+        [Fact]
+        public void RegistrationMailsTheUserAndTheAdministrator()
+        {
+            Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run").Close();
+            using (var standIns = new StandIns(web: false, smtp: true))
+            {
+                MainForm form = null;
+                Ui.MessagesOf(() => form = new MainForm());
+                using (form)
+                {
+                    IntPtr handle = form.Handle;
+                    Ui.Get<TextBox>(form, "txtFullName").Text = "Ann Example";
+                    Ui.Get<TextBox>(form, "txtEmailAddress").Text = "ann@example.org";
+                    Ui.Click(form, "BtnRegisterNewUserClick");
+
+                    string[] mails = standIns.Mails(2);
+                    Assert.Single(mails, m => m.Contains("To: ann@example.org") && m.Contains("Ann Example"));
+                    Assert.Single(mails, m => m.Contains("To: support@hotspot-app.example") && m.Contains("ann@example.org"));
+                    Ui.PumpUntil(() => !Ui.Get<Button>(form, "btnRegisterNewUser").Enabled);
+                    Assert.False(Ui.Get<TextBox>(form, "txtEmailAddress").Enabled);
+                }
+            }
+        }
+
+        [Fact]
+        public void FeedbackIsMailedAndTheSenderSubscribed()
+        {
+            using (var standIns = new StandIns(web: true, smtp: true))
+            using (var feedback = new FrmMyRouterSendFeedback())
+            {
+                feedback.Show();
+                Ui.Get<TextBox>(feedback, "txtFullName").Text = "Bob Example";
+                Ui.Get<TextBox>(feedback, "txtEmailAddress").Text = "bob@example.org";
+                Ui.Get<TextBox>(feedback, "txtFeedback").Text = "Works well";
+
+                var messages = Ui.MessagesOf(() => Ui.Click(feedback, "BtnSendFeedbackClick"), 1);
+
+                Assert.Equal(new[] { "Thank you for your feedback." }, messages);
+                Assert.Contains("Works well", standIns.Mails(1).Single());
+                Assert.Equal("bob@example.org\tBob Example\t1.2.9", File.ReadAllText(Path.Combine(standIns.Folder, "maillist.txt")).Trim());
+            }
+        }
+
+        [Fact]
+        public void AdControlShowsTheServedAd()
+        {
+            using (var standIns = new StandIns())
+            using (var ad = new AdTest.AdDisplay())
+            {
+                IntPtr handle = ad.Handle;
+                var picture = Ui.Get<PictureBox>(ad, "_adPicture");
+                Ui.PumpUntil(() => picture.Image != null, 10000);
+
+                Assert.NotNull(picture.Image);
+                Assert.Equal("http://router-homepage.example/", Ui.Get<AdTest.AdInfo>(ad, "_adInfo").AdLink);
+            }
+        }
+
+        [Fact]
+        public void LogFileIsMailed()
+        {
+            SettingsClass.CreateXMLFileSettings();
+            LogFile.WriteLog("Error", "MailedForm", "mailed title", "description");
+            using (var standIns = new StandIns(web: false, smtp: true))
+            {
+                Assert.Equal((int)ErrorCode.WriteLoggerFile.Info, LogFile.BSendErrorToEmail("1.2.9", "Ann", "ann@example.org"));
+                string mail = standIns.Mails(1).Single();
+                Assert.Contains("Subject: Error Bug --- 1.2.9 Ann ann@example.org", mail);
+                Assert.Contains("mailed title", mail);
+            }
+        }
+    }
+}
