@@ -46,10 +46,7 @@ namespace NativeWifi
 
             private readonly Dictionary<string, string> _profiles = new Dictionary<string, string>();
 
-            /// <summary>
-            /// The profile the interface is connected with, or null.
-            /// </summary>
-            public string CurrentProfileName { get; private set; }
+            private string _connectedProfile;
 
             public void SetProfile(Wlan.WlanProfileFlags flags, string profileXml, bool overwrite)
             {
@@ -66,16 +63,16 @@ namespace NativeWifi
                 string profileXml;
                 if (!_profiles.TryGetValue(profile, out profileXml))
                     throw new Win32Exception(1168, "Element not found");
-                CurrentProfileName = profile;
+                _connectedProfile = profile;
                 Notify(Wlan.WlanNotificationCodeAcm.ConnectionComplete, profile, profileXml);
             }
 
             public void Disconnect()
             {
-                if (CurrentProfileName == null)
+                if (_connectedProfile == null)
                     return;
-                string profile = CurrentProfileName;
-                CurrentProfileName = null;
+                string profile = _connectedProfile;
+                _connectedProfile = null;
                 Notify(Wlan.WlanNotificationCodeAcm.Disconnected, profile, null);
             }
 

@@ -140,8 +140,8 @@ namespace MyRouter
         }
 
         /// <summary>
-        /// Call this at most once per process. Each call starts another thread that binds TCP port
-        /// 8090.
+        /// Call this at most once per process. Each call starts threads that bind TCP port 8090 and
+        /// UDP port 5050.
         /// </summary>
         private void UnlockFeatures()
         {
@@ -153,6 +153,10 @@ namespace MyRouter
             // exit paths use Environment.Exit for that reason.
             Thread ReceiverThread = new Thread(new ThreadStart(HandleIncomingFile));
             ReceiverThread.Start();
+            // Peer discovery: peers' messages arrive on UDP port 5050, and this host announces itself.
+            this.receivingClient = new UdpClient(5050);
+            new Thread(new ThreadStart(Receiver)).Start();
+            this.SendMessage("Arrive: " + HelpClass.GetLocalIPAddress());
         }
 
         private void AdHocMainForm_Load(object sender, EventArgs e)
@@ -239,9 +243,9 @@ namespace MyRouter
                         // same name instead of failing.
                         wifiInterface.SetProfile(NativeWifi.Wlan.WlanProfileFlags.AllUser, profileXml, true);
                         if (Program.MyLicense.Licensed)
-                            wifiInterface.Connect(NativeWifi.Wlan.WlanConnectionMode.Profile, NativeWifi.Wlan.Dot11BssType.Any, txtWiFiName.Text);
+                            wifiInterface.Connect(NativeWifi.Wlan.WlanConnectionMode.Profile, NativeWifi.Wlan.Dot11BssType.Any, "MyRouter-adhoc");
                         else
-                            wifiInterface.Connect(NativeWifi.Wlan.WlanConnectionMode.Profile, NativeWifi.Wlan.Dot11BssType.Any, "MyRouter_" + txtWiFiName.Text);
+                            wifiInterface.Connect(NativeWifi.Wlan.WlanConnectionMode.Profile, NativeWifi.Wlan.Dot11BssType.Any, "MyRouter-adhoc");
 
                         // Both buttons sit at the same spot (510,153), so exactly one of them is
                         // shown at a time.
@@ -362,6 +366,9 @@ namespace MyRouter
             {
                 // Leaves the ad-hoc network and removes the profile when the form closes normally.
                 DisconnectDelete(true);
+                // Peers that heard this host arrive (UnlockFeatures) hear it leave.
+                if (this.receivingClient != null)
+                    this.SendMessage("Disconnect");
             }
             catch (Exception ex)
             {
@@ -724,8 +731,8 @@ namespace MyRouter
         }
 
         /// <summary>
-        /// Disconnects every interface and, when delete is true, removes the profile named by the
-        /// current SSID text. An "Element not found" exception returns before EnableOptions.
+        /// Disconnects every interface and, when delete is true, removes the stored profile
+        /// "MyRouter-adhoc". An "Element not found" exception returns before EnableOptions.
         /// </summary>
         private void DisconnectDelete(bool delete)
         {
@@ -736,7 +743,7 @@ namespace MyRouter
                     wifiInterface.Disconnect();
                     if (delete)
                     {
-                        wifiInterface.DeleteProfile(txtWiFiName.Text);
+                        wifiInterface.DeleteProfile("MyRouter-adhoc");
                     }
                 }
                 EnableOptions();
@@ -912,7 +919,7 @@ namespace MyRouter
                                 {
                                     // First index is remote scomputer name and second index is remote computer ip address.
                                     // Find the item that matchs this message, then remove it from the list.
-                                    if (this.fileSharingFrm.lstPeersConnectedExplorer.Items[i].SubItems[1].ToString().Contains(EndPointIP))
+                                    if (this.fileSharingFrm.lstPeersConnectedExplorer.Items[i].SubItems[1].Text.Contains(EndPointIP))
                                     {
                                         this.fileSharingFrm.lstPeersConnectedExplorer.Items.RemoveAt(i);
                                     }
@@ -970,8 +977,9 @@ namespace MyRouter
                 // after logging.
                 if (keyData == (Keys.F1))
                 {
-                    //Who send the message?
-                    string localIp = HelpClass.GetLocalIPAddress();
+                    //Who receives the file: the peer selected in the peers window.
+                    ListView peers = this.fileSharingFrm.lstPeersConnectedExplorer;
+                    string localIp = peers.SelectedItems.Count == 1 ? peers.SelectedItems[0].SubItems[1].Text : null;
                     //Select file which wants to be send.
                     OpenFileDialog openFileDialog1 = new OpenFileDialog();
                     openFileDialog1.Title = "Browse..";

@@ -90,7 +90,7 @@ namespace MyRouter
             {
                 InitializeComponent();
                 client = clientS;
-                SavePath = savePath + @"\";
+                SavePath = savePath + Path.DirectorySeparatorChar;
                 this.isReceiving = true;
             }
             catch (Exception ex)
@@ -363,7 +363,7 @@ namespace MyRouter
             {
                 baseFolder += Path.DirectorySeparatorChar;
             }
-            string targetPath = Path.GetFullPath(SavePath + @"\" + fileName);
+            string targetPath = Path.GetFullPath(SavePath + Path.DirectorySeparatorChar + fileName);
             // The resolved path must start with the save folder, so a received name that climbs
             // out of it (for example through ".." segments) is rejected. The length test also
             // rejects a name that resolves to the folder itself.

@@ -105,6 +105,7 @@ namespace MyRouter.Tests
 
                 Assert.NotNull(picture.Image);
                 Assert.Equal("http://router-homepage.example/", Ui.Get<AdTest.AdInfo>(ad, "_adInfo").AdLink);
+                Ui.Get<AdTest.AdInfo>(ad, "_adInfo")._timer.Enabled = false;
             }
         }
 

@@ -1,8 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -38,6 +42,29 @@ namespace MyRouter.Tests
             {
                 Application.DoEvents();
                 Thread.Sleep(10);
+            }
+        }
+
+        [DllImport("libc")]
+        private static extern int readlink(string path, byte[] buffer, int size);
+
+        [DllImport("libc")]
+        private static extern int shutdown(int socket, int how);
+
+        /// <summary>
+        /// Shuts down this process's socket listening on the TCP port, so that a thread waiting
+        /// in accept on it gets an error.
+        /// </summary>
+        public static void StopListening(int port)
+        {
+            string inode = File.ReadAllLines("/proc/thread-self/net/tcp").Skip(1).Select(l => l.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+                .First(f => int.Parse(f[1].Split(':')[1], NumberStyles.HexNumber) == port && f[3] == "0A")[9];
+            var link = new byte[64];
+            foreach (string fd in Directory.GetFiles("/proc/self/fd"))
+            {
+                int length = readlink(fd, link, link.Length);
+                if (length > 0 && Encoding.ASCII.GetString(link, 0, length) == "socket:[" + inode + "]")
+                    shutdown(int.Parse(Path.GetFileName(fd)), 2);
             }
         }
 
