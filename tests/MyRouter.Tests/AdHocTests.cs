@@ -17,11 +17,14 @@ namespace MyRouter.Tests
         public new void Dispose()
         {
             _standIns.Dispose();
+            SettingsClassEntity.AutoCheckUpdate = true;
             base.Dispose();
         }
 
         private static AdHocMainForm ShownAdHocWindow()
         {
+            // The update check at load has tests of its own.
+            SettingsClassEntity.AutoCheckUpdate = false;
             var form = new AdHocMainForm();
             form.Show();
             AdTest.AdDisplay ad = Ui.Get<AdTest.AdDisplay>(form, "adDisplay1");
