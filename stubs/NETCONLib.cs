@@ -21,12 +21,10 @@ namespace NETCONLib
     public class INetSharingConfiguration
     {
         public bool SharingEnabled { get; private set; }
-        public tagSHARINGCONNECTIONTYPE SharingConnectionType { get; private set; }
 
         public void EnableSharing(tagSHARINGCONNECTIONTYPE type)
         {
             SharingEnabled = true;
-            SharingConnectionType = type;
         }
 
         public void DisableSharing()

@@ -11,9 +11,9 @@ namespace WlanHostedNetworkApi
     {
         private static readonly object Sync = new object();
 
-        public static string Ssid { get; private set; }
-        public static int MaxNumberOfPeers { get; private set; }
-        public static string SecondaryKey { get; private set; }
+        private static string Ssid;
+        private static int MaxNumberOfPeers;
+        private static string SecondaryKey;
         public static bool Started { get; private set; }
 
         public static event EventHandler StateChanged;

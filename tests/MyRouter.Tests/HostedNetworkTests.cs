@@ -14,24 +14,6 @@ namespace MyRouter.Tests
     {
         private const string RunKey = @"Software\Microsoft\Windows\CurrentVersion\Run";
 
-        /// <summary>
-        /// The test host's folder has no icon1/icon2/icon4.ico, so MainForm shows a message box
-        /// for the tray animation; it is answered here.
-        /// </summary>
-        private static MainForm NewMainForm()
-        {
-            MainForm form = null;
-            Ui.MessagesOf(() => form = new MainForm());
-            IntPtr handle = form.Handle;
-            return form;
-        }
-
-        public HostedNetworkTests()
-        {
-            // Windows always has the Run key that MainForm opens; the start command creates it here.
-            Registry.CurrentUser.CreateSubKey(RunKey).Close();
-        }
-
         [Fact]
         public void HostStartsTheNetworkSharingTheConnectionAndStopsIt()
         {
@@ -64,7 +46,7 @@ namespace MyRouter.Tests
         [Fact]
         public void WindowConnectsAndDisconnectsTheHostedNetwork()
         {
-            using (var form = NewMainForm())
+            using (var form = Ui.NewMainForm())
             {
                 Ui.Get<TextBox>(form, "txtWiFiName").Text = "MyRouterWindow";
                 Ui.Get<TextBox>(form, "txtPassword").Text = "password1";
@@ -86,7 +68,7 @@ namespace MyRouter.Tests
         [Fact]
         public void WrongFieldsAreRefusedWithTheWindowsMessages()
         {
-            using (var form = NewMainForm())
+            using (var form = Ui.NewMainForm())
             {
                 Ui.Get<TextBox>(form, "txtWiFiName").Text = string.Empty;
                 Ui.Get<TextBox>(form, "txtPassword").Text = "short";
@@ -111,7 +93,7 @@ namespace MyRouter.Tests
         public void SavedSettingsRewriteTheFileAndTheRunValue()
         {
             SettingsClass.CreateXMLFileSettings();
-            using (var form = NewMainForm())
+            using (var form = Ui.NewMainForm())
             {
                 var startup = Ui.Get<CheckBox>(form, "cboxEnableWindowsStartup");
                 Ui.Get<CheckBox>(form, "cboxEnableLoggingMyRouter").Checked = false;
@@ -132,7 +114,7 @@ namespace MyRouter.Tests
         [Fact]
         public void SpeedDisplayShowsTheTrafficOfTheFirstInterface()
         {
-            using (var form = NewMainForm())
+            using (var form = Ui.NewMainForm())
             using (var udp = new System.Net.Sockets.UdpClient())
             {
                 form.CalcBandwidthSpeed(null, EventArgs.Empty);
@@ -148,13 +130,13 @@ namespace MyRouter.Tests
         [Fact]
         public void NetworkSettingsPersistIntoTheNextWindow()
         {
-            using (var form = NewMainForm())
+            using (var form = Ui.NewMainForm())
             {
                 Ui.Get<TextBox>(form, "txtWiFiName").Text = "RememberedName";
                 Ui.Get<NumericUpDown>(form, "numMaxPeers").Value = 7;
             }
             Properties.Settings.Default.Reload();
-            using (var form = NewMainForm())
+            using (var form = Ui.NewMainForm())
             {
                 Assert.Equal("RememberedName", Ui.Get<TextBox>(form, "txtWiFiName").Text);
                 Assert.Equal("7", Properties.Settings.Default.MaxPeers);

@@ -43,12 +43,8 @@ namespace MyRouter.Tests
         [Fact]
         public void EachHostedNetworkStartIsListedInTheHistory()
         {
-            Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run").Close();
-            MainForm form = null;
-            Ui.MessagesOf(() => form = new MainForm());
-            using (form)
+            using (var form = Ui.NewMainForm())
             {
-                IntPtr handle = form.Handle;
                 Ui.Get<TextBox>(form, "txtWiFiName").Text = "HistoryWiFi";
                 Ui.Get<TextBox>(form, "txtPassword").Text = "password1";
                 string connection = (string)Ui.Get<ComboBox>(form, "cmbInternetName").SelectedItem;

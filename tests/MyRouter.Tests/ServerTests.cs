@@ -53,14 +53,10 @@ namespace MyRouter.Tests
         [Fact]
         public void RegistrationMailsTheUserAndTheAdministrator()
         {
-            Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run").Close();
             using (var standIns = new StandIns(web: false, smtp: true))
             {
-                MainForm form = null;
-                Ui.MessagesOf(() => form = new MainForm());
-                using (form)
+                using (var form = Ui.NewMainForm())
                 {
-                    IntPtr handle = form.Handle;
                     Ui.Get<TextBox>(form, "txtFullName").Text = "Ann Example";
                     Ui.Get<TextBox>(form, "txtEmailAddress").Text = "ann@example.org";
                     Ui.Click(form, "BtnRegisterNewUserClick");

@@ -35,6 +35,20 @@ namespace MyRouter.Tests
             Call(owner, handler, owner, EventArgs.Empty);
         }
 
+        /// <summary>
+        /// The hosted-network window, as the start command prepares for it: Windows always has the
+        /// Run key that MainForm opens. The test host's folder has no icon1/icon2/icon4.ico, so
+        /// MainForm shows a message box for the tray animation; it is answered here.
+        /// </summary>
+        public static MainForm NewMainForm()
+        {
+            Microsoft.Win32.Registry.CurrentUser.CreateSubKey(@"Software\Microsoft\Windows\CurrentVersion\Run").Close();
+            MainForm form = null;
+            MessagesOf(() => form = new MainForm());
+            IntPtr handle = form.Handle;
+            return form;
+        }
+
         public static void PumpUntil(Func<bool> condition, int milliseconds = 5000)
         {
             Stopwatch watch = Stopwatch.StartNew();
