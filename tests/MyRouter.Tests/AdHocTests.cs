@@ -106,9 +106,12 @@ namespace MyRouter.Tests
             File.WriteAllBytes(source, content);
             string inbox = Directory.CreateDirectory(Path.Combine(Folder, "inbox")).FullName;
 
+            var errors = new System.Collections.Generic.List<string>();
             using (var receiver = new AdHocMainForm())
             using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
             {
+                // Transfer windows left after 20 s (a broken transfer) are closed.
+                var watch = System.Diagnostics.Stopwatch.StartNew();
                 // The receiving side: the listener that UnlockFeatures starts, answered like its user.
                 new Thread(receiver.HandleIncomingFile).Start();
                 timer.Tick += (sender, e) =>
@@ -121,7 +124,7 @@ namespace MyRouter.Tests
                                 open.Controls.OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<TextBox>()).Single().Text = inbox;
                                 ((Button)open.AcceptButton).PerformClick();
                             }));
-                        else if (open is TProgress && open.Visible && Ui.Get<Button>(open, "button1").Text == "Close")
+                        else if (open is TProgress && open.Visible && (Ui.Get<Button>(open, "button1").Text == "Close" || watch.Elapsed.TotalSeconds > 20))
                             open.BeginInvoke((MethodInvoker)open.Close);
                     }
                 };
@@ -130,14 +133,19 @@ namespace MyRouter.Tests
 
                 // The sending side: what F1 does once a file and a peer are chosen.
                 var client = new TcpClient("127.0.0.1", 8090);
-                using (var prompt = new PromptDialog(true, client, "127.0.0.1"))
-                    Assert.Equal(DialogResult.OK, prompt.ShowDialog());
-                using (var progress = new TProgress(true, client, "127.0.0.1", source))
-                    progress.ShowDialog();
-                Ui.PumpUntil(() => File.Exists(Path.Combine(inbox, "photo.bin")) && new FileInfo(Path.Combine(inbox, "photo.bin")).Length == content.Length);
+                errors.AddRange(Ui.MessagesOf(() =>
+                {
+                    using (var prompt = new PromptDialog(true, client, "127.0.0.1"))
+                        Assert.Equal(DialogResult.OK, prompt.ShowDialog());
+                    using (var progress = new TProgress(true, client, "127.0.0.1", source))
+                        progress.ShowDialog();
+                    Ui.PumpUntil(() => File.Exists(Path.Combine(inbox, "photo.bin")) && new FileInfo(Path.Combine(inbox, "photo.bin")).Length == content.Length);
+                    client.Close();
+                }));
                 // The listener ends only by an error, which it shows.
                 Ui.MessagesOf(() => Ui.StopListening(8090), 1);
             }
+            Assert.Empty(errors);
             Assert.Equal(content, File.ReadAllBytes(Path.Combine(inbox, "photo.bin")));
         }
     }
