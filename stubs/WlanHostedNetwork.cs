@@ -1,7 +1,7 @@
 // Stand-in for the Windows WLAN hosted-network API (WlanHostedNetwork* of wlanapi.dll), which this
 // machine lacks: it keeps the SSID, key, peer limit and state, and notifies every listener when
-// the network starts or stops, on a thread of its own as the real API does. No station joins
-// unless JoinStation is called.
+// the network starts or stops, on a thread of its own as the real API does. There is no radio, so
+// no station ever joins: PeerStateChanged (a station's MAC address, joined or left) never fires.
 using System;
 using System.Threading;
 
@@ -60,16 +60,6 @@ namespace WlanHostedNetworkApi
             }
             Notify(() => StateChanged?.Invoke(null, EventArgs.Empty));
         }
-
-        /// <summary>
-        /// A station (by MAC address) joins (true) or leaves (false) the started network.
-        /// </summary>
-        public static void JoinStation(string macAddress, bool joined)
-        {
-            if (Started)
-                Notify(() => PeerStateChanged?.Invoke(macAddress, joined));
-        }
-    
 
         private static void Notify(Action notification)
         {
