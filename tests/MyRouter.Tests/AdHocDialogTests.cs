@@ -52,10 +52,12 @@ namespace MyRouter.Tests
                     frmActivation opened = null;
                     using (var timer = new Timer { Interval = 50 })
                     {
+                        // Closed once it has been open for a tick (see Ui.MessagesOf).
                         timer.Tick += (sender, e) =>
                         {
-                            opened = Application.OpenForms.OfType<frmActivation>().FirstOrDefault();
-                            opened?.Close();
+                            if (opened != null)
+                                opened.DialogResult = DialogResult.Cancel;
+                            opened = opened ?? Application.OpenForms.OfType<frmActivation>().FirstOrDefault();
                         };
                         timer.Start();
                         Ui.Click(about, "BtnActivationClick");

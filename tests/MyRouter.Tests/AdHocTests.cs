@@ -110,22 +110,25 @@ namespace MyRouter.Tests
             using (var receiver = new AdHocMainForm())
             using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
             {
-                // Transfer windows left after 20 s (a broken transfer) are closed.
+                // Windows are answered once, on their own thread, after a tick open (as in
+                // Ui.MessagesOf); transfer windows left after 20 s (a broken transfer) are closed.
                 var watch = System.Diagnostics.Stopwatch.StartNew();
+                var seen = new System.Collections.Generic.HashSet<Form>();
+                var answered = new System.Collections.Generic.HashSet<Form>();
                 // The receiving side: the listener that UnlockFeatures starts, answered like its user.
                 new Thread(receiver.HandleIncomingFile).Start();
                 timer.Tick += (sender, e) =>
                 {
-                    foreach (Form open in Application.OpenForms.Cast<Form>().ToList())
+                    foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => !seen.Add(f) && f.Visible).ToList())
                     {
-                        if (open is PromptDialog && open.AcceptButton != null && open.Visible)
+                        if (open is PromptDialog && open.AcceptButton != null && answered.Add(open))
                             open.BeginInvoke((MethodInvoker)(() =>
                             {
                                 open.Controls.OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<TextBox>()).Single().Text = inbox;
                                 ((Button)open.AcceptButton).PerformClick();
                             }));
-                        else if (open is TProgress && open.Visible && (Ui.Get<Button>(open, "button1").Text == "Close" || watch.Elapsed.TotalSeconds > 20))
-                            open.BeginInvoke((MethodInvoker)open.Close);
+                        else if (open is TProgress && (Ui.Get<Button>(open, "button1").Text == "Close" || watch.Elapsed.TotalSeconds > 20) && answered.Add(open))
+                            open.BeginInvoke((MethodInvoker)(() => open.DialogResult = DialogResult.OK));
                     }
                 };
                 timer.Start();

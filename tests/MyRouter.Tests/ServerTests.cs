@@ -64,7 +64,9 @@ namespace MyRouter.Tests
                     string[] mails = standIns.Mails(2);
                     Assert.Single(mails, m => m.Contains("To: ann@example.org") && m.Contains("Ann Example"));
                     Assert.Single(mails, m => m.Contains("To: support@hotspot-app.example") && m.Contains("ann@example.org"));
-                    Ui.PumpUntil(() => !Ui.Get<Button>(form, "btnRegisterNewUser").Enabled);
+                    // The sending thread ends by hiding the loader image.
+                    Ui.PumpUntil(() => !Ui.Get<PictureBox>(form, "pImageBoxSendEmailLoader").Visible);
+                    Assert.False(Ui.Get<PictureBox>(form, "pImageBoxSendEmailLoader").Visible);
                     Assert.False(Ui.Get<TextBox>(form, "txtEmailAddress").Enabled);
                 }
             }
@@ -82,8 +84,11 @@ namespace MyRouter.Tests
                 Ui.Get<TextBox>(feedback, "txtFeedback").Text = "Works well";
 
                 var messages = Ui.MessagesOf(() => Ui.Click(feedback, "BtnSendFeedbackClick"), 1);
+                // The sending thread ends by closing the window.
+                Ui.PumpUntil(() => feedback.IsDisposed);
 
                 Assert.Equal(new[] { "Thank you for your feedback." }, messages);
+                Assert.True(feedback.IsDisposed);
                 Assert.Contains("Works well", standIns.Mails(1).Single());
                 Assert.Equal("bob@example.org\tBob Example\t1.2.9", File.ReadAllText(Path.Combine(standIns.Folder, "maillist.txt")).Trim());
             }

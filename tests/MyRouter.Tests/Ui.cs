@@ -84,24 +84,32 @@ namespace MyRouter.Tests
 
         /// <summary>
         /// Runs the action and returns the texts of the message boxes it showed, waiting for at
-        /// least the expected number of them (shown by the action's own threads too).
+        /// least the expected number of them (shown by the action's own threads too) and for
+        /// the answered ones to close.
         /// </summary>
         public static List<string> MessagesOf(Action action, int expected = 0)
         {
             var shown = new List<string>();
+            var seen = new HashSet<Form>();
+            var answered = new HashSet<Form>();
             using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
             {
+                // A box is answered on its own thread, once it has been open for a tick: Mono's
+                // X11 driver deadlocks when a window is closed before it is mapped.
                 timer.Tick += (sender, e) =>
                 {
                     foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
                     {
-                        shown.Add(Get<string>(box, "msgbox_text"));
-                        box.DialogResult = DialogResult.OK;
+                        if (!seen.Add(box) && box.Visible && answered.Add(box))
+                        {
+                            shown.Add(Get<string>(box, "msgbox_text"));
+                            box.BeginInvoke((MethodInvoker)(() => box.DialogResult = DialogResult.OK));
+                        }
                     }
                 };
                 timer.Start();
                 action();
-                PumpUntil(() => shown.Count >= expected);
+                PumpUntil(() => shown.Count >= expected && answered.All(box => !box.Visible));
             }
             return shown;
         }
