@@ -25,8 +25,8 @@ namespace MyRouter.Tests
                 ServeVersion(standIns, "9.0.0", "Faster sharing");
                 using (var check = new frmCheckUpdate())
                 {
-                    check.Show();
-                    var messages = Ui.MessagesOf(() => Ui.PumpUntil(() => Ui.Get<Control>(check, "btnUpdate").Visible), 1);
+                    var messages = Ui.MessagesOf(check.Show, 1);
+                    Ui.PumpUntil(() => Ui.Get<Control>(check, "btnUpdate").Visible);
                     Assert.Equal(new[] { "Faster sharing" }, messages);
                     Assert.Equal("9.0.0", Ui.Get<Control>(check, "lbReleaseVersionNumber").Text);
                 }

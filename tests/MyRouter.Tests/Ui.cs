@@ -49,12 +49,16 @@ namespace MyRouter.Tests
             return form;
         }
 
-        public static void PumpUntil(Func<bool> condition, int milliseconds = 5000)
+        /// <summary>
+        /// Runs the message loop until the condition holds, but not while quiet says so.
+        /// </summary>
+        public static void PumpUntil(Func<bool> condition, int milliseconds = 5000, Func<bool> quiet = null)
         {
             Stopwatch watch = Stopwatch.StartNew();
             while (!condition() && watch.ElapsedMilliseconds < milliseconds)
             {
-                Application.DoEvents();
+                if (quiet == null || !quiet())
+                    Application.DoEvents();
                 Thread.Sleep(10);
             }
         }
@@ -90,26 +94,35 @@ namespace MyRouter.Tests
         public static List<string> MessagesOf(Action action, int expected = 0)
         {
             var shown = new List<string>();
-            var seen = new HashSet<Form>();
+            var opened = new Dictionary<Form, Stopwatch>();
             var answered = new HashSet<Form>();
+            // Answers the boxes open for 50 ms, on their own thread (Mono's X11 driver deadlocks
+            // when a window is closed before it is mapped), and tells whether a box of another
+            // thread is open.
+            Func<bool> answer = () =>
+            {
+                bool otherThread = false;
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                {
+                    if (!opened.ContainsKey(box))
+                        opened[box] = Stopwatch.StartNew();
+                    else if (opened[box].ElapsedMilliseconds >= 50 && box.Visible && answered.Add(box))
+                    {
+                        shown.Add(Get<string>(box, "msgbox_text"));
+                        box.BeginInvoke((MethodInvoker)(() => box.DialogResult = DialogResult.OK));
+                    }
+                    otherThread |= box.InvokeRequired;
+                }
+                return otherThread;
+            };
             using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
             {
-                // A box is answered on its own thread, once it has been open for a tick: Mono's
-                // X11 driver deadlocks when a window is closed before it is mapped.
-                timer.Tick += (sender, e) =>
-                {
-                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-                    {
-                        if (!seen.Add(box) && box.Visible && answered.Add(box))
-                        {
-                            shown.Add(Get<string>(box, "msgbox_text"));
-                            box.BeginInvoke((MethodInvoker)(() => box.DialogResult = DialogResult.OK));
-                        }
-                    }
-                };
+                timer.Tick += (sender, e) => answer();
                 timer.Start();
                 action();
-                PumpUntil(() => shown.Count >= expected && answered.All(box => !box.Visible));
+                // This thread's windows are not painted while a box of another thread is: Mono's
+                // GDI+ corrupts its heap when two threads paint at once.
+                PumpUntil(() => shown.Count >= expected && answered.All(box => !box.Visible), quiet: answer);
             }
             return shown;
         }
