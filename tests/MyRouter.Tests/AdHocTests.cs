@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using NativeWifi;
@@ -98,58 +101,132 @@ namespace MyRouter.Tests
             }
         }
 
+        // The two sides of a transfer run in two programs: each is tested against a peer that
+        // speaks the other side's part, since Mono's windows break when two threads paint at once.
+        private static readonly byte[] Photo = Enumerable.Range(0, 300000).Select(i => (byte)(i * 7)).ToArray();
+        private static readonly string PhotoHeader = "FILEDATA:300000:9:" + Convert.ToBase64String(Encoding.UTF8.GetBytes("photo.bin")) + ":";
+
+        private static string Read(Socket socket)
+        {
+            var buffer = new byte[512];
+            return Encoding.ASCII.GetString(buffer, 0, socket.Receive(buffer));
+        }
+
+        /// <summary>
+        /// Acts on the first window of type T that has been open for 50 ms and is ready, on its
+        /// own thread, as its user would, without running this thread's message loop.
+        /// </summary>
+        private static void Answer<T>(Action<T> action, Func<T, bool> ready) where T : Form
+        {
+            var opened = new Dictionary<T, System.Diagnostics.Stopwatch>();
+            for (int i = 0; i < 1000; i++, Thread.Sleep(10))
+            {
+                foreach (T window in Application.OpenForms.OfType<T>().Where(w => w.Visible).ToList())
+                {
+                    if (!opened.ContainsKey(window))
+                        opened[window] = System.Diagnostics.Stopwatch.StartNew();
+                    else if (opened[window].ElapsedMilliseconds >= 50 && ready(window))
+                    {
+                        window.BeginInvoke((MethodInvoker)(() => action(window)));
+                        return;
+                    }
+                }
+            }
+            Assert.Fail("no ready " + typeof(T).Name);
+        }
+
         [Fact]
         public void FileSentToAPeerArrivesIntactAfterItIsAccepted()
         {
             string source = Path.Combine(Folder, "photo.bin");
-            byte[] content = Enumerable.Range(0, 300000).Select(i => (byte)(i * 7)).ToArray();
-            File.WriteAllBytes(source, content);
-            string inbox = Directory.CreateDirectory(Path.Combine(Folder, "inbox")).FullName;
-
-            var errors = new System.Collections.Generic.List<string>();
-            using (var receiver = new AdHocMainForm())
-            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+            File.WriteAllBytes(source, Photo);
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            string header = null;
+            var received = new MemoryStream();
+            // The receiving side: it accepts, then asks for the header and for the data.
+            var peer = new Thread(() =>
             {
-                // Windows are answered once, on their own thread, after a tick open (as in
-                // Ui.MessagesOf); transfer windows left after 20 s (a broken transfer) are closed.
-                var watch = System.Diagnostics.Stopwatch.StartNew();
-                var seen = new System.Collections.Generic.HashSet<Form>();
-                var answered = new System.Collections.Generic.HashSet<Form>();
-                // The receiving side: the listener that UnlockFeatures starts, answered like its user.
-                new Thread(receiver.HandleIncomingFile).Start();
+                try
+                {
+                    using (Socket socket = listener.AcceptSocket())
+                    {
+                        socket.ReceiveTimeout = 10000;
+                        socket.Send(Encoding.ASCII.GetBytes("SEND_FILE_DATA"));
+                        header = Read(socket);
+                        socket.Send(Encoding.ASCII.GetBytes("SEND_FILE"));
+                        var buffer = new byte[65536];
+                        for (int length = 1; received.Length < Photo.Length && length > 0; received.Write(buffer, 0, length))
+                            length = socket.Receive(buffer);
+                        socket.Send(Encoding.ASCII.GetBytes("COMPLETE"));
+                    }
+                }
+                catch (SocketException) { }
+            });
+            peer.Start();
+
+            // What F1 does once a file and a peer are chosen.
+            List<string> errors;
+            using (var client = new TcpClient("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port))
+            using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                // The transfer window is closed once it says "Close", a tick after it was seen.
+                var seen = new HashSet<TProgress>();
                 timer.Tick += (sender, e) =>
                 {
-                    foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => !seen.Add(f) && f.Visible).ToList())
-                    {
-                        if (open is PromptDialog && open.AcceptButton != null && answered.Add(open))
-                            open.BeginInvoke((MethodInvoker)(() =>
-                            {
-                                open.Controls.OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<TextBox>()).Single().Text = inbox;
-                                ((Button)open.AcceptButton).PerformClick();
-                            }));
-                        else if (open is TProgress && (Ui.Get<Button>(open, "button1").Text == "Close" || watch.Elapsed.TotalSeconds > 20) && answered.Add(open))
-                            open.BeginInvoke((MethodInvoker)(() => open.DialogResult = DialogResult.OK));
-                    }
+                    foreach (TProgress progress in Application.OpenForms.OfType<TProgress>().ToList())
+                        if (!seen.Add(progress) && Ui.Get<Button>(progress, "button1").Text == "Close")
+                            progress.DialogResult = DialogResult.OK;
                 };
                 timer.Start();
-                Thread.Sleep(200);
-
-                // The sending side: what F1 does once a file and a peer are chosen.
-                var client = new TcpClient("127.0.0.1", 8090);
-                errors.AddRange(Ui.MessagesOf(() =>
+                errors = Ui.MessagesOf(() =>
                 {
                     using (var prompt = new PromptDialog(true, client, "127.0.0.1"))
                         Assert.Equal(DialogResult.OK, prompt.ShowDialog());
                     using (var progress = new TProgress(true, client, "127.0.0.1", source))
                         progress.ShowDialog();
-                    Ui.PumpUntil(() => File.Exists(Path.Combine(inbox, "photo.bin")) && new FileInfo(Path.Combine(inbox, "photo.bin")).Length == content.Length);
-                    client.Close();
-                }));
+                });
+            }
+            peer.Join(10000);
+            listener.Stop();
+
+            Assert.Empty(errors);
+            Assert.Equal(PhotoHeader, header);
+            Assert.Equal(Photo, received.ToArray());
+        }
+
+        [Fact]
+        public void FileReceivedIsSavedIntactAfterItIsAccepted()
+        {
+            string inbox = Directory.CreateDirectory(Path.Combine(Folder, "inbox")).FullName;
+            using (var receiver = new AdHocMainForm())
+            {
+                // The listener that UnlockFeatures starts; its windows run on its thread.
+                new Thread(receiver.HandleIncomingFile).Start();
+                var sender = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp) { ReceiveTimeout = 10000 };
+                Ui.PumpUntil(() =>
+                {
+                    try { sender.Connect(IPAddress.Loopback, 8090); } catch (SocketException) { }
+                    return sender.Connected;
+                });
+                using (sender)
+                {
+                    Answer<PromptDialog>(prompt =>
+                    {
+                        prompt.Controls.OfType<FlowLayoutPanel>().SelectMany(p => p.Controls.OfType<TextBox>()).Single().Text = inbox;
+                        ((Button)prompt.AcceptButton).PerformClick();
+                    }, prompt => prompt.AcceptButton != null);
+                    Assert.Equal("SEND_FILE_DATA", Read(sender));
+                    sender.Send(Encoding.ASCII.GetBytes(PhotoHeader));
+                    Assert.Equal("SEND_FILE", Read(sender));
+                    sender.Send(Photo);
+                    Assert.Equal("COMPLETE", Read(sender));
+                }
+                Answer<TProgress>(progress => progress.DialogResult = DialogResult.OK, progress => Ui.Get<Button>(progress, "button1").Text == "Close");
                 // The listener ends only by an error, which it shows.
                 Ui.MessagesOf(() => Ui.StopListening(8090), 1);
             }
-            Assert.Empty(errors);
-            Assert.Equal(content, File.ReadAllBytes(Path.Combine(inbox, "photo.bin")));
+            Assert.Equal(Photo, File.ReadAllBytes(Path.Combine(inbox, "photo.bin")));
         }
     }
 }
