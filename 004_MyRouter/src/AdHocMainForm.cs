@@ -1094,6 +1094,7 @@ namespace MyRouter
         {
             frmActivation frmActivate = new frmActivation();
             frmActivate.ShowDialog(this);
+            frmActivate.Dispose();
 
             if (MyRouter.Program.MyLicense.Licensed)
             {

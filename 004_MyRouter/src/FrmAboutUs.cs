@@ -47,7 +47,8 @@ namespace MyRouter
 
         private void BtnActivationClick(object sender, EventArgs e)
         {
-            new frmActivation().ShowDialog(this);
+            using (var activation = new frmActivation())
+                activation.ShowDialog(this);
             ShowLicense();
         }
 

@@ -396,7 +396,7 @@ namespace MyRouter
       try
       {
         this._bCloseForms = true;
-        this.Hide();
+        this.Close();
       }
       catch (Exception ex)
       {

@@ -121,6 +121,7 @@ namespace MyRouter
                 {
                     frmActivation actForm = new frmActivation();
                     actForm.ShowDialog();
+                    actForm.Dispose();
                 }
                 return;
             }
@@ -161,6 +162,7 @@ namespace MyRouter
                     // Display the Activation Form
                     frmActivation form = new frmActivation();
                     form.ShowDialog();
+                    form.Dispose();
                     data.Msg = string.Empty;
                 }
                 data.Msg = string.Empty;

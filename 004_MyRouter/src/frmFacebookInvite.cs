@@ -142,7 +142,7 @@ namespace MyRouter
                 // Worker threads read this flag to stop updating the dialog once the user has
                 // closed it. The form is only hidden, not disposed.
                 _bCloseForms = true;
-                Hide();
+                Close();
             }
             catch (Exception ex)
             {

@@ -101,6 +101,42 @@ namespace MyRouter.Tests
             }
         }
 
+        [Fact]
+        public void FeedbackMailsThisMachinesCardsAndGivesTheWindowBack()
+        {
+            // This machine's Ethernet cards, as Linux lists them.
+            string[] cards = Directory.GetDirectories("/sys/class/net")
+                .Where(c => File.ReadAllText(Path.Combine(c, "type")).Trim() == "1" && !Directory.Exists(Path.Combine(c, "wireless")))
+                .Select(Path.GetFileName).ToArray();
+            using (var smtp = new StandIns(web: false, smtp: true))
+            using (var form = ShownAdHocWindow())
+            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                string mail = Path.Combine(smtp.Folder, "mail");
+                bool asked = false;
+                var watch = System.Diagnostics.Stopwatch.StartNew();
+                // In the dialog: "click here", then its close button once the mail is sent and the
+                // buttons are back.
+                timer.Tick += (sender, e) =>
+                {
+                    var feedback = Application.OpenForms.OfType<FrmMyRouterSendFeedback>().FirstOrDefault(f => f.Visible);
+                    if (feedback != null && !asked)
+                        Ui.Call(feedback, "linkLabel1_LinkClicked", feedback, null);
+                    else if (feedback != null && (Directory.Exists(mail) && Ui.Get<Control>(feedback, "btnClose").Visible || watch.ElapsedMilliseconds > 20000))
+                        Ui.Click(feedback, "BtnCloseClick");
+                    asked |= feedback != null;
+                };
+                timer.Start();
+                Ui.Click(form, "BtnSendFeedbackMyRouterClick");
+
+                string sent = smtp.Mails(1).Single();
+                Assert.Contains("Operating System Details", sent);
+                Assert.Contains("RAM:", sent);
+                Assert.All(cards, card => Assert.Contains(card + "<br />", sent));
+                Assert.True(form.Enabled);
+            }
+        }
+
         // The two sides of a transfer run in two programs: each is tested against a peer that
         // speaks the other side's part, since Mono's windows break when two threads paint at once.
         private static readonly byte[] Photo = Enumerable.Range(0, 300000).Select(i => (byte)(i * 7)).ToArray();
