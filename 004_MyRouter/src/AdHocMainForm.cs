@@ -134,6 +134,8 @@ namespace MyRouter
         {
             adDisplay1.Enabled = true;
             adDisplay1.Visible = true;
+            this.fileTransferBtn.Enabled = false;
+            this.fileTransferBtn.Visible = false;
             // With the combo disabled at "none", unlicensed networks are always open.
             this.encryptionSettings.Enabled = false;
             this.txtWiFiPassword.Enabled = false;
@@ -147,6 +149,8 @@ namespace MyRouter
         {
             adDisplay1.Enabled = false;
             adDisplay1.Visible = false;
+            this.fileTransferBtn.Enabled = true;
+            this.fileTransferBtn.Visible = true;
             this.encryptionSettings.Enabled = true;
             this.txtWiFiPassword.Enabled = true;
             // New threads are foreground by default, so this listener keeps the process alive. The

@@ -81,6 +81,7 @@ namespace MyRouter.Tests
                 var encryption = Ui.Get<ComboBox>(form, "encryptionSettings");
                 Assert.False(encryption.Enabled);
                 Assert.True(Ui.Get<Control>(form, "adDisplay1").Visible);
+                Assert.False(Ui.Get<Control>(form, "fileTransferBtn").Visible);
 
                 Ui.Get<TextBox>(form, "txtWiFiName").Text = "Home";
                 encryption.SelectedItem = "WEP";

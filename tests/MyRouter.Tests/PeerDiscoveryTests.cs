@@ -79,10 +79,12 @@ namespace MyRouter.Tests
                 {
                     Enter("/var/run/netns/mr-a");
                     Program.MyLicense.Licensed = true;
+                    // The update check at load has tests of its own.
+                    SettingsClassEntity.AutoCheckUpdate = false;
                     var window = new AdHocMainForm();
                     try
                     {
-                        IntPtr handle = window.Handle;
+                        window.Show();
                         ListView peers = window.fileSharingFrmPeers();
                         Assert.StartsWith("Arrive: ", Receive(peer));
 
@@ -91,6 +93,10 @@ namespace MyRouter.Tests
                         ListViewItem listed = peers.Items.Cast<ListViewItem>().Single(i => i.Text == "peer-b");
                         Assert.Equal("10.199.0.2", listed.SubItems[1].Text);
                         Assert.StartsWith("Arrive: ", Receive(peer));
+                        // The peers window, where the peer that F1 sends to is chosen.
+                        Assert.True(Ui.Get<Control>(window, "fileTransferBtn").Visible);
+                        Ui.Click(window, "fileTransferBtn_Click");
+                        Assert.True(Ui.Get<Form>(window, "fileSharingFrm").Visible);
 
                         peer.Send(Encoding.ASCII.GetBytes("Disconnect"), 10, new IPEndPoint(IPAddress.Broadcast, 5050));
                         Ui.PumpUntil(() => !peers.Items.Cast<ListViewItem>().Any(i => i.Text == "peer-b"));
@@ -108,6 +114,7 @@ namespace MyRouter.Tests
             finally
             {
                 Program.MyLicense.Licensed = false;
+                SettingsClassEntity.AutoCheckUpdate = true;
                 setns(home.SafeFileHandle.DangerousGetHandle().ToInt32(), 0x40000000);
                 home.Dispose();
                 Ip("netns del mr-a");
