@@ -114,7 +114,7 @@ namespace MyRouter.Tests
             using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
             {
                 string mail = Path.Combine(smtp.Folder, "mail");
-                bool asked = false;
+                bool asked = false, buttonsBack = false;
                 var watch = System.Diagnostics.Stopwatch.StartNew();
                 // In the dialog: "click here", then its close button once the mail is sent and the
                 // buttons are back.
@@ -123,8 +123,12 @@ namespace MyRouter.Tests
                     var feedback = Application.OpenForms.OfType<FrmMyRouterSendFeedback>().FirstOrDefault(f => f.Visible);
                     if (feedback != null && !asked)
                         Ui.Call(feedback, "linkLabel1_LinkClicked", feedback, null);
-                    else if (feedback != null && (Directory.Exists(mail) && Ui.Get<Control>(feedback, "btnClose").Visible || watch.ElapsedMilliseconds > 20000))
-                        Ui.Click(feedback, "BtnCloseClick");
+                    else if (feedback != null)
+                    {
+                        buttonsBack = Directory.Exists(mail) && Ui.Get<Control>(feedback, "btnClose").Visible;
+                        if (buttonsBack || watch.ElapsedMilliseconds > 20000)
+                            Ui.Click(feedback, "BtnCloseClick");
+                    }
                     asked |= feedback != null;
                 };
                 timer.Start();
@@ -134,6 +138,7 @@ namespace MyRouter.Tests
                 Assert.Contains("Operating System Details", sent);
                 Assert.Contains("RAM:", sent);
                 Assert.All(cards, card => Assert.Contains(card + "<br />", sent));
+                Assert.True(buttonsBack);
                 Assert.True(form.Enabled);
             }
         }
