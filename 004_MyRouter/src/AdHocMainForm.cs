@@ -246,10 +246,7 @@ namespace MyRouter
                         // With overwrite set to true, each Connect replaces the profile of the
                         // same name instead of failing.
                         wifiInterface.SetProfile(NativeWifi.Wlan.WlanProfileFlags.AllUser, profileXml, true);
-                        if (Program.MyLicense.Licensed)
-                            wifiInterface.Connect(NativeWifi.Wlan.WlanConnectionMode.Profile, NativeWifi.Wlan.Dot11BssType.Any, "MyRouter-adhoc");
-                        else
-                            wifiInterface.Connect(NativeWifi.Wlan.WlanConnectionMode.Profile, NativeWifi.Wlan.Dot11BssType.Any, "MyRouter-adhoc");
+                        wifiInterface.Connect(NativeWifi.Wlan.WlanConnectionMode.Profile, NativeWifi.Wlan.Dot11BssType.Any, "MyRouter-adhoc");
 
                         // Both buttons sit at the same spot (510,153), so exactly one of them is
                         // shown at a time.

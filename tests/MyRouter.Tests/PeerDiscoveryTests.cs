@@ -85,7 +85,8 @@ namespace MyRouter.Tests
                     try
                     {
                         window.Show();
-                        ListView peers = window.fileSharingFrmPeers();
+                        var peersWindow = Ui.Get<frmAvailablePeers>(window, "fileSharingFrm");
+                        ListView peers = peersWindow.lstPeersConnectedExplorer;
                         Assert.StartsWith("Arrive: ", Receive(peer));
 
                         peer.Send(Encoding.ASCII.GetBytes("Arrive: peer-b"), 14, new IPEndPoint(IPAddress.Broadcast, 5050));
@@ -96,7 +97,7 @@ namespace MyRouter.Tests
                         // The peers window, where the peer that F1 sends to is chosen.
                         Assert.True(Ui.Get<Control>(window, "fileTransferBtn").Visible);
                         Ui.Click(window, "fileTransferBtn_Click");
-                        Assert.True(Ui.Get<Form>(window, "fileSharingFrm").Visible);
+                        Assert.True(peersWindow.Visible);
 
                         peer.Send(Encoding.ASCII.GetBytes("Disconnect"), 10, new IPEndPoint(IPAddress.Broadcast, 5050));
                         Ui.PumpUntil(() => !peers.Items.Cast<ListViewItem>().Any(i => i.Text == "peer-b"));
@@ -120,14 +121,6 @@ namespace MyRouter.Tests
                 Ip("netns del mr-a");
                 Ip("netns del mr-b");
             }
-        }
-    }
-
-    internal static class AdHocWindowPeers
-    {
-        public static ListView fileSharingFrmPeers(this AdHocMainForm window)
-        {
-            return Ui.Get<frmAvailablePeers>(window, "fileSharingFrm").lstPeersConnectedExplorer;
         }
     }
 }
