@@ -41,6 +41,7 @@ namespace DBConnecter
         /// </summary>
         public DBDatabaseHelper()
         {
+            bool bNewFile = false;
             try
             {
                 // Only DBNotFound triggers setup. DBExists and DBError both leave the file
@@ -49,8 +50,10 @@ namespace DBConnecter
                 {
                     ///create file to install structures for databases 
                     System.Data.SQLite.SQLiteConnection.CreateFile(sConnectionString);
+                    bNewFile = true;
                     ///create all of tables related to the application
-                    CreateNewDatabase();
+                    if (CreateNewDatabase() != ApplicationDB.DBCreatedSuucessfully)
+                        throw new InvalidOperationException("The tables of " + sConnectionString + " could not be created.");
 
                     /// 1) Create User Default setting 
                     /// 
@@ -70,8 +73,10 @@ namespace DBConnecter
                                                         ex.Message,
                                                         ex.StackTrace);
                 // Any failure during first-run setup is logged and then rethrown, so the helper is
-                // never handed back half-built. The file may already exist by then, so the next
-                // start skips setup.
+                // never handed back half-built. The file that this setup created is removed, so
+                // the next start runs setup again.
+                if (bNewFile)
+                    File.Delete(sConnectionString);
                 throw ex;
             }
         }
@@ -167,8 +172,6 @@ namespace DBConnecter
                     objSQLiteCommand.CommandText = arrData[i].ToString();
                     objSQLiteCommand.ExecuteNonQuery();
                 }
-                objSQLiteConnection.Close();
-                objSQLiteCommand.Dispose();
 
 
                 return ApplicationDB.DBCreatedSuucessfully;
@@ -181,6 +184,11 @@ namespace DBConnecter
                                                         ex.Message,
                                                         ex.StackTrace);
                 return ApplicationDB.DBErrorCreated;
+            }
+            finally
+            {
+                objSQLiteConnection.Close();
+                objSQLiteCommand.Dispose();
             }
         }
 
