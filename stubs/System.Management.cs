@@ -28,7 +28,7 @@ namespace System.Management
         }
     }
 
-    public class ManagementObjectCollection : IEnumerable
+    public class ManagementObjectCollection : IEnumerable, IDisposable
     {
         private readonly List<ManagementObject> _objects;
 
@@ -41,9 +41,13 @@ namespace System.Management
         {
             return _objects.GetEnumerator();
         }
+
+        public void Dispose()
+        {
+        }
     }
 
-    public class ManagementClass
+    public class ManagementClass : IDisposable
     {
         private readonly string _path;
 
@@ -55,6 +59,10 @@ namespace System.Management
         public ManagementObjectCollection GetInstances()
         {
             return new ManagementObjectCollection(Instances(_path));
+        }
+
+        public void Dispose()
+        {
         }
 
         /// <summary>
@@ -85,7 +93,7 @@ namespace System.Management
         }
     }
 
-    public class ManagementObjectSearcher
+    public class ManagementObjectSearcher : IDisposable
     {
         private readonly string _query;
 
@@ -104,6 +112,10 @@ namespace System.Management
                 throw new ArgumentException("Invalid query " + _query);
             return new ManagementObjectCollection(ManagementClass.Instances(query.Groups[1].Value)
                 .Where(o => !query.Groups[2].Success || Equals(o[query.Groups[2].Value], query.Groups[3].Value)));
+        }
+
+        public void Dispose()
+        {
         }
     }
 }

@@ -162,7 +162,8 @@ namespace Logger_Handdler
                     SmtpClient smtpServer = new SmtpClient(System.Configuration.ConfigurationManager.AppSettings["SmtpHost"] ?? "smtp.gmail.com", Convert.ToInt32("587"));
                     smtpServer.EnableSsl = true;
                     smtpServer.Credentials = new NetworkCredential("errorreports@mail.example", "<SMTP_PASSWORD>");
-                    smtpServer.Send("errorreports@mail.example", "errorreports@mail.example", "Error Bug --- " + sVersion + " " + sUserFullName + " " + sUserEmailAddress, sReader);
+                    using (smtpServer)
+                        smtpServer.Send("errorreports@mail.example", "errorreports@mail.example", "Error Bug --- " + sVersion + " " + sUserFullName + " " + sUserEmailAddress, sReader);
                     return (int)ErrorCode.WriteLoggerFile.Info;
                 }
             }

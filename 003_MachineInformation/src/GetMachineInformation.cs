@@ -18,8 +18,8 @@ namespace MachineInformation
             string macAddresses = string.Empty;
             try
             {
-                ManagementClass mc = new ManagementClass("Win32_NetworkAdapterConfiguration");
-                ManagementObjectCollection moc = mc.GetInstances();
+                using (ManagementClass mc = new ManagementClass("Win32_NetworkAdapterConfiguration"))
+                using (ManagementObjectCollection moc = mc.GetInstances())
                 foreach (ManagementObject mo in moc)
                 {
                     // The empty check keeps the first IP-enabled adapter's MAC; later adapters are
@@ -88,6 +88,7 @@ namespace MachineInformation
                     // The processor name is appended only when the key exists, so callers must not
                     // expect a fixed count of eight entries.
                     arrListMachineInfo.Add(rk.GetValue("ProcessorNameString"));
+                    rk.Close();
                 }
             }
             catch (Exception ex)
@@ -105,12 +106,14 @@ namespace MachineInformation
                 string CardName = string.Empty;
                 //only Ethernet 802.3 adapters
                 string query = "select * from Win32_NetworkAdapter Where AdapterType='Ethernet 802.3'";
-                ManagementObjectSearcher searcher = new ManagementObjectSearcher(query);
-                foreach (ManagementObject envVar in searcher.Get())
+                using (ManagementObjectSearcher searcher = new ManagementObjectSearcher(query))
+                using (ManagementObjectCollection results = searcher.Get())
+                foreach (ManagementObject envVar in results)
                 {
                     // Every match overwrites CardName, so the last Ethernet 802.3 adapter wins,
                     // not the first; with no match the result is empty.
                     CardName = envVar["Name"].ToString();
+                    envVar.Dispose();
                 }
 
                 return CardName;

@@ -25,8 +25,8 @@ namespace MachineInformation
             string st = string.Empty;
             try
             {
-                ManagementClass mc = new ManagementClass("Win32_NetworkAdapterConfiguration");
-                ManagementObjectCollection moc = mc.GetInstances();
+                using (ManagementClass mc = new ManagementClass("Win32_NetworkAdapterConfiguration"))
+                using (ManagementObjectCollection moc = mc.GetInstances())
                 foreach (ManagementObject mo in moc)
                 {
 
@@ -84,7 +84,8 @@ namespace MachineInformation
                 RegistryKey objRegistryKey = Registry.LocalMachine;
                 objRegistryKey = objRegistryKey.OpenSubKey(@"HARDWARE\DESCRIPTION\System\CentralProcessor\0");
                 if (objRegistryKey != null)
-                    ar.Add(objRegistryKey.GetValue("ProcessorNameString"));
+                    using (objRegistryKey)
+                        ar.Add(objRegistryKey.GetValue("ProcessorNameString"));
 
             }
             catch (Exception Ex)
@@ -102,13 +103,13 @@ namespace MachineInformation
             try
             {
                 string st = string.Empty;
-                ManagementObjectSearcher mos = new ManagementObjectSearcher("select * from Win32_NetworkAdapter Where AdapterType='Ethernet 802.3'");
-
-                foreach (ManagementObject mo in mos.Get())
+                using (ManagementObjectSearcher mos = new ManagementObjectSearcher("select * from Win32_NetworkAdapter Where AdapterType='Ethernet 802.3'"))
+                using (ManagementObjectCollection moc = mos.Get())
+                foreach (ManagementObject mo in moc)
                 {
 
                     st = mo["Name"].ToString();
-
+                    mo.Dispose();
 
                 }
                 return st;
@@ -197,7 +198,7 @@ namespace MachineInformation
 
                 if (os.Version.ToString().StartsWith("5.1") || os.Version.ToString().StartsWith("6.0"))
                 {
-                    if (os.Version.ToString().StartsWith("5.1") && os.ServicePack == " Service Pack 2")
+                    if (os.Version.ToString().StartsWith("5.1") && os.ServicePack == "Service Pack 2")
                     {
                     }
                     else
@@ -234,12 +235,13 @@ namespace MachineInformation
                 strBuild.AppendFormat("<b>Virtual RAM:</b> " + GetTotalVirtualMemory() + "<br />");
 
                 strBuild.AppendFormat("<br /><b>Network Card Details</b> <br />");
-                ManagementObjectSearcher mos = new ManagementObjectSearcher("select * from Win32_NetworkAdapter Where AdapterType='Ethernet 802.3'");
-
-                foreach (ManagementObject mo in mos.Get())
+                using (ManagementObjectSearcher mos = new ManagementObjectSearcher("select * from Win32_NetworkAdapter Where AdapterType='Ethernet 802.3'"))
+                using (ManagementObjectCollection moc = mos.Get())
+                foreach (ManagementObject mo in moc)
                 {
 
                     strBuild.AppendFormat(mo["Name"] + "<br />");
+                    mo.Dispose();
                 }
 
                 if (CheckInternetConnection.BTestInternetConnection())

@@ -173,8 +173,11 @@ namespace MyRouterTools
                         {
                             // Since at this point we don't know what the size of decrypted data
                             //will be, allocate the buffer long enough to hold ciphertext
-                            //plaintext is never longer than ciphertext
-                            DecryptedByteCount = cryptoStream.Read(PlainTextBytes, 0, PlainTextBytes.Length);
+                            //plaintext is never longer than ciphertext; one Read may return
+                            //fewer bytes, so read until the stream ends
+                            int ReadByteCount;
+                            while ((ReadByteCount = cryptoStream.Read(PlainTextBytes, DecryptedByteCount, PlainTextBytes.Length - DecryptedByteCount)) > 0)
+                                DecryptedByteCount += ReadByteCount;
 
                             memoryStream.Close();
                             cryptoStream.Close();

@@ -29,7 +29,9 @@ namespace MyRouterTools
                 IPAddress ipAddress =
                     IPAddress.Parse(ConfigurationManager.AppSettings["InternetCheckAddress"] ?? "208.69.34.231");
 
-                PingReply pingReplies = PingConnection.Send(ipAddress);
+                PingReply pingReplies;
+                using (PingConnection)
+                    pingReplies = PingConnection.Send(ipAddress);
 
                 switch (pingReplies.Status)
                 {

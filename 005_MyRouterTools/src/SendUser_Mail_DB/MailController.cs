@@ -42,7 +42,9 @@ namespace SendUser_Mail_DB
                     EnableSsl = true,
                     Credentials = basicCredential
                 };
-                smtpClient.Send(message);
+                using (message)
+                using (smtpClient)
+                    smtpClient.Send(message);
 
                 return true;
             }
@@ -75,7 +77,7 @@ namespace SendUser_Mail_DB
                 var message = new MailMessage() { From = fromAddress };
                 message.To.Add(toAddress);
                 message.Subject = "Feedback Message";
-                message.Body = "Email User Address : " + sUserEmailAddress + "\n\n\n User Note:\n\n" + sUserNote;
+                message.Body = System.Net.WebUtility.HtmlEncode("Email User Address : " + sUserEmailAddress + "\n\n\n User Note:\n\n" + sUserNote).Replace("\n", "<br />");
                 message.IsBodyHtml = true;
                 var smtpClient = new SmtpClient(ConfigurationManager.AppSettings["SmtpHost"] ?? "smtp.gmail.com", 587)
                 {
@@ -83,7 +85,9 @@ namespace SendUser_Mail_DB
                     EnableSsl = true,
                     Credentials = basicCredential
                 };
-                smtpClient.Send(message);
+                using (message)
+                using (smtpClient)
+                    smtpClient.Send(message);
 
                 return true;
             }

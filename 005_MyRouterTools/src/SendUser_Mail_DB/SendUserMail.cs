@@ -23,7 +23,7 @@ namespace SendUser_Mail_DB
 
         public bool objRegisterSendFeedback(string sFullName, string sEmail, string sFeedback)
         {
-            return _mailController.SendMail_FeedBack(sEmail, "Name: " + sFullName + "<br />" + sFeedback);
+            return _mailController.SendMail_FeedBack(sEmail, "Name: " + sFullName + "\n" + sFeedback);
         }
 
         public bool objSendComputerInfo(string sVersion, string sFullName, string sEmail, string sInfo)

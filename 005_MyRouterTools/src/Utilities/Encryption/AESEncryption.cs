@@ -101,7 +101,9 @@ namespace Utilities.Encryption
                     {
                         using (var cryptoStream = new CryptoStream(memoryStream, decryptor, CryptoStreamMode.Read))
                         {
-                            returnByteCount = cryptoStream.Read(plainTextBytes, 0, plainTextBytes.Length);
+                            int readByteCount;
+                            while ((readByteCount = cryptoStream.Read(plainTextBytes, returnByteCount, plainTextBytes.Length - returnByteCount)) > 0)
+                                returnByteCount += readByteCount;
                             memoryStream.Close();
                             cryptoStream.Close();
                         }
