@@ -32,13 +32,13 @@ namespace MyRouter
                     // Escaping makes the param literal, so "." matches only a dot.
                     String pattern = "(" + Regex.Escape(par) + ")";
                     var mc = Regex.Matches(input, pattern);
-                    // Each found text is removed before the next param is searched, so later
+                    // Each found text is blanked out before the next param is searched, so later
                     // params cannot match the same characters. For "abcab" with ["ab","b"], "ab"
-                    // matches at 0 and 3, the input becomes "c", and "b" finds nothing. Each Index
-                    // is relative to the string as it stood when that param was searched.
+                    // matches at 0 and 3, the input becomes "\0\0c\0\0", and "b" finds nothing.
+                    // Blanking keeps the length, so every Index refers to the original input.
                     foreach (Match result in mc) //input excludes characters when finding one -> no conflicts
                     {
-                        input = input.Replace(result.Value, "");
+                        input = input.Replace(result.Value, new string('\0', result.Length));
                         matches.Add(result);
                     }
                 }
@@ -134,13 +134,13 @@ namespace MyRouter
         /// <param name="bytes">input bytes</param>
         /// <param name="offset">number of leading elements to be left out</param>
         /// <param name="count">number of ending elements to be left out</param>
-        /// <returns>returns the bytes[count]</returns>
+        /// <returns>returns the bytes between the leading and the ending elements</returns>
         internal static byte[] Without(this byte[] bytes, long offset, long count)
         {
             try
             {
-                byte[] resultArray = new byte[count];
-                for (long i = offset; i < count; i++)
+                byte[] resultArray = new byte[bytes.Length - offset - count];
+                for (long i = offset; i < bytes.Length - count; i++)
                 {
                     resultArray[i - offset] = bytes[i];
                 }

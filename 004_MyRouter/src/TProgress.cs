@@ -225,6 +225,10 @@ namespace MyRouter
         {
             try
             {
+                // Stop ends a running transfer: closing its socket ends the worker's next
+                // Receive or Write.
+                if (this.client != null) this.client.Close();
+                if (this.clientSocket != null) this.clientSocket.Close();
                 this.Close();
             }
             catch (Exception ex)
@@ -300,13 +304,16 @@ namespace MyRouter
                         int len = 0;
                         long sum = 0;
                         data = new byte[packetSize];
-                        // The loop ends only when the byte count reaches the size from the header.
+                        // The loop ends when the byte count reaches the size from the header, or
+                        // with an error when the sender closes the connection before that.
                         // A single Receive may return fewer than packetSize bytes, so only len
                         // bytes are written each pass.
                         while (sum < fileSize)
                         {
                             len = client.Receive(data, 0, packetSize, SocketFlags.None);
-                            if (Encoding.UTF8.GetString(data) != "CANCELLED")
+                            if (len == 0)
+                                throw new IOException("The connection was closed before the whole file arrived.");
+                            if (Encoding.UTF8.GetString(data, 0, len) != "CANCELLED")
                             {
                                 fstream.Write(data, 0, len);
                                 sum += len;
@@ -347,8 +354,9 @@ namespace MyRouter
             catch (Exception ex)
             {
                 // The error is shown from the worker thread and then logged. The dialog stays
-                // open.
-                MessageBox.Show(ex.Message + Environment.NewLine + Environment.NewLine + ex.StackTrace, "Unexpected error!", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                // open. A transfer that the Stop button ended shows no error.
+                if (this.Visible)
+                    MessageBox.Show(ex.Message + Environment.NewLine + Environment.NewLine + ex.StackTrace, "Unexpected error!", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(), "HandleIncomingFile:::TProgress", ex.Message, ex.StackTrace);
             }
         }
@@ -450,7 +458,8 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message + Environment.NewLine + Environment.NewLine + ex.StackTrace);
+                if (this.Visible)
+                    MessageBox.Show(ex.Message + Environment.NewLine + Environment.NewLine + ex.StackTrace);
                 Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(), "HandleOutgoingFile:::TProgress", ex.Message, ex.StackTrace);
             }
         }

@@ -145,9 +145,9 @@ namespace MyRouter
                 System.Version newVersion = new System.Version(System.Windows.Forms.Application.ProductVersion);
                 CurrentVersionNumber = newVersion.ToString();
 
-                // This is a plain string match, so any release string that differs from the
-                // installed one takes the update branch, not only a higher one.
-                if (objArrayListXMLUpdateVersion[0].ToString() == CurrentVersionNumber)
+                // The versions are compared as versions, so only a higher release takes the update
+                // branch; a release string that is no version lands in the error view.
+                if (new System.Version(objArrayListXMLUpdateVersion[0].ToString()) <= newVersion)
                 {
 
                     sReleaseVersion = objArrayListXMLUpdateVersion[0].ToString();
@@ -205,6 +205,8 @@ namespace MyRouter
                         pictureBoxUpdateError.Visible = true;
                         lbUserMessagesServerError.Visible = true;
                         lbUserMessagesServerError.Text = "Server error please try again later";
+                        pLoaderImageCheckUpdate.Visible = false;
+                        btnClose.Visible = true;
 
                     });
                 }

@@ -238,6 +238,30 @@ namespace MyRouter.Tests
         }
 
         [Fact]
+        public void FileCutShortByItsSenderEndsTheTransferWithAnError()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var sender = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp) { ReceiveTimeout = 10000 };
+            sender.Connect(IPAddress.Loopback, ((IPEndPoint)listener.LocalEndpoint).Port);
+            var peer = new Thread(() =>
+            {
+                Read(sender);
+                sender.Send(Encoding.ASCII.GetBytes(PhotoHeader));
+                Read(sender);
+                sender.Send(Photo, 1000, SocketFlags.None);
+                sender.Close();
+            });
+            peer.Start();
+            using (var progress = new TProgress(true, listener.AcceptSocket(), Folder))
+            {
+                var errors = Ui.MessagesOf(progress.Show, 1);
+                Assert.Contains("closed before the whole file arrived", errors.Single());
+            }
+            listener.Stop();
+        }
+
+        [Fact]
         public void FileReceivedIsSavedIntactAfterItIsAccepted()
         {
             string inbox = Directory.CreateDirectory(Path.Combine(Folder, "inbox")).FullName;

@@ -46,6 +46,15 @@ namespace MyRouter.Tests
         }
 
         [Fact]
+        public void ByteAndMatchHelpersKeepThePositionsOfTheirInput()
+        {
+            Assert.Equal(new byte[] { 2, 3 }, new byte[] { 1, 2, 3, 4, 5 }.Without(1L, 2L));
+
+            var matches = "abcab".IndexOfAny(new[] { "ab", "c" });
+            Assert.Equal(new[] { 0, 2, 3 }, matches.Select(m => m.Index));
+        }
+
+        [Fact]
         public void SettingsAreCreatedReadAndUpdated()
         {
             SettingsClass.CreateXMLFileSettings();

@@ -31,7 +31,7 @@ namespace MyRouter.Tests
                     Assert.Equal("9.0.0", Ui.Get<Control>(check, "lbReleaseVersionNumber").Text);
                 }
 
-                ServeVersion(standIns, "1.2.9", string.Empty);
+                ServeVersion(standIns, "1.0.0", string.Empty);
                 using (var check = new frmCheckUpdate())
                 {
                     var messages = Ui.MessagesOf(() => check.Show(), 1);
@@ -47,6 +47,7 @@ namespace MyRouter.Tests
                 check.Show();
                 Ui.PumpUntil(() => Ui.Get<Control>(check, "lbUserMessagesServerError").Visible);
                 Assert.Equal("Server error please try again later", Ui.Get<Control>(check, "lbUserMessagesServerError").Text);
+                Assert.True(Ui.Get<Control>(check, "btnClose").Visible);
             }
         }
 
@@ -107,6 +108,26 @@ namespace MyRouter.Tests
                 Assert.NotNull(picture.Image);
                 Assert.Equal("http://router-homepage.example/", Ui.Get<AdTest.AdInfo>(ad, "_adInfo").AdLink);
                 Ui.Get<AdTest.AdInfo>(ad, "_adInfo")._timer.Enabled = false;
+            }
+        }
+
+        [Fact]
+        public void AdWithoutAnImageIsAskedForAgainByTheTimer()
+        {
+            using (var standIns = new StandIns())
+            {
+                string feed = Path.Combine(standIns.Www, "ads.adserver.example", "xml.php");
+                string served = File.ReadAllText(feed);
+                File.WriteAllText(feed, served.Replace("http://ads.adserver.example/ad.png", string.Empty));
+                var ad = new AdTest.AdInfo();
+                Ui.PumpUntil(() => ad._timer.Enabled);
+                File.WriteAllText(feed, served);
+                Thread.Sleep(1000);
+                Assert.False(ad.AdDownloaded);
+
+                Ui.Call(ad, "_timer_Elapsed", null, null);
+                Assert.True(ad.AdDownloaded);
+                ad._timer.Enabled = false;
             }
         }
 

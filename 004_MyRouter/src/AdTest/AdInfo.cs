@@ -19,7 +19,7 @@ namespace AdTest
         protected virtual void OnAdReady(AdReadyArgs e)
         {
 
-            AdReady(this, e);
+            AdReady?.Invoke(this, e);
 
 
         }
@@ -57,6 +57,8 @@ namespace AdTest
                 {
                     Thread downloader = new Thread(new ThreadStart(RecursiveDownload));
                     downloader.Start();
+                    // The timer stays off until this download ends, so downloads never overlap.
+                    downloader.Join();
 
                 }
                 catch (Exception ex)
@@ -67,7 +69,8 @@ namespace AdTest
             }
             else
             {
-                this._timer.Enabled = false;
+                // No connection now: the timer asks again later.
+                this._timer.Enabled = true;
             }
 
         }
@@ -86,9 +89,9 @@ namespace AdTest
                 xmlDoc.LoadXml(_AdSXML);
                 XmlNodeList adNodes = xmlDoc.GetElementsByTagName("AdInfo");
                 XmlElement adElement = (XmlElement)adNodes[0];
+                // The same ad again: nothing new to show until the timer's next download.
                 if (adElement.GetElementsByTagName("Title")[0].InnerText == this.AdTitle)
                 {
-                    RecursiveDownload();
                     return;
                 }
 
@@ -98,21 +101,20 @@ namespace AdTest
                 if (!String.IsNullOrEmpty(this.AdImageLink))
                 {
 
+                    // A copy of the image, which needs no stream once the response is closed.
                     using (WebResponse ms = WebRequest.Create(this.AdImageLink).GetResponse())
+                    using (Image image = Image.FromStream(ms.GetResponseStream()))
                     {
-                        AdImage = Image.FromStream(ms.GetResponseStream());
+                        AdImage = new Bitmap(image);
                     }
 
+                    this.AdTitle = adElement.GetElementsByTagName("Title")[0].InnerText;
                     this.AdDownloaded = true;
                     OnAdReady(null);
 
                 }
                 // If the Image is missing,
-                // it might still be downloading
-                else
-                {
-                    RecursiveDownload();
-                }
+                // it might still be downloading: the timer's next download asks again
 
                 // Cleanup
                 _AdSXML = string.Empty;
@@ -121,10 +123,10 @@ namespace AdTest
                 xmlDoc = null;
             }
 
-            catch (Exception)
+            catch (Exception ex)
             {
-                Thread.Sleep(30000);
-                RecursiveDownload();
+                // The timer's next download tries again.
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(), "AdInfo:::RecursiveDownload", ex.Message, ex.StackTrace);
             }
         }
     }
