@@ -167,12 +167,6 @@ namespace MyRouter
         {
             try
             {
-                if (SettingsClassEntity.AutoCheckUpdate == true)
-                {
-                    Thread ReceiverThread = new Thread(new ThreadStart(VCheckUpdateVersion));
-                    ReceiverThread.Start();
-                }
-
                 _cultureInfo = CultureInfo.GetCultureInfo(SettingsClassEntity.Language == "en" ? "en" : SettingsClassEntity.Language);
                 if (!string.IsNullOrEmpty(SettingsClassEntity.Language))
                 {
@@ -184,8 +178,14 @@ namespace MyRouter
                 // locate the assembly that holds it.
                 this.objResourceManager = new ResourceManager("MyRouter.Resource.MainResource", typeof(FrmMainSettings).Assembly);
                 // Must run after objResourceManager is assigned, because every GetString call
-                // dereferences it.
+                // dereferences it; so must the update check, whose prompt reads it.
                 this.ChangeLang();
+
+                if (SettingsClassEntity.AutoCheckUpdate == true)
+                {
+                    Thread ReceiverThread = new Thread(new ThreadStart(VCheckUpdateVersion));
+                    ReceiverThread.Start();
+                }
             }
             catch (Exception ex)
             {
@@ -205,6 +205,8 @@ namespace MyRouter
                         // The interface leaves its current network before the new profile is
                         // stored and joined.
                         wifiInterface.Disconnect();
+                        // Subscribed once, however often Connect is pressed.
+                        wifiInterface.WlanConnectionNotification -= new WlanClient.WlanInterface.WlanConnectionNotificationEventHandler(wlanIface_WlanConnectionNotification);
                         wifiInterface.WlanConnectionNotification += new WlanClient.WlanInterface.WlanConnectionNotificationEventHandler(wlanIface_WlanConnectionNotification);
 
                         string hexSSID;
@@ -607,9 +609,10 @@ namespace MyRouter
                 DialogResult _dialogResult = MessageBox.Show(this.objResourceManager.GetString("_CloseMyRouter", this._cultureInfo), this.objResourceManager.GetString("_ExitApplication", this._cultureInfo), MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk);
                 if (_dialogResult == DialogResult.Yes)
                 {
-                    // Environment.Exit also stops the foreground listener thread, which would
-                    // otherwise keep the process running after the form is gone.
-                    Dispose();
+                    // Close raises FormClosing, which leaves the ad-hoc network. Environment.Exit
+                    // also stops the foreground listener thread, which would otherwise keep the
+                    // process running after the form is gone.
+                    Close();
                     GC.Collect();
                     Environment.Exit(0);
                 }
@@ -674,9 +677,10 @@ namespace MyRouter
                 DialogResult _dialogResult = MessageBox.Show(this.objResourceManager.GetString("_CloseMyRouter", this._cultureInfo), this.objResourceManager.GetString("_ExitApplication", this._cultureInfo), MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk);
                 if (_dialogResult == DialogResult.Yes)
                 {
-                    // Environment.Exit also stops the foreground listener thread, which would
-                    // otherwise keep the process running after the form is gone.
-                    Dispose();
+                    // Close raises FormClosing, which leaves the ad-hoc network. Environment.Exit
+                    // also stops the foreground listener thread, which would otherwise keep the
+                    // process running after the form is gone.
+                    Close();
                     GC.Collect();
                     Environment.Exit(0);
                 }
@@ -920,7 +924,7 @@ namespace MyRouter
                                 {
                                     // First index is remote scomputer name and second index is remote computer ip address.
                                     // Find the item that matchs this message, then remove it from the list.
-                                    if (this.fileSharingFrm.lstPeersConnectedExplorer.Items[i].SubItems[1].Text.Contains(EndPointIP))
+                                    if (this.fileSharingFrm.lstPeersConnectedExplorer.Items[i].SubItems[1].Text == EndPointIP)
                                     {
                                         this.fileSharingFrm.lstPeersConnectedExplorer.Items.RemoveAt(i);
                                     }
@@ -1011,6 +1015,7 @@ namespace MyRouter
                                                 // The literal "CANCELED" is what the receiving peer
                                                 // gets when the user backs out here.
                                                 TClient.Client.Send(System.Text.Encoding.ASCII.GetBytes("CANCELED"));
+                                                TClient.Close();
                                                 TClient.Client = null;
                                                 Continue = false;
                                             }
@@ -1074,6 +1079,7 @@ namespace MyRouter
                             {
                                 // It has rejected. Send your decission to stop the socket.
                                 THandler.Send(System.Text.Encoding.ASCII.GetBytes("REJECTED"));
+                                THandler.Close();
                                 THandler = null;
                             }
                         }

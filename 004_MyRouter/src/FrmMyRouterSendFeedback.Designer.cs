@@ -439,6 +439,8 @@ namespace MyRouter
               var version = new Version(Application.ProductVersion);
               string MyRouterVersion = version.ToString();
 
+              // One sending at a time: the button comes back if it fails.
+              this.btnSendFeedback.Enabled = false;
               new Thread(() =>
                 {
                   this.SendUserFeedback(sFullName, sEmailAddress, sFeedback, MyRouterVersion);
@@ -648,7 +650,8 @@ namespace MyRouter
         this.pImageBoxSendEmailLoader.Invoke(new SendUserEmail(this.SendUserEmailLoader), true);
 
         SendUserMail objMail = new SendUserMail();
-        objMail.objRegisterSendFeedback(sFullName, sEmailAddress, sFeedback);
+        if (!objMail.objRegisterSendFeedback(sFullName, sEmailAddress, sFeedback))
+          throw new InvalidOperationException("The feedback was not sent.");
 
         this.pImageBoxSendEmailLoader.Invoke(new SendUserEmail(this.SendUserEmailLoader), false);
         
@@ -665,7 +668,8 @@ namespace MyRouter
         {
           MessageBox.Show(this._objResourceManager.GetString("_ErrorWhenSendFeedback", this._cultureInfo), @"MyRouter", MessageBoxButtons.OK, MessageBoxIcon.Hand);
           this.pImageBoxSendEmailLoader.Invoke(new SendUserEmail(this.SendUserEmailLoader), false);
-          this.lbLoader.Invoke(new ToSendMachineInformationToSupport(this.GatherInfoLoader), false);
+          this.lbLoader.Invoke(new MethodInvoker(() => this.lbLoader.Visible = false));
+          this.btnSendFeedback.Invoke(new MethodInvoker(() => this.btnSendFeedback.Enabled = true));
         }
         LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "FrmMyRouterSendFeedback ++++ SendUserFeedback() ++++", ex.Message, ex.StackTrace);
       }
@@ -712,6 +716,14 @@ namespace MyRouter
       catch (Exception ex)
       {
         LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "FrmMyRouterSendFeedback ++++ SendGatherInfo() ++++", ex.Message, ex.StackTrace);
+        // Nothing was sent: the window comes back as it was before the link was clicked.
+        if (this._bCloseForms == false)
+          this.Invoke(new MethodInvoker(() =>
+          {
+            this.lbLoader.Visible = false;
+            this.linkLabel1.Visible = this.transparentLabel1.Visible = true;
+            this.btnSendFeedback.Visible = this.btnClose.Visible = true;
+          }));
       }
     }
 
@@ -766,7 +778,7 @@ namespace MyRouter
     {
       try
       {
-        Regex rex = new Regex(@"^([a-zA-Z0-9_\-\.]+)@((\[[0-9]{1,3}" + @"\.[0-9]{1,3}\.[0-9]{1,3}\.)|(([a-zA-Z0-9\-]+\.)+))" + @"([a-zA-Z]{2,4}|[0-9]{1,3})(\]?)$");
+        Regex rex = new Regex(@"^([a-zA-Z0-9_\-\.]+)@((\[[0-9]{1,3}" + @"\.[0-9]{1,3}\.[0-9]{1,3}\.)|(([a-zA-Z0-9\-]+\.)+))" + @"([a-zA-Z]{2,}|[0-9]{1,3})(\]?)$");
         if (rex.IsMatch(inputEmail))
         {
           return true;
@@ -799,7 +811,7 @@ namespace MyRouter
 
         if (os.Version.ToString().StartsWith("5.1") || os.Version.ToString().StartsWith("6.0"))
         {              // Windows XP or Windows Vista
-          if (!(os.Version.ToString().StartsWith("5.1") && os.ServicePack == @" Service Pack 2"))
+          if (!(os.Version.ToString().StartsWith("5.1") && os.ServicePack == @"Service Pack 2"))
           {          // Not Windows XP SP2
             _isAdHoc = true;
           }
@@ -828,8 +840,9 @@ namespace MyRouter
         strMachineInfo.AppendFormat(@"<b>RAM:</b> " + GetMachineInformation.GetTotalPhysicalMemory() + @"<br />");
         strMachineInfo.AppendFormat(@"<b>Virtual RAM:</b> " + GetMachineInformation.GetTotalVirtualMemory() + @"<br />");
         strMachineInfo.AppendFormat(@"<br /><b>Network Card Details</b> <br />");
-        ManagementObjectSearcher managementObjectSearcher = new ManagementObjectSearcher("select * from Win32_NetworkAdapter Where AdapterType='Ethernet 802.3'");
-        foreach (ManagementObject managementObject in managementObjectSearcher.Get())
+        using (ManagementObjectSearcher managementObjectSearcher = new ManagementObjectSearcher("select * from Win32_NetworkAdapter Where AdapterType='Ethernet 802.3'"))
+        using (ManagementObjectCollection managementObjects = managementObjectSearcher.Get())
+        foreach (ManagementObject managementObject in managementObjects)
         {
           strMachineInfo.AppendFormat(managementObject["Name"] + @"<br />");
         }
@@ -852,8 +865,11 @@ namespace MyRouter
           }
           var objMail = new SendUserMail();
           var version = new Version(Application.ProductVersion);
-          objMail.objSendComputerInfo(version.ToString(), sUserFullName, sUserEmailAddress, strMachineInfo.ToString());
+          if (!objMail.objSendComputerInfo(version.ToString(), sUserFullName, sUserEmailAddress, strMachineInfo.ToString()))
+            throw new InvalidOperationException("The machine information was not sent.");
         }
+        else
+          throw new InvalidOperationException("No internet connection: the machine information was not sent.");
       }
       catch (Exception ex)
       {

@@ -197,12 +197,11 @@ namespace MyRouter
                 MessageBox.Show("Error " + exception.Message, "Animate Tray - Error", MessageBoxButtons.AbortRetryIgnore);
             }
             
-            // If icon4.ico cannot be loaded, the timer intervals and Tick handlers below are never
-            // set, so neither the tray animation nor the speed display runs.
+            // icon4.ico is loaded after the timer intervals and Tick handlers are set, so the tray
+            // animation and the speed display run even if it cannot be loaded; the error is logged.
             try
             {
                 notifyIconMyRouter.Visible = true;
-                notifyIconMyRouter.Icon = new Icon(Application.StartupPath + "\\icon4.ico");
                 // At 500 ms the tray icon changes frame twice a second, one full cycle per second.
                 _mTimer.Interval = 500;
                 // The 1000 ms interval is what makes each byte delta in CalcBandwidthSpeed a
@@ -212,9 +211,11 @@ namespace MyRouter
                 var resources = new ResourceManager(typeof(MainForm));
                 _mTimer.Tick += AnimateIcon;
                 _mTimerbandwidth.Tick += CalcBandwidthSpeed;
+                notifyIconMyRouter.Icon = new Icon(Application.StartupPath + "\\icon4.ico");
             }
-            catch
+            catch (Exception exception)
             {
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "MainForm:::MainForm()", exception.Message, exception.StackTrace);
             }            
         }
 
@@ -550,7 +551,8 @@ namespace MyRouter
 
                 if (result == DialogResult.Yes)
                 {
-                    Dispose();
+                    // Close raises FormClosing, which stops the hosted network.
+                    Close();
                     Environment.Exit(0);
                 }
             }
@@ -876,20 +878,21 @@ namespace MyRouter
                                            _mTimer.Stop();
                                            toolStripStatusLabelNetworkStatus.Image = Resources.ImgConnectEstablished;
                                            toolStripStatusLabelNetworkStatus.Text = @"Disconnected";
-                                           // The animation can stop on either frame, so the static
-                                           // icon is restored explicitly.
-                                           notifyIconMyRouter.Icon = new Icon(Application.StartupPath + "\\icon4.ico");
                                            toolStripStatusLabelNetworkStatus.Text = @"Disconnected";
                                            notifyIconMyRouter.Text = @"MyRouter (Not Running)";
                                            Text = @"MyRouter";
+                                           // The animation can stop on either frame, so the static
+                                           // icon is restored explicitly.
+                                           notifyIconMyRouter.Icon = new Icon(Application.StartupPath + "\\icon4.ico");
                                            notifyIconMyRouter.ShowBalloonTip(10, "MyRouter",
                                                                              "MyRouter has been stopped",
                                                                              ToolTipIcon.Info);
                                        };
                 Invoke(action);
             }
-            catch
+            catch (Exception exception)
             {
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "MainForm:::Manager_HostedNetworkStopped()", exception.Message, exception.StackTrace);
             }
         }
 
@@ -997,7 +1000,8 @@ namespace MyRouter
 
                 if (result == DialogResult.Yes)
                 {
-                    Dispose();
+                    // Close raises FormClosing, which stops the hosted network.
+                    Close();
                     Environment.Exit(0);
                 }
             }
@@ -1043,15 +1047,14 @@ namespace MyRouter
             {
                 if (CheckInternetConnection.BTestInternetConnection())
                 {
-                    // Log sending runs on its own thread. The status label is shown until that
-                    // thread finishes.
-                    new Thread(VSendLogFileByEmail).Start();
-
+                    // Log sending runs on its own thread. The status label is shown before it
+                    // starts and until that thread finishes.
                     MethodInvoker action = () =>
                     {
                         toolStripStatusLabelSendLogEmail.Visible = true;
                     };
                     Invoke(action);
+                    new Thread(VSendLogFileByEmail).Start();
                 }
                 else
                     MessageBox.Show("The Internet connection has been lost.", "Unable to connect to the Internet",
@@ -1357,7 +1360,7 @@ namespace MyRouter
                 Settings.Default.UserEmailAddress = sUserEmailAddress;
                 Settings.Default.Save();
 
-                sendUserMailForm.objRegisterNewUserSendEmailRegisterNewUser(txtEmailAddress.Text, txtFullName.Text, "support@hotspot-app.example", "<MAIL_ACCOUNT_PASSWORD>", "1.2.9");
+                sendUserMailForm.objRegisterNewUserSendEmailRegisterNewUser(sUserEmailAddress, sUserName, "support@hotspot-app.example", "<MAIL_ACCOUNT_PASSWORD>", "1.2.9");
 
                 MethodInvoker action = () =>
                 {
@@ -1430,7 +1433,7 @@ namespace MyRouter
 
         /// <summary>
         /// Collects every problem first and shows them in one warning, returning false. The name
-        /// limit is 32 characters and the password limit is 8 to 64 characters, counted as string
+        /// limit is 32 characters and the password limit is 8 to 63 characters, counted as string
         /// length.
         /// </summary>
         private bool ValidateFields()
@@ -1454,9 +1457,9 @@ namespace MyRouter
                 {
                     message += "Password must be at least 8 characters." + Environment.NewLine;
                 }
-                if (txtPassword.Text.Length > 64)
+                if (txtPassword.Text.Length > 63)
                 {
-                    message += "Password can not be longer than 64 characters." + Environment.NewLine;
+                    message += "Password can not be longer than 63 characters." + Environment.NewLine;
                 }
                 if (numMaxPeers.Value <= 0)
                 {
@@ -1577,7 +1580,7 @@ namespace MyRouter
             try
             {
                 LogFile.BSendErrorToEmail();
-                toolStripStatusLabelSendLogEmail.Visible = false;
+                Invoke((MethodInvoker)(() => toolStripStatusLabelSendLogEmail.Visible = false));
             }
             catch (Exception exception)
             {
@@ -1624,7 +1627,7 @@ namespace MyRouter
         {
             try
             {
-                const string strRegex = @"^([a-zA-Z0-9_\-\.]+)@((\[[0-9]{1,3}\.[0-9]{1,3}\.[0-9]{1,3}\.)|(([a-zA-Z0-9\-]+\.)+))([a-zA-Z]{2,4}|[0-9]{1,3})(\]?)$";
+                const string strRegex = @"^([a-zA-Z0-9_\-\.]+)@((\[[0-9]{1,3}\.[0-9]{1,3}\.[0-9]{1,3}\.)|(([a-zA-Z0-9\-]+\.)+))([a-zA-Z]{2,}|[0-9]{1,3})(\]?)$";
                 Regex re = new Regex(strRegex);
 
                 return re.IsMatch(inputEmail);

@@ -291,6 +291,7 @@ namespace MyRouter
 						// 412 /pid 980". With no match the command stays "/c taskkill /f" and cmd
 						// is still started.
 						_exitMyRouterAppCommand = string.Concat(_exitMyRouterAppCommand,(Object)" /pid ",(Object)_myRouteProcess.Id);
+						_myRouteProcess.Dispose();
                     }
 
                     ProcessStartInfo cmdsi = new ProcessStartInfo("cmd");
@@ -302,6 +303,7 @@ namespace MyRouter
                     cmdsi.Verb = "runas";
                     cmdsi.Arguments = _exitMyRouterAppCommand;
                     _myRouterProcess = Process.Start(cmdsi);
+                    _myRouterProcess?.Dispose();
 
                     _exitMyRouterAppCommand = string.Empty;
 
@@ -322,7 +324,7 @@ namespace MyRouter
             {
                 // Process.Start with a single string goes through the shell, so a file path, a
                 // program on the PATH or a registered document type all work.
-                Process.Start(sPorcessName);
+                Process.Start(sPorcessName)?.Dispose();
                 return true;
             }
             catch (System.Exception ex)

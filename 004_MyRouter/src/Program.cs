@@ -40,7 +40,7 @@ namespace MyRouter
                     })).Start();
                     if ((args.Length == 1 && args[0] == "--AdHoc") || (os.Version.ToString().StartsWith("5.1") || os.Version.ToString().StartsWith("6.0")))
                     {
-                        if ((os.Version.ToString().StartsWith("5.1") && (os.ServicePack == " Service Pack 2")))
+                        if ((os.Version.ToString().StartsWith("5.1") && (os.ServicePack == "Service Pack 2")))
                         {
                             MessageBox.Show("MyRouter requires Service Pack 3 to be compatible for AdHoc mode", "MyRouter " + objProductVersion.ToString(), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                             Application.Exit();

@@ -342,7 +342,7 @@ namespace MyRouter
             {
                 if (!bcheckbox)
                 {
-                    // Each change flips the shared bcheckbox flag, and the caption and the check
+                    // Each change flips the bcheckbox flag, and the caption and the check
                     // state applied to every item follow it.
                     cboxSelectAllUser.Text = MainResource.RemoveAllSelect;
                     bcheckbox = true;
@@ -442,7 +442,7 @@ namespace MyRouter
                 // The send spinner is shown before posting and hidden again after the posts
                 // finish.
                 pBoxSendUserInvitation.Invoke(new SendFrindsInvitations(vSendFreindsInvititions), new object[] { true });
-                var args = new WebBrowserNavigatedEventArgs(webBrowser1.Url);
+                var args = new WebBrowserNavigatedEventArgs((Uri)Invoke(new Func<Uri>(() => webBrowser1.Url)));
                 new ImageList();
                 var client = new FacebookClient(_accesstoken);
 
@@ -470,16 +470,17 @@ namespace MyRouter
                             // _sUserFullName is filled by vGetUserFacebookFrinds, so it is empty
                             // until the friend list has loaded. The same dictionary is reused, and
                             // its message is overwritten for each friend.
-                            publishArgs["message"] = string.Format("Dear " + item.Text + ",\n {0} has invited you to try MyRouter, \nTo download MyRouter visit \nhttp://apps.facebook.com/myrouter\n\nThank you, MyRouter Team", _sUserFullName);
+                            publishArgs["message"] = string.Format("Dear {1},\n {0} has invited you to try MyRouter, \nTo download MyRouter visit \nhttp://apps.facebook.com/myrouter\n\nThank you, MyRouter Team", _sUserFullName, item.Text);
                             // Tag holds the friend id set when the list was filled, so each post
                             // goes to "/<id>/feed".
                             client.Post("/" + item.Tag + "/feed", publishArgs);
                         }
 
-                        foreach (ListViewItem item in getListViewItems(lstViewFacebookFreinds))
+                        Invoke((MethodInvoker)(() =>
                         {
-                            item.Checked = false;
-                        }
+                            foreach (ListViewItem item in lstViewFacebookFreinds.Items)
+                                item.Checked = false;
+                        }));
                         // The send button is hidden once all posts are made.
                         Invoke((MethodInvoker)(() => btnSendInvitation.Visible = false));
                     }
@@ -487,6 +488,7 @@ namespace MyRouter
                     {
                         _ = result.ErrorDescription;
                         _ = result.ErrorReason;
+                        Invoke((MethodInvoker)(() => lbErrorMessage.Visible = true));
                     }
                 }
                 pBoxSendUserInvitation.Invoke(new SendFrindsInvitations(vSendFreindsInvititions), new object[] { false });
@@ -494,7 +496,9 @@ namespace MyRouter
             catch (Exception ex)
             {
                 if (!_bCloseForms)
-                    imgGetFreindsList.Invoke(new GetFrindsList(VLoaderResponseServer), new object[] { false });
+                    pBoxSendUserInvitation.Invoke(new SendFrindsInvitations(vSendFreindsInvititions), new object[] { false });
+                if (!_bCloseForms)
+                    Invoke((MethodInvoker)(() => lbErrorMessage.Visible = true));
 
                 LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "FrmFacebookInvite:::vSendUserInvitations", ex.Message, ex.StackTrace);
             }
@@ -557,7 +561,7 @@ namespace MyRouter
         {
             try
             {
-                var args = new WebBrowserNavigatedEventArgs(webBrowser1.Url);
+                var args = new WebBrowserNavigatedEventArgs((Uri)Invoke(new Func<Uri>(() => webBrowser1.Url)));
                 if (FacebookOAuthResult.TryParse(args.Url, out var result))
                 {
                     // Friends load on another thread. The select-all box becomes visible as soon
@@ -712,7 +716,7 @@ namespace MyRouter
                         {
                             // If the dialog was closed mid-load, it is hidden again and the loop
                             // stops without adding further friends.
-                            Hide();
+                            Invoke(new MethodInvoker(Hide));
                             break;
                         }
                     }
@@ -738,9 +742,9 @@ namespace MyRouter
         }
 
         /// <summary>
-        /// Static, so the select-all toggle state carries over between instances of the dialog.
+        /// The select-all toggle state of this dialog.
         /// </summary>
-        private static bool bcheckbox = false;
+        private bool bcheckbox = false;
 
         /// <summary>
         /// Chanes the language on UI for selected language.

@@ -180,14 +180,14 @@ namespace MyRouter
         {
             try
             {
-                // The bound is checked before the move, so the step that crosses it is never
-                // drawn. With a working-area height of 1040 and a form height of 172, the limit is
-                // 868: the window rests at 870, and the tick that reaches 865 only stops the
-                // timer.
+                // The bound is checked before the move, so the step that crosses it puts the
+                // window on the limit. With a working-area height of 1040 and a form height of
+                // 172, the limit is 868: the tick that reaches 865 moves the window to 868 and
+                // stops the timer.
                 startPosY -= 5;
                 if (startPosY < (Screen.PrimaryScreen.WorkingArea.Height - this.Height))
                 {
-
+                    SetDesktopLocation(startPosX, Screen.PrimaryScreen.WorkingArea.Height - this.Height);
                     timer.Stop();
                 }
                 else

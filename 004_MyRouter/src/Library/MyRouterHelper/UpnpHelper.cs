@@ -54,6 +54,7 @@ namespace MyRouter.Library.MyRouterHelper
 
             if (!done)
             {
+                socket.Close();
                 return null;
             }
             if (endPoint != null)
