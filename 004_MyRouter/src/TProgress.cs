@@ -56,6 +56,7 @@ namespace MyRouter
         private Label ETALabel;
         private ThreadStart callback;
         private StopWatch ClientStopWatch = new StopWatch();
+        private bool stopped;
 
         #region Receiver and Sender data
 
@@ -226,10 +227,11 @@ namespace MyRouter
             try
             {
                 // Stop ends a running transfer: closing its socket ends the worker's next
-                // Receive or Write.
+                // Receive or Write, which then shows no error.
+                this.stopped = true;
+                this.Close();
                 if (this.client != null) this.client.Close();
                 if (this.clientSocket != null) this.clientSocket.Close();
-                this.Close();
             }
             catch (Exception ex)
             {
@@ -355,7 +357,7 @@ namespace MyRouter
             {
                 // The error is shown from the worker thread and then logged. The dialog stays
                 // open. A transfer that the Stop button ended shows no error.
-                if (this.Visible)
+                if (!this.stopped)
                     MessageBox.Show(ex.Message + Environment.NewLine + Environment.NewLine + ex.StackTrace, "Unexpected error!", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(), "HandleIncomingFile:::TProgress", ex.Message, ex.StackTrace);
             }
@@ -458,7 +460,7 @@ namespace MyRouter
             }
             catch (Exception ex)
             {
-                if (this.Visible)
+                if (!this.stopped)
                     MessageBox.Show(ex.Message + Environment.NewLine + Environment.NewLine + ex.StackTrace);
                 Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(), "HandleOutgoingFile:::TProgress", ex.Message, ex.StackTrace);
             }

@@ -262,6 +262,37 @@ namespace MyRouter.Tests
         }
 
         [Fact]
+        public void StoppedTransferClosesItsConnection()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var sender = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp) { ReceiveTimeout = 10000 };
+            sender.Connect(IPAddress.Loopback, ((IPEndPoint)listener.LocalEndpoint).Port);
+            var sending = new ManualResetEventSlim();
+            bool closed = false;
+            var peer = new Thread(() =>
+            {
+                Read(sender);
+                sender.Send(Encoding.ASCII.GetBytes(PhotoHeader));
+                Read(sender);
+                sender.Send(Photo, 1000, SocketFlags.None);
+                sending.Set();
+                try { closed = sender.Receive(new byte[16]) == 0; } catch (SocketException) { }
+            });
+            peer.Start();
+            using (var progress = new TProgress(true, listener.AcceptSocket(), Folder))
+            {
+                progress.Show();
+                Ui.PumpUntil(() => sending.IsSet);
+                Ui.Click(progress, "button1_Click");
+                Assert.True(peer.Join(15000));
+            }
+            sender.Close();
+            listener.Stop();
+            Assert.True(closed);
+        }
+
+        [Fact]
         public void FileReceivedIsSavedIntactAfterItIsAccepted()
         {
             string inbox = Directory.CreateDirectory(Path.Combine(Folder, "inbox")).FullName;

@@ -96,6 +96,28 @@ namespace MyRouter.Tests
         }
 
         [Fact]
+        public void FeedbackAndMachineInformationThatCannotBeMailedAreNotReportedSent()
+        {
+            using (var feedback = new FrmMyRouterSendFeedback())
+            {
+                feedback.Show();
+                Ui.Get<TextBox>(feedback, "txtFullName").Text = "Bob Example";
+                Ui.Get<TextBox>(feedback, "txtEmailAddress").Text = "bob@example.org";
+                Ui.Get<TextBox>(feedback, "txtFeedback").Text = "Works well";
+
+                var messages = Ui.MessagesOf(() => Ui.Click(feedback, "BtnSendFeedbackClick"), 1);
+                Ui.PumpUntil(() => Ui.Get<Control>(feedback, "btnSendFeedback").Enabled);
+                Assert.DoesNotContain("Thank you for your feedback.", messages);
+                Assert.True(Ui.Get<Control>(feedback, "btnSendFeedback").Enabled);
+
+                Ui.Call(feedback, "SendGatherInfo", "Bob Example", "bob@example.org");
+                Assert.False(Ui.Get<Control>(feedback, "transparentLabel3").Visible);
+                Assert.False(Ui.Get<Control>(feedback, "lbLoader").Visible);
+                Assert.True(Ui.Get<Control>(feedback, "btnClose").Visible);
+            }
+        }
+
+        [Fact]
         public void AdControlShowsTheServedAd()
         {
             using (var standIns = new StandIns())
