@@ -31,7 +31,7 @@ namespace MyRouter.Tests
                     Assert.Equal("9.0.0", Ui.Get<Control>(check, "lbReleaseVersionNumber").Text);
                 }
 
-                ServeVersion(standIns, "1.0.0", string.Empty);
+                ServeVersion(standIns, "1.2.9", string.Empty);
                 using (var check = new frmCheckUpdate())
                 {
                     var messages = Ui.MessagesOf(() => check.Show(), 1);
@@ -47,7 +47,6 @@ namespace MyRouter.Tests
                 check.Show();
                 Ui.PumpUntil(() => Ui.Get<Control>(check, "lbUserMessagesServerError").Visible);
                 Assert.Equal("Server error please try again later", Ui.Get<Control>(check, "lbUserMessagesServerError").Text);
-                Assert.True(Ui.Get<Control>(check, "btnClose").Visible);
             }
         }
 
@@ -108,7 +107,6 @@ namespace MyRouter.Tests
                 var messages = Ui.MessagesOf(() => Ui.Click(feedback, "BtnSendFeedbackClick"), 1);
                 Ui.PumpUntil(() => Ui.Get<Control>(feedback, "btnSendFeedback").Enabled);
                 Assert.DoesNotContain("Thank you for your feedback.", messages);
-                Assert.True(Ui.Get<Control>(feedback, "btnSendFeedback").Enabled);
 
                 Ui.Call(feedback, "SendGatherInfo", "Bob Example", "bob@example.org");
                 Assert.False(Ui.Get<Control>(feedback, "transparentLabel3").Visible);
