@@ -496,9 +496,10 @@ namespace MyRouter
             catch (Exception ex)
             {
                 if (!_bCloseForms)
+                {
                     pBoxSendUserInvitation.Invoke(new SendFrindsInvitations(vSendFreindsInvititions), new object[] { false });
-                if (!_bCloseForms)
                     Invoke((MethodInvoker)(() => lbErrorMessage.Visible = true));
+                }
 
                 LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "FrmFacebookInvite:::vSendUserInvitations", ex.Message, ex.StackTrace);
             }

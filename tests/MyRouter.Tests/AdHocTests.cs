@@ -237,58 +237,58 @@ namespace MyRouter.Tests
             Assert.Equal(Photo, received.ToArray());
         }
 
-        [Fact]
-        public void FileCutShortByItsSenderEndsTheTransferWithAnError()
+        /// <summary>
+        /// The receiving side's socket of a transfer whose sender offers the photo, sends its first
+        /// 1000 bytes, then does what follows.
+        /// </summary>
+        private static Socket PartlySendingPeer(Action<Socket> then)
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             var sender = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp) { ReceiveTimeout = 10000 };
             sender.Connect(IPAddress.Loopback, ((IPEndPoint)listener.LocalEndpoint).Port);
-            var peer = new Thread(() =>
+            new Thread(() =>
             {
                 Read(sender);
                 sender.Send(Encoding.ASCII.GetBytes(PhotoHeader));
                 Read(sender);
                 sender.Send(Photo, 1000, SocketFlags.None);
-                sender.Close();
-            });
-            peer.Start();
-            using (var progress = new TProgress(true, listener.AcceptSocket(), Folder))
+                then(sender);
+            }).Start();
+            Socket accepted = listener.AcceptSocket();
+            listener.Stop();
+            return accepted;
+        }
+
+        [Fact]
+        public void FileCutShortByItsSenderEndsTheTransferWithAnError()
+        {
+            using (var progress = new TProgress(true, PartlySendingPeer(sender => sender.Close()), Folder))
             {
                 var errors = Ui.MessagesOf(progress.Show, 1);
                 Assert.Contains("closed before the whole file arrived", errors.Single());
             }
-            listener.Stop();
         }
 
         [Fact]
         public void StoppedTransferClosesItsConnection()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var sender = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp) { ReceiveTimeout = 10000 };
-            sender.Connect(IPAddress.Loopback, ((IPEndPoint)listener.LocalEndpoint).Port);
             var sending = new ManualResetEventSlim();
+            var done = new ManualResetEventSlim();
             bool closed = false;
-            var peer = new Thread(() =>
+            using (var progress = new TProgress(true, PartlySendingPeer(sender =>
             {
-                Read(sender);
-                sender.Send(Encoding.ASCII.GetBytes(PhotoHeader));
-                Read(sender);
-                sender.Send(Photo, 1000, SocketFlags.None);
                 sending.Set();
                 try { closed = sender.Receive(new byte[16]) == 0; } catch (SocketException) { }
-            });
-            peer.Start();
-            using (var progress = new TProgress(true, listener.AcceptSocket(), Folder))
+                sender.Close();
+                done.Set();
+            }), Folder))
             {
                 progress.Show();
                 Ui.PumpUntil(() => sending.IsSet);
                 Ui.Click(progress, "button1_Click");
-                Assert.True(peer.Join(15000));
+                Assert.True(done.Wait(15000));
             }
-            sender.Close();
-            listener.Stop();
             Assert.True(closed);
         }
 

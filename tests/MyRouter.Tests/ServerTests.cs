@@ -72,17 +72,22 @@ namespace MyRouter.Tests
             }
         }
 
+        private static FrmMyRouterSendFeedback FilledFeedbackWindow()
+        {
+            var feedback = new FrmMyRouterSendFeedback();
+            feedback.Show();
+            Ui.Get<TextBox>(feedback, "txtFullName").Text = "Bob Example";
+            Ui.Get<TextBox>(feedback, "txtEmailAddress").Text = "bob@example.org";
+            Ui.Get<TextBox>(feedback, "txtFeedback").Text = "Works well";
+            return feedback;
+        }
+
         [Fact]
         public void FeedbackIsMailedAndTheSenderSubscribed()
         {
             using (var standIns = new StandIns(web: true, smtp: true))
-            using (var feedback = new FrmMyRouterSendFeedback())
+            using (var feedback = FilledFeedbackWindow())
             {
-                feedback.Show();
-                Ui.Get<TextBox>(feedback, "txtFullName").Text = "Bob Example";
-                Ui.Get<TextBox>(feedback, "txtEmailAddress").Text = "bob@example.org";
-                Ui.Get<TextBox>(feedback, "txtFeedback").Text = "Works well";
-
                 var messages = Ui.MessagesOf(() => Ui.Click(feedback, "BtnSendFeedbackClick"), 1);
                 // The sending thread ends by closing the window.
                 Ui.PumpUntil(() => feedback.IsDisposed);
@@ -97,13 +102,8 @@ namespace MyRouter.Tests
         [Fact]
         public void FeedbackAndMachineInformationThatCannotBeMailedAreNotReportedSent()
         {
-            using (var feedback = new FrmMyRouterSendFeedback())
+            using (var feedback = FilledFeedbackWindow())
             {
-                feedback.Show();
-                Ui.Get<TextBox>(feedback, "txtFullName").Text = "Bob Example";
-                Ui.Get<TextBox>(feedback, "txtEmailAddress").Text = "bob@example.org";
-                Ui.Get<TextBox>(feedback, "txtFeedback").Text = "Works well";
-
                 var messages = Ui.MessagesOf(() => Ui.Click(feedback, "BtnSendFeedbackClick"), 1);
                 Ui.PumpUntil(() => Ui.Get<Control>(feedback, "btnSendFeedback").Enabled);
                 Assert.DoesNotContain("Thank you for your feedback.", messages);
