@@ -31,9 +31,9 @@ namespace DBConnecter
         private string sDBStringStructure { get; set; }
 
         /// <summary>
-        /// Data connection string :: Database connecter
+        /// The SQLite database file, in the current directory
         /// </summary>
-        private string sConnectionString = "DBMyRouter.s3db";
+        private string sDatabaseFile = "DBMyRouter.s3db";
 
         /// <summary>
         /// trying to connect database file to known the status of connection
@@ -49,11 +49,11 @@ namespace DBConnecter
                 if (CheckDBExists() == ApplicationDB.DBNotFound)
                 {
                     ///create file to install structures for databases 
-                    System.Data.SQLite.SQLiteConnection.CreateFile(sConnectionString);
+                    System.Data.SQLite.SQLiteConnection.CreateFile(sDatabaseFile);
                     bNewFile = true;
                     ///create all of tables related to the application
                     if (CreateNewDatabase() != ApplicationDB.DBCreatedSuucessfully)
-                        throw new InvalidOperationException("The tables of " + sConnectionString + " could not be created.");
+                        throw new InvalidOperationException("The tables of " + sDatabaseFile + " could not be created.");
 
                     /// 1) Create User Default setting 
                     /// 
@@ -76,7 +76,7 @@ namespace DBConnecter
                 // never handed back half-built. The file that this setup created is removed, so
                 // the next start runs setup again.
                 if (bNewFile)
-                    File.Delete(sConnectionString);
+                    File.Delete(sDatabaseFile);
                 throw ex;
             }
         }
@@ -93,7 +93,7 @@ namespace DBConnecter
             try
             {
                 //check if files exits on your device 
-                if (File.Exists(sConnectionString))
+                if (File.Exists(sDatabaseFile))
                 {
                     return ApplicationDB.DBExists;
                 }
@@ -132,7 +132,7 @@ namespace DBConnecter
                 // History_ConnectStart defaults to CURRENT_TIMESTAMP, so inserts can leave it out.
                 // SQLite stores that as UTC text, for example "2024-01-31 14:05:09".
                 // History_WiFiName is NOT NULL, while the network card may be null.
-                string strQyert_TB_MyRouterHistory = "CREATE TABLE [TB_MyRouterHistory] ( " +
+                string strQuery_TB_MyRouterHistory = "CREATE TABLE [TB_MyRouterHistory] ( " +
                                             @"[History_ID] INTEGER  NOT NULL PRIMARY KEY AUTOINCREMENT, " +
                                             @"[History_WiFiName]  NVARCHAR(500)  NOT NULL, " +
                                             @"[History_NetworkCard] NVARCHAR(500)  NULL, " +
@@ -153,11 +153,11 @@ namespace DBConnecter
                                             ");";
 
 
-                arrData.Add(strQyert_TB_MyRouterHistory);
+                arrData.Add(strQuery_TB_MyRouterHistory);
                 arrData.Add(strQuery_TB_UserSetting);
 
                 // Version=3 selects the SQLite 3 file format that CreateFile produced.
-                objSQLiteConnection = new System.Data.SQLite.SQLiteConnection("Data Source=" + sConnectionString + ";Version=3;");
+                objSQLiteConnection = new System.Data.SQLite.SQLiteConnection("Data Source=" + sDatabaseFile + ";Version=3;");
 
                 objSQLiteCommand = new System.Data.SQLite.SQLiteCommand();
                 objSQLiteCommand.Connection = objSQLiteConnection;
@@ -203,7 +203,7 @@ namespace DBConnecter
             // Adds one history row. The ID and start time come from the table defaults.
             try
             {
-                objSQLiteConnection = new System.Data.SQLite.SQLiteConnection("Data Source=" + sConnectionString + ";Version=3;");
+                objSQLiteConnection = new System.Data.SQLite.SQLiteConnection("Data Source=" + sDatabaseFile + ";Version=3;");
 
                 objSQLiteCommand = new System.Data.SQLite.SQLiteCommand();
                 objSQLiteCommand.Connection = objSQLiteConnection;
@@ -248,7 +248,7 @@ namespace DBConnecter
             try
             {
 
-                objSQLiteConnection = new System.Data.SQLite.SQLiteConnection("Data Source=" + sConnectionString + ";Version=3;");
+                objSQLiteConnection = new System.Data.SQLite.SQLiteConnection("Data Source=" + sDatabaseFile + ";Version=3;");
 
                 objSQLiteCommand = new System.Data.SQLite.SQLiteCommand();
                 objSQLiteCommand.Connection = objSQLiteConnection;
@@ -294,7 +294,7 @@ namespace DBConnecter
             // IDs are not reused after a clear.
             try
             {
-                objSQLiteConnection = new System.Data.SQLite.SQLiteConnection("Data Source=" + sConnectionString + ";Version=3;");
+                objSQLiteConnection = new System.Data.SQLite.SQLiteConnection("Data Source=" + sDatabaseFile + ";Version=3;");
 
                 objSQLiteCommand = new System.Data.SQLite.SQLiteCommand();
                 objSQLiteCommand.Connection = objSQLiteConnection;
@@ -334,7 +334,7 @@ namespace DBConnecter
             // with UserID 1 is read or updated elsewhere.
             try
             {
-                objSQLiteConnection = new System.Data.SQLite.SQLiteConnection("Data Source=" + sConnectionString + ";Version=3;");
+                objSQLiteConnection = new System.Data.SQLite.SQLiteConnection("Data Source=" + sDatabaseFile + ";Version=3;");
 
                 objSQLiteCommand = new System.Data.SQLite.SQLiteCommand();
                 objSQLiteCommand.Connection = objSQLiteConnection;
@@ -378,7 +378,7 @@ namespace DBConnecter
             // nothing changes and no error is raised.
             try
             {
-                objSQLiteConnection = new System.Data.SQLite.SQLiteConnection("Data Source=" + sConnectionString + ";Version=3;");
+                objSQLiteConnection = new System.Data.SQLite.SQLiteConnection("Data Source=" + sDatabaseFile + ";Version=3;");
 
                 objSQLiteCommand = new System.Data.SQLite.SQLiteCommand();
                 objSQLiteCommand.Connection = objSQLiteConnection;
@@ -421,7 +421,7 @@ namespace DBConnecter
             // below.
             try
             {
-                objSQLiteConnection = new System.Data.SQLite.SQLiteConnection("Data Source=" + sConnectionString + ";Version=3;");
+                objSQLiteConnection = new System.Data.SQLite.SQLiteConnection("Data Source=" + sDatabaseFile + ";Version=3;");
 
                 objSQLiteCommand = new System.Data.SQLite.SQLiteCommand();
                 objSQLiteCommand.Connection = objSQLiteConnection;
@@ -469,7 +469,7 @@ namespace DBConnecter
                 ArrayList arrData = new ArrayList();
                 DataSet ds = new DataSet();
 
-                objSQLiteConnection = new System.Data.SQLite.SQLiteConnection("Data Source=" + sConnectionString + ";Version=3;");
+                objSQLiteConnection = new System.Data.SQLite.SQLiteConnection("Data Source=" + sDatabaseFile + ";Version=3;");
 
                 objSQLiteCommand = new System.Data.SQLite.SQLiteCommand();
                 objSQLiteCommand.Connection = objSQLiteConnection;
