@@ -146,11 +146,9 @@ namespace Logger_Handdler
         /// </summary>
         public static int BSendErrorToEmail(string sVersion = "", string sUserFullName = "", string sUserEmailAddress = "")
         {
-            string path = LogPath;
-
             try
             {
-                using (StreamReader reader = new StreamReader(path))
+                using (StreamReader reader = new StreamReader(LogPath))
                 {
                     string sReader = reader.ReadToEnd();
                     reader.Close();
@@ -159,7 +157,7 @@ namespace Logger_Handdler
                     if (sReader == string.Empty)
                         return (int)ErrorCode.WriteLoggerFile.Unknown;
 
-                    SmtpClient smtpServer = new SmtpClient(System.Configuration.ConfigurationManager.AppSettings["SmtpHost"] ?? "smtp.gmail.com", Convert.ToInt32("587"));
+                    SmtpClient smtpServer = new SmtpClient(System.Configuration.ConfigurationManager.AppSettings["SmtpHost"] ?? "smtp.gmail.com", 587);
                     smtpServer.EnableSsl = true;
                     smtpServer.Credentials = new NetworkCredential("errorreports@mail.example", "<SMTP_PASSWORD>");
                     using (smtpServer)
