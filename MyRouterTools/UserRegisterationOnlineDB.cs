@@ -74,10 +74,10 @@ namespace MyRouterTools
 
                 return iOutResult;
             }
-            catch(Exception x1)
+            catch(Exception ex)
             {
                 LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "MyRouterTools-+++++bRegisterationUserInOnlineDB+++++",
-                    x1.Message, x1.StackTrace);
+                    ex.Message, ex.StackTrace);
 
                 return 0;
             }

@@ -103,9 +103,9 @@ namespace MyRouterTools
                 //Convert encrypted data into a base64-encoded string.
                 return System.Convert.ToBase64String(CipherTextBytes);
             }
-            catch(Exception x1)
+            catch(Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AESEncryption::SetEncryptData()", x1.Message, x1.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AESEncryption::SetEncryptData()", ex.Message, ex.StackTrace);
                 return string.Empty;
             }
         }
@@ -197,9 +197,9 @@ namespace MyRouterTools
                 //Return to user decrypted data
                 return System.Text.Encoding.UTF8.GetString(PlainTextBytes, 0, DecryptedByteCount);
             }
-            catch (Exception x1)
+            catch (Exception ex)
             {
-                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AESEncryption::SetDecryptData()", x1.Message, x1.StackTrace);
+                LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "AESEncryption::SetDecryptData()", ex.Message, ex.StackTrace);
                 return string.Empty;
             }
         }

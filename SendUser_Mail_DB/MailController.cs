@@ -32,7 +32,7 @@ namespace SendUser_Mail_DB
                 var fromAddress = new MailAddress(sUserName);
                 var toAddress = new MailAddress(sToUser);
                 var message = new MailMessage() { From = fromAddress };
-                message.To.Add(toAddress); ;
+                message.To.Add(toAddress);
                 message.Subject = sSubjectEmail;
                 message.Body = sMessageBody;
                 message.IsBodyHtml = true;

@@ -22,7 +22,7 @@ namespace MachineInformation
         /// <returns></returns>
         public static string sListGetMacAddressAndMachineName()
         {
-            string st = string.Empty;
+            string macAddress = string.Empty;
             try
             {
                 using (ManagementClass mc = new ManagementClass("Win32_NetworkAdapterConfiguration"))
@@ -31,10 +31,10 @@ namespace MachineInformation
                 {
 
 
-                    if (st == string.Empty)
+                    if (macAddress == string.Empty)
                     {
                         if ((bool)mo["IPEnabled"] == true)
-                            st = mo["MacAddress"].ToString();
+                            macAddress = mo["MacAddress"].ToString();
                     }
                     mo.Dispose();
                 }
@@ -44,7 +44,7 @@ namespace MachineInformation
             {
                 LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "MachineInformation::sListGetMacAddressAndMachineName()", Ex.Message, Ex.StackTrace);
             }
-            return st;
+            return macAddress;
         }
         /// <summary>
         /// Return ArrayList of IP address array[0]=ip address
@@ -52,17 +52,17 @@ namespace MachineInformation
         /// <returns></returns>
         public static ArrayList ArrListGetIpAddress()
         {
-            ArrayList ar = new ArrayList();
+            ArrayList ipAddresses = new ArrayList();
             try
             {
-                IPHostEntry ip4 = Dns.GetHostByName(Dns.GetHostName());
-                ar = new ArrayList() { ip4.AddressList[0].ToString() };
+                IPHostEntry hostEntry = Dns.GetHostByName(Dns.GetHostName());
+                ipAddresses = new ArrayList() { hostEntry.AddressList[0].ToString() };
             }
             catch (Exception Ex)
             {
                 LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "MachineInformation::ArrListGetIpAddress()", Ex.Message, Ex.StackTrace);
             }
-            return ar;
+            return ipAddresses;
         }
         /// <summary>
         /// General machine information Array[0]=System directory. Array[1]=Machine name. Array[2]=Working set. Array[3]=OS version
@@ -71,28 +71,28 @@ namespace MachineInformation
         /// <returns></returns>
         public static ArrayList ArrGeneralMachineInformation()
         {
-            ArrayList ar = new ArrayList();
+            ArrayList machineInformation = new ArrayList();
             try
             {
-                ar.Add(Environment.SystemDirectory);
-                ar.Add(Environment.MachineName);
-                ar.Add(Environment.WorkingSet.ToString());
-                ar.Add(Environment.OSVersion.ToString());
-                ar.Add(Environment.Version.ToString());
-                ar.Add(Environment.UserName);
-                ar.Add(Environment.UserDomainName);
+                machineInformation.Add(Environment.SystemDirectory);
+                machineInformation.Add(Environment.MachineName);
+                machineInformation.Add(Environment.WorkingSet.ToString());
+                machineInformation.Add(Environment.OSVersion.ToString());
+                machineInformation.Add(Environment.Version.ToString());
+                machineInformation.Add(Environment.UserName);
+                machineInformation.Add(Environment.UserDomainName);
                 RegistryKey objRegistryKey = Registry.LocalMachine;
                 objRegistryKey = objRegistryKey.OpenSubKey(@"HARDWARE\DESCRIPTION\System\CentralProcessor\0");
                 if (objRegistryKey != null)
                     using (objRegistryKey)
-                        ar.Add(objRegistryKey.GetValue("ProcessorNameString"));
+                        machineInformation.Add(objRegistryKey.GetValue("ProcessorNameString"));
 
             }
             catch (Exception Ex)
             {
                 LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "MachineInformation::ArrGeneralMachineInformation()", Ex.Message, Ex.StackTrace);
             }
-            return ar;
+            return machineInformation;
         }
         /// <summary>
         /// Get Network Card Name
@@ -102,25 +102,22 @@ namespace MachineInformation
         {
             try
             {
-                string st = string.Empty;
+                string cardName = string.Empty;
                 using (ManagementObjectSearcher mos = new ManagementObjectSearcher("select * from Win32_NetworkAdapter Where AdapterType='Ethernet 802.3'"))
                 using (ManagementObjectCollection moc = mos.Get())
                 foreach (ManagementObject mo in moc)
                 {
 
-                    st = mo["Name"].ToString();
+                    cardName = mo["Name"].ToString();
                     mo.Dispose();
 
                 }
-                return st;
+                return cardName;
             }
             catch (Exception Ex)
             {
                 LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "MachineInformation::GetNetworkCardName()", Ex.Message, Ex.StackTrace);
                 return string.Empty;
-            }
-            finally
-            {
             }
 
 
@@ -136,9 +133,7 @@ namespace MachineInformation
         {
             try
             {
-                ComputerInfo computerInfo = new ComputerInfo();
-                ulong totalPhysicalMemory = computerInfo.TotalPhysicalMemory;
-                return formatBytes(totalPhysicalMemory);
+                return formatBytes(new ComputerInfo().TotalPhysicalMemory);
             }
             catch (Exception Ex)
             {
@@ -154,10 +149,7 @@ namespace MachineInformation
         {
             try
             {
-                ComputerInfo computerInfo = new ComputerInfo();
-                ulong totalVirtualMemory = computerInfo.TotalVirtualMemory;
-
-                return formatBytes(totalVirtualMemory);
+                return formatBytes(new ComputerInfo().TotalVirtualMemory);
             }
             catch (Exception Ex)
             {

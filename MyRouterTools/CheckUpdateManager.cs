@@ -86,10 +86,10 @@ namespace MyRouterTools
 
                 return cXmlFileUpdate;
             }
-            catch (Exception x1)
+            catch (Exception ex)
             {
                 LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "MyRouterTools:::CheckUpdateManager+++++GetXmlFileUpdate+++++",
-                    x1.Message, x1.StackTrace);
+                    ex.Message, ex.StackTrace);
 
                 return cXmlFileUpdate;
             }

@@ -59,9 +59,6 @@ namespace Utilities.Encryption
             {
                 throw Ex;
             }
-            finally
-            {
-            }
         }
 
 
@@ -115,9 +112,6 @@ namespace Utilities.Encryption
             catch (Exception Ex)
             {
                 throw Ex;
-            }
-            finally
-            {
             }
         }
     }
