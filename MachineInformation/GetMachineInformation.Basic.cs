@@ -1,3 +1,4 @@
+// A shorter copy of GetMachineInformation.cs (MAC address, IP address, general information, card name), left out of the build.
 using System;
 using System.Linq;
 using System.Management;
@@ -48,11 +49,11 @@ namespace MachineInformation
             ArrayList list = new ArrayList();
             try 
             {
-                IPHostEntry myselfDns = Dns.GetHostByName(Dns.GetHostName());
+                IPHostEntry hostEntry = Dns.GetHostByName(Dns.GetHostName());
                 ArrayList arrlist = new ArrayList();
                 // Only the first resolved address is kept, which may be IPv6 or loopback depending
                 // on resolver order; an empty AddressList throws and yields an empty list.
-                arrlist.Add(myselfDns.AddressList[0].ToString());
+                arrlist.Add(hostEntry.AddressList[0].ToString());
                 // The list is swapped in only after the add succeeds, so callers get either one
                 // address or an empty list.
                 list = arrlist;
@@ -108,12 +109,12 @@ namespace MachineInformation
                 string query = "select * from Win32_NetworkAdapter Where AdapterType='Ethernet 802.3'";
                 using (ManagementObjectSearcher searcher = new ManagementObjectSearcher(query))
                 using (ManagementObjectCollection results = searcher.Get())
-                foreach (ManagementObject envVar in results)
+                foreach (ManagementObject adapter in results)
                 {
                     // Every match overwrites CardName, so the last Ethernet 802.3 adapter wins,
                     // not the first; with no match the result is empty.
-                    CardName = envVar["Name"].ToString();
-                    envVar.Dispose();
+                    CardName = adapter["Name"].ToString();
+                    adapter.Dispose();
                 }
 
                 return CardName;
