@@ -451,10 +451,10 @@ namespace MyRouter
                 {
                     ReleaseCapture();
                     // ReleaseCapture drops the capture the control took on MouseDown. Sending
-                    // WM_NCLBUTTONDOWN with HT_CAPTION (2) makes Windows treat the press as a
+                    // WM_NCLBUTTONDOWN with HT_CAPTION makes Windows treat the press as a
                     // title-bar drag, which moves the window. The header labels and the bottom
                     // panel route here too.
-                    SendMessage(Handle, AdHocMainForm.WM_NCLBUTTONDOWN, 2, 0);
+                    SendMessage(Handle, AdHocMainForm.WM_NCLBUTTONDOWN, HT_CAPTION, 0);
                 }
             }
             catch (Exception ex)

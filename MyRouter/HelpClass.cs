@@ -173,13 +173,13 @@ namespace MyRouter
             }
         }
 
-        public static long GetDirectorySize(string p)
+        public static long GetDirectorySize(string path)
         {
             try
             {
                 // Sums every file in all subfolders. One unreadable folder or file makes the whole
                 // call return 0.
-                string[] files = Directory.GetFiles(p, "*.*", SearchOption.AllDirectories);
+                string[] files = Directory.GetFiles(path, "*.*", SearchOption.AllDirectories);
                 long size = 0;
                 foreach (string name in files)
                 {

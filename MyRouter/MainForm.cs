@@ -760,7 +760,7 @@ namespace MyRouter
             }
         }
 
-        private void TextBox2TextChanged(object sender, EventArgs e)
+        private void TxtPasswordTextChanged(object sender, EventArgs e)
         {
             try
             {
@@ -775,7 +775,7 @@ namespace MyRouter
             }
         }
 
-        private void ComboBox1SelectedIndexChanged(object sender, EventArgs e)
+        private void CmbInternetNameSelectedIndexChanged(object sender, EventArgs e)
         {
             try
             {
@@ -2095,7 +2095,7 @@ namespace MyRouter
             cmbInternetName.Name = "cmbInternetName";
             cmbInternetName.Size = new Size(218, 24);
             cmbInternetName.TabIndex = 2;
-            cmbInternetName.SelectedIndexChanged += ComboBox1SelectedIndexChanged;
+            cmbInternetName.SelectedIndexChanged += CmbInternetNameSelectedIndexChanged;
             // 
             // txtPassword
             // 
@@ -2105,7 +2105,7 @@ namespace MyRouter
             txtPassword.Size = new Size(218, 22);
             txtPassword.TabIndex = 1;
             txtPassword.UseSystemPasswordChar = true;
-            txtPassword.TextChanged += TextBox2TextChanged;
+            txtPassword.TextChanged += TxtPasswordTextChanged;
             // 
             // txtWiFiName
             // 

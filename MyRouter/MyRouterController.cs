@@ -89,54 +89,54 @@ namespace MyRouter
                                 // case), the exception skips every later field, which keeps its
                                 // earlier value. An empty element takes the default in the else
                                 // branch.
-                                if (!string.IsNullOrEmpty(xmlNode["EnableLoggingFile"].InnerText.ToString()))
+                                if (!string.IsNullOrEmpty(xmlNode["EnableLoggingFile"].InnerText))
                                 {
-                                    SettingsClassEntity.EnableLoggingFile = System.Convert.ToBoolean(xmlNode["EnableLoggingFile"].InnerText.ToString());
+                                    SettingsClassEntity.EnableLoggingFile = System.Convert.ToBoolean(xmlNode["EnableLoggingFile"].InnerText);
                                 }
                                 else
                                 {
                                     SettingsClassEntity.EnableLoggingFile = true;
                                 }
 
-                                if (!string.IsNullOrEmpty(xmlNode["AutoCheckUpdate"].InnerText.ToString()))
+                                if (!string.IsNullOrEmpty(xmlNode["AutoCheckUpdate"].InnerText))
                                 {
-                                    SettingsClassEntity.AutoCheckUpdate = System.Convert.ToBoolean(xmlNode["AutoCheckUpdate"].InnerText.ToString());
+                                    SettingsClassEntity.AutoCheckUpdate = System.Convert.ToBoolean(xmlNode["AutoCheckUpdate"].InnerText);
                                 }
                                 else
                                 {
                                     SettingsClassEntity.AutoCheckUpdate =true ;
                                 }
 
-                                if (!string.IsNullOrEmpty(xmlNode["Language"].InnerText.ToString()))
+                                if (!string.IsNullOrEmpty(xmlNode["Language"].InnerText))
                                 {
-                                    SettingsClassEntity.Language = xmlNode["Language"].InnerText.ToString();
+                                    SettingsClassEntity.Language = xmlNode["Language"].InnerText;
                                 }
                                 else
                                 {
                                     SettingsClassEntity.Language = "en";
                                 }
 
-                                if (!string.IsNullOrEmpty(xmlNode["EnableWindowsService"].InnerText.ToString()))
+                                if (!string.IsNullOrEmpty(xmlNode["EnableWindowsService"].InnerText))
                                 {
-                                    SettingsClassEntity.EnableWindowsService=System.Convert.ToBoolean(xmlNode["EnableWindowsService"].InnerText.ToString());
+                                    SettingsClassEntity.EnableWindowsService=System.Convert.ToBoolean(xmlNode["EnableWindowsService"].InnerText);
                                 }
                                 else
                                 {
                                     SettingsClassEntity.EnableWindowsService=true;
                                 }
 
-                                if (!string.IsNullOrEmpty(xmlNode["UserFullName"].InnerText.ToString()))
+                                if (!string.IsNullOrEmpty(xmlNode["UserFullName"].InnerText))
                                 {
-                                    SettingsClassEntity.UserFullName = xmlNode["UserFullName"].InnerText.ToString();
+                                    SettingsClassEntity.UserFullName = xmlNode["UserFullName"].InnerText;
                                 }
                                 else
                                 {
                                     SettingsClassEntity.UserFullName = "UnKnowUser";
                                 }
 
-                                if (!string.IsNullOrEmpty(xmlNode["UserEmailAddress"].InnerText.ToString()))
+                                if (!string.IsNullOrEmpty(xmlNode["UserEmailAddress"].InnerText))
                                 {
-                                    SettingsClassEntity.UserEmailAddress = xmlNode["UserEmailAddress"].InnerText.ToString();
+                                    SettingsClassEntity.UserEmailAddress = xmlNode["UserEmailAddress"].InnerText;
                                 }
                                 else
                                 {

@@ -329,7 +329,7 @@ namespace MyRouter
                                         this.progressBar1.Value = (int)sum;
                                         // The ETA is elapsed time divided by bytes done,
                                         // multiplied by bytes still to come.
-                                        TimeSpan ts = TimeSpan.FromSeconds((this.ClientStopWatch.GetElapsedTimeSecs() / Convert.ToInt32(this.progressBar1.Value)) * (this.progressBar1.Maximum - Convert.ToInt32(this.progressBar1.Value)));
+                                        TimeSpan ts = TimeSpan.FromSeconds((this.ClientStopWatch.GetElapsedTimeSecs() / this.progressBar1.Value) * (this.progressBar1.Maximum - this.progressBar1.Value));
                                         // TotalHours is not capped at 24, so a 26-hour estimate
                                         // shows as "26:05:00".
                                         this.ETALabel.Text = "Time Remaining: " + String.Format("{0:D2}:{1:D2}:{2:D2}", (int)ts.TotalHours, ts.Minutes, ts.Seconds);
@@ -431,7 +431,7 @@ namespace MyRouter
                                 callback = updateSend ?? (updateSend = () =>
                                 {
                                     this.progressBar1.Value = (int)sum;
-                                    TimeSpan ts = TimeSpan.FromSeconds((this.ClientStopWatch.GetElapsedTimeSecs() / Convert.ToInt32(this.progressBar1.Value)) * (this.progressBar1.Maximum - Convert.ToInt32(this.progressBar1.Value)));
+                                    TimeSpan ts = TimeSpan.FromSeconds((this.ClientStopWatch.GetElapsedTimeSecs() / this.progressBar1.Value) * (this.progressBar1.Maximum - this.progressBar1.Value));
                                     this.ETALabel.Text = "Time Remaining: " + String.Format("{0:D2}:{1:D2}:{2:D2}", (int)ts.TotalHours, ts.Minutes, ts.Seconds);
                                 });
                                 this.Invoke(callback);

@@ -566,14 +566,14 @@ namespace MyRouter
             using (StreamReader objStreamReader = new StreamReader(SXmlFileMyRouterReg))
             {
               XmlDocument xDoc = new XmlDocument();
-              string sRegData = System.Convert.ToString(AESEncryption.SetDecryptData(
+              string sRegData = AESEncryption.SetDecryptData(
                                         objStreamReader.ReadToEnd(),
                                         "PASSPHRASE_PLACEHOLDER",
                                         "SALT_PLACEHOLDER",
                                         "SHA1",
                                         2,
                                         "IV_PLACEHOLDER16",
-                                        256));
+                                        256);
               xDoc.LoadXml(sRegData);
               XmlNodeList oNodeListSettings = xDoc.SelectNodes("/MyRouterReg");
               foreach (XmlNode oNode in oNodeListSettings)
