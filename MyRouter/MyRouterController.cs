@@ -49,7 +49,7 @@ namespace MyRouter
                     sw.Write(_sMyData);
                     sw.Flush();
                 }
-                _sMyData = string.Empty; ;
+                _sMyData = string.Empty;
                 // Read New File
                 GetXMLFileSettings();
             }
@@ -74,7 +74,7 @@ namespace MyRouter
                     // SettingsClassEntity keeps the values it already held.
                     string _sMyData = MyRouterTools.AESEncryption.SetDecryptData(sr.ReadToEnd(), "PASSPHRASE_PLACEHOLDER", "SALT_PLACEHOLDER", "SHA1", 2, "IV_PLACEHOLDER16", 256);
                     xmlDoc.LoadXml(_sMyData);
-                    _sMyData = string.Empty; ;
+                    _sMyData = string.Empty;
                     System.Xml.XmlNodeList xmlNodeList;
                     xmlNodeList = xmlDoc.SelectNodes("/License");
                     if (xmlNodeList != null)
@@ -160,21 +160,21 @@ namespace MyRouter
         /// <summary>
         /// Update Router Settings
         /// </summary>
-        /// <param name="sEnableLoggingFile"></param>
+        /// <param name="bEnableLoggingFile"></param>
         /// <param name="sAutoCheckUpdate"></param>
         /// <param name="sEnableWindowsStartup"></param>
-        /// <param name="sLoclizationLanguage"></param>
+        /// <param name="sLocalizationLanguage"></param>
         /// <param name="sUserFullName"></param>
         /// <param name="sUserEmailAddress"></param>
         /// <returns></returns>
-        public static int UpdateXMLFile(bool sEnableLoggingFile, string sAutoCheckUpdate,string sEnableWindowsStartup,string sLoclizationLanguage,string sUserFullName,string sUserEmailAddress)
+        public static int UpdateXMLFile(bool bEnableLoggingFile, string sAutoCheckUpdate,string sEnableWindowsStartup,string sLocalizationLanguage,string sUserFullName,string sUserEmailAddress)
         {
             try
             {
                 // Both string flags are parsed before anything is written, so a value that is not
                 // a boolean returns 0 and leaves the file unchanged.
                 SettingsClassEntity.AutoCheckUpdate=System.Convert.ToBoolean(sAutoCheckUpdate);
-                SettingsClassEntity.EnableLoggingFile=sEnableLoggingFile;
+                SettingsClassEntity.EnableLoggingFile=bEnableLoggingFile;
                 // Only the three flags are updated in memory here. Language, name and e-mail reach
                 // SettingsClassEntity only when GetXMLFileSettings runs again.
                 SettingsClassEntity.EnableWindowsService = System.Convert.ToBoolean(sEnableWindowsStartup);
@@ -183,13 +183,13 @@ namespace MyRouter
                 // Only the three free-text values are escaped, so "A & B" is stored as "A &amp; B"
                 // and cannot break the XML.
                 string _DataSettings = string.Concat("<?xml version='1.0' encoding='utf-8' ?><License><EnableLoggingFile>"
-                    , sEnableLoggingFile 
+                    , bEnableLoggingFile 
                     , "</EnableLoggingFile><AutoCheckUpdate>"
                     , sAutoCheckUpdate
                     , "</AutoCheckUpdate><EnableWindowsService>"
                     , sEnableWindowsStartup 
                     , "</EnableWindowsService><Language>"
-                    , System.Security.SecurityElement.Escape(sLoclizationLanguage)
+                    , System.Security.SecurityElement.Escape(sLocalizationLanguage)
                     , "</Language><UserFullName>"
                     , System.Security.SecurityElement.Escape(sUserFullName)
                     , "</UserFullName><UserEmailAddress>"
@@ -205,11 +205,11 @@ namespace MyRouter
                     {
                         string _sMyData = MyRouterTools.AESEncryption.SetEncryptData(_DataSettings, "PASSPHRASE_PLACEHOLDER", "SALT_PLACEHOLDER", "SHA1", 2, "IV_PLACEHOLDER16", 256);
                         streamWriter.Write(_sMyData);
-                        _sMyData = string.Empty; ;
+                        _sMyData = string.Empty;
                         streamWriter.Flush();
                     }
                 }
-                _DataSettings = string.Empty; ;
+                _DataSettings = string.Empty;
                 // Returns 1 on success and 0 after any exception.
                 return 1;
             }
@@ -228,25 +228,25 @@ namespace MyRouter
         /// Static in-memory copies of the settings. They hold these defaults until
         /// GetXMLFileSettings loads the file.
         /// </summary>
-        static bool _sEnableLoggingFile=true;
+        static bool _bEnableLoggingFile=true;
         public static bool EnableLoggingFile
         {
-            get { return _sEnableLoggingFile; }
-            set { _sEnableLoggingFile = value; }
+            get { return _bEnableLoggingFile; }
+            set { _bEnableLoggingFile = value; }
         }
         
-        static bool _sAutoCheckUpdate = true;
+        static bool _bAutoCheckUpdate = true;
         public static bool AutoCheckUpdate
         {
-            get { return _sAutoCheckUpdate; }
-            set { _sAutoCheckUpdate = value; }
+            get { return _bAutoCheckUpdate; }
+            set { _bAutoCheckUpdate = value; }
         }
         
-        static bool _sEnableWindowsService = true;
+        static bool _bEnableWindowsService = true;
         public static bool EnableWindowsService
         {
-            get { return _sEnableWindowsService; }
-            set { _sEnableWindowsService = value; }
+            get { return _bEnableWindowsService; }
+            set { _bEnableWindowsService = value; }
         }
 
         static string _sLanguage = string.Empty;
@@ -276,8 +276,8 @@ namespace MyRouter
         /// <summary>
         /// Exit Application if the process automatically stop working
         /// </summary>
-        /// <param name="sPorcessName"></param>
-        public static bool ExitApplicationProcess(string sPorcessName)
+        /// <param name="sProcessName"></param>
+        public static bool ExitApplicationProcess(string sProcessName)
         {
             try
             {
@@ -285,12 +285,12 @@ namespace MyRouter
                     string _exitMyRouterAppCommand = "/c taskkill /f";
                    
                     // GetProcessesByName expects the name without the ".exe" extension.
-                    foreach (Process _myRouteProcess in System.Diagnostics.Process.GetProcessesByName(sPorcessName))
+                    foreach (Process _myRouteProcess in System.Diagnostics.Process.GetProcessesByName(sProcessName))
                     {
 						// Appends one /pid per match, so ids 412 and 980 give "/c taskkill /f /pid
 						// 412 /pid 980". With no match the command stays "/c taskkill /f" and cmd
 						// is still started.
-						_exitMyRouterAppCommand = string.Concat(_exitMyRouterAppCommand,(Object)" /pid ",(Object)_myRouteProcess.Id);
+						_exitMyRouterAppCommand = string.Concat(_exitMyRouterAppCommand," /pid ",_myRouteProcess.Id);
 						_myRouteProcess.Dispose();
                     }
 
@@ -318,13 +318,13 @@ namespace MyRouter
             } 
         }
 
-        public static bool OpenApplicationProcess(string sPorcessName)
+        public static bool OpenApplicationProcess(string sProcessName)
         {
             try
             {
                 // Process.Start with a single string goes through the shell, so a file path, a
                 // program on the PATH or a registered document type all work.
-                Process.Start(sPorcessName)?.Dispose();
+                Process.Start(sProcessName)?.Dispose();
                 return true;
             }
             catch (System.Exception ex)

@@ -21,8 +21,7 @@ namespace MyRouter
                 // UTF-8 before Base64 keeps non-ASCII names intact: "é" becomes bytes C3 A9 and
                 // then "w6k=". Any failure is logged, and an empty string is returned.
                 byte[] toEncodeAsBytes = ASCIIEncoding.UTF8.GetBytes(toEncode);
-                string returnValue = Convert.ToBase64String(toEncodeAsBytes);
-                return returnValue;
+                return Convert.ToBase64String(toEncodeAsBytes);
             }
             catch (Exception ex)
             {
@@ -38,8 +37,7 @@ namespace MyRouter
                 // Input that is not valid Base64 throws here, so the method returns an empty
                 // string.
                 byte[] encodedDataAsBytes = Convert.FromBase64String(encodedData);
-                string returnValue = ASCIIEncoding.UTF8.GetString(encodedDataAsBytes);
-                return returnValue;
+                return ASCIIEncoding.UTF8.GetString(encodedDataAsBytes);
             }
             catch (Exception ex)
             {

@@ -175,7 +175,7 @@ namespace MyRouter
 
         private int startPosX;
         private int startPosY;
-        private int timeOutInterveral;
+        private int timeOutTicks;
         private void timer_Tick(object sender, EventArgs e)
         {
             try
@@ -205,14 +205,14 @@ namespace MyRouter
         {
             try
             {
-                timeOutInterveral++;
+                timeOutTicks++;
                 // timeOut ticks every 1000 ms, so the message appears after about ten seconds. The
                 // reset lets a later start count from zero again.
-                if (timeOutInterveral == 10)
+                if (timeOutTicks == 10)
                 {
                     timeOut.Enabled = false;
                     timeOut.Stop();
-                    timeOutInterveral = 0;
+                    timeOutTicks = 0;
                     MessageBox.Show("An error has occured while starting the MyRouter connection!");
                 }
                 

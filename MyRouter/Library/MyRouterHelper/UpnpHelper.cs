@@ -96,7 +96,6 @@ namespace MyRouter.Library.MyRouterHelper
                 IStaticPortMappingCollection collection = NatMgr.StaticPortMappingCollection;
                 if (collection == null)
                     return;
-                int count = collection.Count;
                 foreach (IStaticPortMapping mapping in collection)
                 {
                      System.Windows.Forms.MessageBox.Show("Description:" + Environment.NewLine + mapping.Description + Environment.NewLine
@@ -113,7 +112,7 @@ namespace MyRouter.Library.MyRouterHelper
             {
 
                 if (NatMgr == null)
-                    return; ;
+                    return;
                 IStaticPortMappingCollection collection = NatMgr.StaticPortMappingCollection;
                 if (collection == null)
                     return;
@@ -144,8 +143,7 @@ namespace MyRouter.Library.MyRouterHelper
                     ActualIPAddress = GetLocalIP();
                 else
                     ActualIPAddress = IPAddress;
-                UPnPNAT MynatGmr = NatMgr;
-                IStaticPortMappingCollection collection = MynatGmr.StaticPortMappingCollection;
+                IStaticPortMappingCollection collection = NatMgr.StaticPortMappingCollection;
                 // External and internal port are the same, and the mapping is enabled. A null
                 // address means the local address from GetLocalIP. Failures are caught and not
                 // reported to the caller.
