@@ -348,13 +348,10 @@ namespace MyRouter
             MethodInvoker action = null;
             try
             {
-                if (action == null)
+                action = delegate
                 {
-                    action = delegate
-                    {
-                        toolTip1.ToolTipTitle = notifyData.notificationCode.ToString();
-                    };
-                }
+                    toolTip1.ToolTipTitle = notifyData.notificationCode.ToString();
+                };
                 this.Invoke(action);
             }
             catch (Exception ex)

@@ -16,9 +16,7 @@ namespace MyRouter
             try
             {
                 OperatingSystem os = System.Environment.OSVersion;
-                System.Version vs = os.Version;
-                string smx = "{f1cb797f-bf34-495c-bda9-efe098837651}";
-                Mutex m = new Mutex(true, smx);
+                Mutex m = new Mutex(true, "{f1cb797f-bf34-495c-bda9-efe098837651}");
                 System.Version objProductVersion = new System.Version(System.Windows.Forms.Application.ProductVersion);
                 MyLicense.LockFeatures += new MyRouter.License.MyRouterLicense._LockFeatures(MyLicense_LockFeatures);
                 if (args.Length == 1)
@@ -58,12 +56,10 @@ namespace MyRouter
                 {
                     NativeMethods.PostMessage((IntPtr)NativeMethods.HWND_BROADCAST, NativeMethods.WM_SHOWME, IntPtr.Zero, IntPtr.Zero);
                 }
-                return;
             }
             catch (Exception exp)
             {
                 Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(), "program.cs:::Main", exp.Message, exp.StackTrace);
-                return;
             }
         }
         private static void checkAndSendLogError(string sProductVersion)
@@ -72,12 +68,10 @@ namespace MyRouter
             {
                 Logger_Handdler.LogFile.BSendErrorToEmail(sProductVersion, SettingsClassEntity.UserFullName, SettingsClassEntity.UserEmailAddress);
                 sProductVersion = string.Empty;
-                return;
             }
             catch (Exception exp)
             {
                 Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(), "program.cs:::checkAndSendLogError", exp.Message, exp.StackTrace);
-                return;
             }
         }
         private static void LoadMyRouterSettings()

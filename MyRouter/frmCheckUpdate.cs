@@ -63,8 +63,8 @@ namespace MyRouter
             {
                 // The check runs off the UI thread, so the dialog stays responsive while the feed
                 // is fetched.
-                System.Threading.Thread cameraCheck = new System.Threading.Thread(vCheckUpdateVersion);
-                cameraCheck.Start();
+                System.Threading.Thread updateCheck = new System.Threading.Thread(vCheckUpdateVersion);
+                updateCheck.Start();
             }
             catch (Exception ex)
             {
@@ -79,17 +79,13 @@ namespace MyRouter
             try
             {
 
-                if (closeCheckupdate == null)
+                closeCheckupdate = delegate
                 {
-                    closeCheckupdate = delegate
-                    {
 
-                        this.Dispose();
-                        System.Windows.Forms.Application.Exit();
+                    this.Dispose();
+                    System.Windows.Forms.Application.Exit();
 
-                    };
-
-                }
+                };
 
                 // Disposing and exiting are requested before the download page opens. The lines
                 // after still run because Exit only ends the message loops.
@@ -154,8 +150,7 @@ namespace MyRouter
                     // This is true whenever this method runs on the worker thread.
                     if (lbCurrentVersion.InvokeRequired)
                     {
-                        MethodInvoker CloseChekcUpdateVresion = null;
-                        lbCurrentVersion.Invoke(CloseChekcUpdateVresion = delegate
+                        lbCurrentVersion.Invoke((MethodInvoker)delegate
                         {
                             lbCurrentVersion.Text = CurrentVersionNumber;
                             lbReleaseVersionNumber.Text = objArrayListXMLUpdateVersion[0].ToString();
@@ -175,8 +170,7 @@ namespace MyRouter
 
                     if (lbCurrentVersion.InvokeRequired)
                     {
-                        MethodInvoker CloseChekcUpdateVresion = null;
-                        lbCurrentVersion.Invoke(CloseChekcUpdateVresion = delegate
+                        lbCurrentVersion.Invoke((MethodInvoker)delegate
                         {
                             lbCurrentVersion.Text = CurrentVersionNumber;
                             lbReleaseVersionNumber.Text = objArrayListXMLUpdateVersion[0].ToString();
@@ -194,8 +188,7 @@ namespace MyRouter
                 // in their place.
                 if (lbCurrentVersion.InvokeRequired)
                 {
-                    MethodInvoker CloseChekcUpdateVresion = null;
-                    lbCurrentVersion.Invoke(CloseChekcUpdateVresion = delegate
+                    lbCurrentVersion.Invoke((MethodInvoker)delegate
                     {
 
                         lbCurrentVersion.Visible = false;
