@@ -183,8 +183,8 @@ namespace MyRouter
 
                 if (SettingsClassEntity.AutoCheckUpdate == true)
                 {
-                    Thread ReceiverThread = new Thread(new ThreadStart(VCheckUpdateVersion));
-                    ReceiverThread.Start();
+                    Thread updateCheckThread = new Thread(new ThreadStart(VCheckUpdateVersion));
+                    updateCheckThread.Start();
                 }
             }
             catch (Exception ex)
@@ -232,13 +232,13 @@ namespace MyRouter
                             // SecurityElement.Escape turns characters such as & and < into
                             // entities so the password cannot break the profile XML. The key index
                             // is always 0.
-                            passXml = "<MSM><security><authEncryption><authentication>open</authentication><encryption>" + (string)encryptionSettings.SelectedItem + "</encryption><useOneX>false</useOneX></authEncryption><sharedKey><keyType>networkKey</keyType><protected>false</protected><keyMaterial>" + System.Security.SecurityElement.Escape(txtWiFiPassword.Text) + "</keyMaterial></sharedKey><keyIndex>" + "0" + "</keyIndex></security></MSM>";
+                            passXml = "<MSM><security><authEncryption><authentication>open</authentication><encryption>" + encryptionSettings.SelectedItem + "</encryption><useOneX>false</useOneX></authEncryption><sharedKey><keyType>networkKey</keyType><protected>false</protected><keyMaterial>" + System.Security.SecurityElement.Escape(txtWiFiPassword.Text) + "</keyMaterial></sharedKey><keyIndex>" + "0" + "</keyIndex></security></MSM>";
                         }
                         else if ((string)encryptionSettings.SelectedItem == "TKIP")
                         {
                             // TKIP is paired with WPAPSK authentication, so the password serves as
                             // the WPA passphrase.
-                            passXml = "<MSM><security><authEncryption><authentication>WPAPSK</authentication><encryption>" + (string)encryptionSettings.SelectedItem + "</encryption><useOneX>false</useOneX></authEncryption><sharedKey><keyType>networkKey</keyType><protected>false</protected><keyMaterial>" + System.Security.SecurityElement.Escape(txtWiFiPassword.Text) + "</keyMaterial></sharedKey><keyIndex>" + "0" + "</keyIndex></security></MSM>";
+                            passXml = "<MSM><security><authEncryption><authentication>WPAPSK</authentication><encryption>" + encryptionSettings.SelectedItem + "</encryption><useOneX>false</useOneX></authEncryption><sharedKey><keyType>networkKey</keyType><protected>false</protected><keyMaterial>" + System.Security.SecurityElement.Escape(txtWiFiPassword.Text) + "</keyMaterial></sharedKey><keyIndex>" + "0" + "</keyIndex></security></MSM>";
                         }
 
                         // The profile stored is always named "MyRouter-adhoc", and the SSID is
@@ -981,7 +981,7 @@ namespace MyRouter
                 {
                     //Who receives the file: the peer selected in the peers window.
                     ListView peers = this.fileSharingFrm.lstPeersConnectedExplorer;
-                    string localIp = peers.SelectedItems.Count == 1 ? peers.SelectedItems[0].SubItems[1].Text : null;
+                    string peerIp = peers.SelectedItems.Count == 1 ? peers.SelectedItems[0].SubItems[1].Text : null;
                     //Select file which wants to be send.
                     OpenFileDialog openFileDialog1 = new OpenFileDialog();
                     openFileDialog1.Title = "Browse..";
@@ -990,10 +990,10 @@ namespace MyRouter
                     openFileDialog1.Multiselect = false;
                     if (openFileDialog1.ShowDialog() == DialogResult.OK)
                     {
-                        if (!string.IsNullOrEmpty(localIp))
+                        if (!string.IsNullOrEmpty(peerIp))
                         {
                             //who will send it.
-                            TcpClient TClient = new TcpClient(localIp, 8090);
+                            TcpClient TClient = new TcpClient(peerIp, 8090);
                             TClient.Client.NoDelay = false;
                             bool Continue = true;
                             while (Continue)

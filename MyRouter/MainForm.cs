@@ -208,7 +208,6 @@ namespace MyRouter
                 // per-second figure.
                 _mTimerbandwidth.Interval = 1000;
 
-                var resources = new ResourceManager(typeof(MainForm));
                 _mTimer.Tick += AnimateIcon;
                 _mTimerbandwidth.Tick += CalcBandwidthSpeed;
                 notifyIconMyRouter.Icon = new Icon(Application.StartupPath + "\\icon4.ico");
