@@ -37,8 +37,8 @@ namespace AdTest
 
                 _timer.Interval = 120000;
                 _timer.Elapsed += new ElapsedEventHandler(_timer_Elapsed);
-                System.Threading.Thread od = new Thread(new ThreadStart(DownloadAd));
-                od.Start();
+                System.Threading.Thread firstDownload = new Thread(new ThreadStart(DownloadAd));
+                firstDownload.Start();
             
             
         }
@@ -55,7 +55,7 @@ namespace AdTest
                 this._timer.Enabled = false;
                 try
                 {
-                    Thread downloader = new Thread(new ThreadStart(RecursiveDownload));
+                    Thread downloader = new Thread(new ThreadStart(DownloadAdOnce));
                     downloader.Start();
                     // The timer stays off until this download ends, so downloads never overlap.
                     downloader.Join();
@@ -74,7 +74,7 @@ namespace AdTest
             }
 
         }
-        public void RecursiveDownload()
+        public void DownloadAdOnce()
         {
             try
             {
@@ -102,8 +102,8 @@ namespace AdTest
                 {
 
                     // A copy of the image, which needs no stream once the response is closed.
-                    using (WebResponse ms = WebRequest.Create(this.AdImageLink).GetResponse())
-                    using (Image image = Image.FromStream(ms.GetResponseStream()))
+                    using (WebResponse response = WebRequest.Create(this.AdImageLink).GetResponse())
+                    using (Image image = Image.FromStream(response.GetResponseStream()))
                     {
                         AdImage = new Bitmap(image);
                     }
@@ -126,7 +126,7 @@ namespace AdTest
             catch (Exception ex)
             {
                 // The timer's next download tries again.
-                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(), "AdInfo:::RecursiveDownload", ex.Message, ex.StackTrace);
+                Logger_Handdler.LogFile.WriteLog(Logger_Handdler.ErrorCode.WriteLoggerFile.Error.ToString(), "AdInfo:::DownloadAdOnce", ex.Message, ex.StackTrace);
             }
         }
     }

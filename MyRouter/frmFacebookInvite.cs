@@ -443,7 +443,6 @@ namespace MyRouter
                 // finish.
                 pBoxSendUserInvitation.Invoke(new SendFrindsInvitations(vSendFreindsInvititions), new object[] { true });
                 var args = new WebBrowserNavigatedEventArgs((Uri)Invoke(new Func<Uri>(() => webBrowser1.Url)));
-                new ImageList();
                 var client = new FacebookClient(_accesstoken);
 
                 // The OAuth result is read again from the browser's current URL rather than from
@@ -486,8 +485,6 @@ namespace MyRouter
                     }
                     else
                     {
-                        _ = result.ErrorDescription;
-                        _ = result.ErrorReason;
                         Invoke((MethodInvoker)(() => lbErrorMessage.Visible = true));
                     }
                 }
