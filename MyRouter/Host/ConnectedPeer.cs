@@ -18,9 +18,9 @@ namespace MyRouter.Host
                 LogFile.WriteLog(ErrorCode.WriteLoggerFile.Error.ToString(), "MyRouter.Host:::ConnectedPeer:::ConnectedPeer", exp.Message, exp.StackTrace);
             }
         }
-        public ConnectedPeer(string _MacAddress)
+        public ConnectedPeer(string macAddress)
         {
-            this.MacAddress= _MacAddress;
+            this.MacAddress= macAddress;
         }
         public string MacAddress { get; set; }
     }
