@@ -345,10 +345,9 @@ namespace MyRouter
         /// </summary>
         private void WlanIfaceWlanConnectionNotification(NativeWifi.Wlan.WlanNotificationData notifyData, NativeWifi.Wlan.WlanConnectionNotificationData connNotifyData)
         {
-            MethodInvoker action = null;
             try
             {
-                action = delegate
+                MethodInvoker action = delegate
                 {
                     toolTip1.ToolTipTitle = notifyData.notificationCode.ToString();
                 };

@@ -75,11 +75,10 @@ namespace MyRouter
         private void btnUpdate_Click(object sender, EventArgs e)
         {
 
-            MethodInvoker closeCheckupdate = null;
             try
             {
 
-                closeCheckupdate = delegate
+                MethodInvoker closeCheckupdate = delegate
                 {
 
                     this.Dispose();
